@@ -1,0 +1,45 @@
+namespace SelmeRio.DtmIntegration.XmlEntities
+{
+    using System;
+    using System.Xml;
+    using System.Xml.Schema;
+    using System.Xml.Serialization;
+    using System.Xml.Serialization.Advanced;
+    using SydaRio.DtmManager.DtmUi.ViewModel;
+
+    /// <summary>
+    /// Only reading is supported; serializing this type throws NotSupportedException.
+    /// </summary>
+    public class OptionalAttribute<TBaseType> : IXmlSerializable
+    {
+        public Boolean HasValue { get; private set; }
+
+        public TBaseType Value { get; private set; }
+
+        XmlSchema IXmlSerializable.GetSchema()
+        {
+            return null;
+        }
+
+        void IXmlSerializable.ReadXml(XmlReader reader)
+        {
+            // Only an attribute named exactly "nil" with the value "true" marks the value absent;
+            // Value then keeps its default.
+            if (reader.GetAttribute("nil") == "true")
+            {
+                this.HasValue = false;
+                return;
+            }
+
+            // The reader's current value is converted with the current culture, and a failed
+            // conversion throws out of deserialization.
+            this.Value = (TBaseType)Convert.ChangeType(reader.Value, typeof(TBaseType));
+            this.HasValue = true;
+        }
+
+        void IXmlSerializable.WriteXml(XmlWriter writer)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

@@ -1,0 +1,523 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using System.Drawing;
+using SydaRio.DtmManager.DtmUi.ViewModel;
+using SydaRio.DtmManager.DtmUi.WinFormsControls;
+using SelmeRio.views;
+using System.Reflection;
+using System.ComponentModel;
+using System.IO;
+using CustomScreenInterface;
+
+namespace SelmeRio
+{
+    public partial class UserFunctionView : FdtControl, IDtmUiArea<UserFunctionViewModel>, IUserFunction
+    {
+
+
+        private UserFunctionViewModel viewModel;
+        private MyDtmController controller;
+        private ICustomScreen partnerScreen;
+        private Point latestScrollPosition = new Point();
+        public UserFunctionView()
+        {
+            InitializeComponent();
+            isDisconnected = false;
+            cPanel1.Scroll += new ScrollEventHandler(Panel1_Scroll);
+            cPanel1.MouseWheel += new MouseEventHandler(Panel1_MouseWheel);
+            
+            controller = MyDtmController.GetRootController();
+            controller.CommunicationCompleted += new EventHandler(controller_CommunicationCompleted);
+            
+            // Loads the panel named by the root controller. Returns null when the library has no
+            // matching concrete type, and the panel is then skipped.
+            object UserFunctionObject = LoadCustomUI(MyDtmController.GetRootController().AssemblytoLoad, MyDtmController.GetRootController().ClassNameInfo);
+            if (UserFunctionObject != null)
+            {
+                (UserFunctionObject as Control).Visible = true;
+                (UserFunctionObject as Control).Enabled = true;
+                (UserFunctionObject as Control).MouseMove += new MouseEventHandler(UserFunctionView_MouseMove);
+                // The loaded type must implement ICustomScreen. If it does not, partnerScreen is
+                // null and the next line throws.
+                partnerScreen = UserFunctionObject as ICustomScreen;
+                partnerScreen.UserFunction = this;
+                cPanel1.Controls.Add(UserFunctionObject as Control);
+            }
+
+            this.Dock = DockStyle.Fill;
+            if (controller != null)
+            {
+                // Starts in the offline display state with communication shown as in progress.
+                controller.ViewModel.StatusArea.CommunicationInProgress = true;
+                controller.ViewModel.StatusArea.CommunicationInProgressText = "Communication in progress";
+                controller.SetScreenUnloadStatus(false);
+                controller.ViewModel.StatusArea.ConnectionStateText = controller.TranslateText((int)DtmUiStatusAreaText.Offline);
+                controller.ViewModel.StatusArea.DataSource = DataSource.DTMOffline;
+                controller.ViewModel.StatusArea.DataSourceText = controller.TranslateText((int)DtmUiStatusAreaText.DtmOffline);
+                controller.ViewModel.StatusArea.InstanceDataSetState = InstanceDataSetState.UploadAllowed;
+                controller.ViewModel.StatusArea.InstanceDataSetStateText = string.Empty;
+                controller.ViewModel.StatusArea.DeviceDiagnosisState = DeviceDiagnosisState.Unknown;
+                controller.ViewModel.StatusArea.DeviceDiagnosisStateText =
+                    controller.TranslateText((int)DtmUiDeviceDiagnosisStateText.Unknown);
+            }
+        }
+
+        private void UserFunctionView_MouseMove(object sender, MouseEventArgs e)
+        {
+            // The stored scroll position is reapplied on mouse move over the custom panel.
+            ChangeScrollValues();
+        }
+
+        private int latestScrollPositionX = 0;
+        private int latestScrollPositionY = 0;
+        private void Panel1_Scroll(object sender, ScrollEventArgs e)
+        {
+            if (e.ScrollOrientation == ScrollOrientation.HorizontalScroll)
+                latestScrollPositionX = e.NewValue;
+            else
+                latestScrollPositionY = e.NewValue;
+
+            latestScrollPosition.X = latestScrollPositionX;
+            latestScrollPosition.Y = latestScrollPositionY;
+        }
+
+        private void Panel1_MouseWheel(object sender, MouseEventArgs e)
+        {
+            // Wheel delta is positive when scrolling up, so it is subtracted. Y is clamped to
+            // between 0 and the panel height.
+            latestScrollPosition.Y -= e.Delta;
+            if (latestScrollPosition.Y > cPanel1.Height)
+                latestScrollPosition.Y = cPanel1.Height;
+
+            if (latestScrollPosition.Y < 0)
+                latestScrollPosition.Y = 0;
+
+        }
+        private void ChangeScrollValues()
+        {
+            cPanel1.AutoScrollPosition = latestScrollPosition;
+        }
+
+
+        /// <summary>
+        /// The sender carries the payload: a list of parameter records, or a value whose text is
+        /// "true" or "false". Anything else is ignored.
+        /// </summary>
+        private void controller_CommunicationCompleted(object sender, EventArgs e)
+        {
+            List<string> pars = sender as List<string>;
+            if (pars != null)
+            {
+                List<IParameter> dtmParameters = CreateParameters(pars);
+                partnerScreen.SetDataToCustomScreen(dtmParameters);
+            }
+            else if (sender.ToString().Equals("true", StringComparison.InvariantCultureIgnoreCase)
+                            || (sender.ToString().Equals("false", StringComparison.InvariantCultureIgnoreCase)))
+            {
+                partnerScreen.SetDataToCustomScreen(sender);
+            }
+        }
+
+        private List<IParameter> CreateParameters(List<string> list)
+        {
+            List<IParameter> dtmParameters = new List<IParameter>();
+            foreach (string parameterInfo in list)
+            {
+                dtmParameters.Add(GetParameterValue(parameterInfo));
+            }
+            return dtmParameters;
+        }
+
+        private IParameter GetParameterValue(string strGridXml)
+        {
+            try
+            {
+                // Parses one single-quoted parameter record by text search, not by an XML parser.
+                // Any failure, such as a missing quote, gives an empty Parameter instead.
+                IParameter obj = new Parameter();
+                string strAttribute = " ";
+                // Each lookup finds a space followed by the attribute name, so " Val" also matches
+                // the start of " ValidX"; the first match in the string wins. If a name is
+                // missing, IndexOf gives -1 and the search starts just before the name length.
+                obj.ParameterAccess = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Access") + "Access".Length);
+                obj.ParameterAllowedValues = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "AllowedVals") + "AllowedVals".Length);
+                obj.ParameterChoices = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Choices") + "Choices".Length);
+                obj.ParameterCurrentValue = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Val") + "Val".Length);
+                obj.ParameterDefaultDataType = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Type") + "Type".Length);
+                obj.ParameterDefaultValue = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "DefVal") + "DefVal".Length);
+                obj.ParameterDescription = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Desc") + "Desc".Length);
+                obj.ParameterHighLimit = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Max") + "Max".Length);
+                obj.ParameterID = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Id") + "Id".Length);
+                obj.ParameterIsModified = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Modified") + "Modified".Length);
+                obj.ParameterLabel = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Label") + "Label".Length);
+                obj.ParameterLowLimit = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Min") + "Min".Length);
+                obj.ParameterUnitScaling = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "UnitScaling") + "UnitScaling".Length);
+                obj.IsEditable = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "IsEditable") + "IsEditable".Length);
+
+                return obj;
+            }
+            catch(Exception ){
+                return new Parameter();
+            }
+        }
+
+        private string GetAttributeAtIndex(string str, int startIndex)
+        {
+            // For "Id='42'" with startIndex just past Id, the first quote starts the value and the
+            // next quote ends it, giving 42. If no quote follows, Substring throws, and the caller
+            // catches that.
+            int startParamIdIndex = str.IndexOf("'", startIndex);
+            int endParamIdIndex = str.IndexOf("'", startParamIdIndex + 1);
+            string retStr = str.Substring((startParamIdIndex + 1), (endParamIdIndex - (startParamIdIndex + 1)));
+            // Trim returns a new string and the result is not stored, so surrounding spaces are
+            // kept.
+            retStr.Trim();
+            return retStr;
+        } 
+
+        /// <summary>
+        /// this method will take file name(dll to be loaded) and className(fully qualified)/Path
+        /// </summary>
+        /// <param name="assemblyPath">dll name to be loaded</param>
+        /// <param name="fullNameTypeToLoad">class name to load</param>
+        /// <returns>object of class called , null of faile</returns>
+        public static object LoadCustomUI(String assemblyPath, String fullNameTypeToLoad)
+        {
+            System.IO.FileInfo fi = new System.IO.FileInfo(Assembly.GetExecutingAssembly().Location);            
+            string folderPath = fi.DirectoryName + "\\CustomFunction";
+            string filePath = folderPath + "\\" + assemblyPath;
+            String assemblyTypeName = String.Empty;
+            Assembly loadedAssembly = null;
+
+            // Reuses an already loaded assembly whose Location equals assemblyPath. Location can
+            // throw for some assemblies, so those are treated as not matching.
+            Assembly[] loadedAssemblies = AppDomain.CurrentDomain.GetAssemblies();
+            foreach (Assembly assembly in loadedAssemblies)
+            {
+                try
+                {
+                    assemblyTypeName = assembly.Location;
+                }
+                catch (Exception)
+                {
+                    assemblyTypeName = String.Empty;
+                }
+                if (assemblyTypeName ==  assemblyPath )
+                {
+                    loadedAssembly = assembly;
+                    break;
+                }
+            }
+            if (loadedAssembly == null)
+            {
+                // Otherwise the library is loaded from the CustomFunction folder beside this
+                // assembly.
+                loadedAssembly = Assembly.LoadFrom(filePath);
+            }
+            foreach (Type type in loadedAssembly.GetTypes())
+            {
+                // Only an exact, case-sensitive full-name match on a non-abstract type is created,
+                // using its parameterless constructor.
+                if (type.FullName.Equals(fullNameTypeToLoad) && !type.IsAbstract)
+                {
+                    return loadedAssembly.CreateInstance(type.FullName);
+                }
+            }
+            return null;
+        }
+        public void AttachViewModelElement(UserFunctionViewModel viewModelElement)
+        {
+            // Unsubscribes from any earlier model first so handlers are not attached twice.
+            ReleaseViewModelElement();
+            viewModel = viewModelElement;
+            viewModel.PropertyChanged += HandleViewModelPropertyChanged;
+            UpdateProperty(null);
+            
+            // The status area is reached three parents up; if that ancestor is not a
+            // DtmUiViewModel, connection changes are not tracked.
+            DtmUiViewModel dtmUiViewModel = viewModel.Parent.Parent.Parent as DtmUiViewModel;
+            if (dtmUiViewModel != null)
+            {
+                dtmUiViewModel.StatusArea.PropertyChanged += StatusAreaPropertyChanged;
+            }
+        }
+
+        private bool isDisconnected ;
+        private void StatusAreaPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            DtmUiViewModel dtmUiViewModel = viewModel.Parent.Parent.Parent as DtmUiViewModel;
+            if (dtmUiViewModel != null)
+            {
+                var checkState = dtmUiViewModel.StatusArea.ConnectionState;
+                if (checkState == ConnectionState.Connected)
+                {
+                    partnerScreen.ConnectionStatusChanged(true);
+                }
+                // On disconnect the status goes to the online controller first, then to this
+                // view's own controller, and the screen is then marked as unloaded.
+                if (checkState == ConnectionState.Disconnected)
+                {
+                    isDisconnected = true;
+                    // The hosting GenericCustomUI is expected four control levels up; nothing
+                    // happens otherwise.
+                    GenericCustomUI p = this.Parent.Parent.Parent.Parent as GenericCustomUI;
+                    if (p != null)
+                    {
+                        MyDtmController controller = p.GetOnlineUIController();
+                        if (controller != null)
+                        {
+                            controller.ViewModel.StatusArea.CommunicationInProgress = false;
+                            controller.ViewModel.StatusArea.CommunicationInProgressText = string.Empty;
+                            controller.ViewModel.StatusArea.DeviceDiagnosisState = DeviceDiagnosisState.Unknown;
+                            controller.ViewModel.StatusArea.DeviceDiagnosisStateText =
+                                controller.TranslateText((int)DtmUiDeviceDiagnosisStateText.Unknown);
+                            this.controller.ViewModel.StatusArea.ConnectionStateText = this.controller.TranslateText((int)DtmUiStatusAreaText.Disconnected);
+                            this.controller.ViewModel.StatusArea.DataSource = DataSource.DTM;
+                            this.controller.ViewModel.StatusArea.DataSourceText = this.controller.TranslateText((int)DtmUiStatusAreaText.Dtm);
+                            this.controller.ViewModel.StatusArea.InstanceDataSetState = InstanceDataSetState.UploadAllowed;
+                            this.controller.ViewModel.StatusArea.InstanceDataSetStateText = string.Empty;
+                            this.controller.ViewModel.StatusArea.DeviceDiagnosisState = DeviceDiagnosisState.Unknown;
+                            this.controller.ViewModel.StatusArea.DeviceDiagnosisStateText =
+                                this.controller.TranslateText((int)DtmUiDeviceDiagnosisStateText.Unknown);
+                            partnerScreen.ConnectionStatusChanged(false);
+                            controller.SetScreenUnloadStatus(true);
+                        }
+                    }
+                }
+            }
+        }
+
+        private void ChangeCustomScreenState(bool isEnable)
+        {
+            if (!isEnable)
+            {
+                DtmUiViewModel dtmUiViewModel = viewModel.Parent.Parent.Parent as DtmUiViewModel;
+                if (dtmUiViewModel != null)
+                {
+                    GenericCustomUI p = this.Parent.Parent.Parent.Parent as GenericCustomUI;
+                    if (p != null)
+                    {
+                        MyDtmController controller = p.GetOnlineUIController();
+                        if (controller != null)
+                        {
+                            controller.CancelChanges();
+                        }
+
+                    }
+                 }
+            }
+        }
+
+        public UserFunctionViewModel ViewModelElement
+        {
+            get
+            {
+                return viewModel;
+            }
+        }
+
+        private void HandleViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+        }
+
+        public void ReleaseViewModelElement()
+        {
+            if (viewModel != null)
+            {
+                viewModel.PropertyChanged -= HandleViewModelPropertyChanged;
+                DtmUiViewModel dtmUiViewModel = viewModel.Parent.Parent.Parent as DtmUiViewModel;
+                if (dtmUiViewModel != null)
+                {
+                    dtmUiViewModel.StatusArea.PropertyChanged -= StatusAreaPropertyChanged;
+                }
+                viewModel = null;
+            }
+        }
+
+        private void UpdateProperty(string propertyName)
+        {
+        }
+
+        #region CustomScreenInterface implementation
+
+        public void GetParameters(List<string> parameterIDs, out List<IParameter> parameterValues)
+        { 
+
+            parameterValues = CreateParameters(controller.GetRequestedParameterValues(parameterIDs));
+        }
+
+        public void ReadParameters(List<string> parameterIDs, out List<IParameter> parameterValues)
+        {
+            parameterValues =  CreateParameters(controller.ReadRequestedParameterValuesFromDevice(parameterIDs));
+
+        }
+
+        public bool SetParameters(List<IParameter> parameters)
+        {
+            bool retVal;
+            try
+            {
+                // Every value is staged before ApplyChanges. Any exception returns false, and
+                // values staged before it stay staged.
+                foreach (IParameter param in parameters)
+                {
+                    controller.SetItemToDTM(CreateExchangeBuffer(param.ParameterID, param.ParameterCurrentValue));
+                }
+                controller.ApplyChanges();
+                
+                retVal = true;
+            }
+            catch
+            {
+                retVal = false;
+            }
+
+            return retVal;
+        }
+
+        public bool WriteParameters(List<IParameter> parameters)
+        {
+            bool retVal;
+            try
+            {
+                StringBuilder exchBuff = new StringBuilder();
+
+                using (StringWriter stringWriter = new StringWriter())
+                using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(stringWriter))
+                {
+                    writer.WriteStartElement("Configuration");
+                    foreach (IParameter param in parameters)
+                    {
+                        writer.WriteStartElement("Par");
+                        writer.WriteAttributeString("Id", param.ParameterID);
+                        writer.WriteAttributeString("Val", param.ParameterCurrentValue);
+                        // Written values are always sent with Modified set to 0.
+                        writer.WriteAttributeString("Modified", "0");
+                        writer.WriteEndElement();
+                    }
+                    writer.Close();
+                    // Appends the writer's text after Close so the XML is complete.
+                    exchBuff.Append(stringWriter);
+                }
+                retVal = this.controller.WriteItemToDTM(exchBuff.ToString());
+
+                
+            }
+            catch
+            {
+                retVal = false;
+            }
+
+            return retVal;
+        }
+
+        public bool IsInConnectedMode()
+        {
+            if (GetConnectionState() == ConnectionState.Connected)
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+            
+        }
+
+        public void ShowConfirmationDialog(PrivateDialogMessageType messageType, string title, string message, 
+            PrivateDialogMessageButtons eMessageButtons, PrivateDialogMessageDefault eMessageDefault, 
+            ref int confirmationResult)
+        {
+            controller.ShowConfirmationDialog(messageType, title, message,
+                eMessageButtons, eMessageDefault, ref confirmationResult);
+        }
+
+        private string CreateExchangeBuffer(string paramID, string paramValue)
+        {
+            bool isModified = false;
+            string retVal;
+            try
+            {
+                using (StringWriter stringWriter = new StringWriter())
+                using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(stringWriter))
+                {
+                    writer.WriteStartElement("Par");
+                    writer.WriteAttributeString("Id", paramID);
+                    writer.WriteAttributeString("Val", paramValue);
+                    // Gives "0" because isModified is always false here.
+                    writer.WriteAttributeString("Modified", Convert.ToInt32(isModified).ToString());
+                    writer.WriteEndElement();
+                    writer.Close();
+                    retVal = stringWriter.ToString();
+                }
+                return retVal;
+            }
+            catch (Exception exc)
+            {
+                System.Diagnostics.Trace.WriteLine(exc.Message);
+            }
+
+            // Returns null only after an XML writer error.
+            return null;
+        }
+
+        private ConnectionState GetConnectionState()
+        {
+            DtmUiViewModel dtmUiViewModel = viewModel.Parent.Parent.Parent as DtmUiViewModel;
+            if (dtmUiViewModel != null)
+            {
+                var connectionState = dtmUiViewModel.StatusArea.ConnectionState;
+                return connectionState;
+            }
+            // Offline is used when the model tree has no DtmUiViewModel ancestor.
+            return ConnectionState.Offline;
+        }
+
+        public void CloseCustomScreen()
+        {
+            ChangeCustomScreenState(false);
+            DtmUiViewModel dtmUiViewModel = viewModel.Parent.Parent.Parent as DtmUiViewModel;
+            if (dtmUiViewModel != null)
+            {
+                var connectionState = dtmUiViewModel.StatusArea.ConnectionState;
+                // isDisconnected and the unload status keep this cleanup from repeating after the
+                // status handler has already run.
+                if (connectionState == ConnectionState.Disconnected && !isDisconnected)
+                {
+                    isDisconnected = true;
+                    GenericCustomUI p = this.Parent.Parent.Parent.Parent as GenericCustomUI;
+                    if (p != null)
+                    {
+                        MyDtmController controller = p.GetOnlineUIController();
+                        if (controller != null )
+                        {
+                            if(!controller.GetScreenUnloadStatus())
+                            {
+                                controller.ViewModel.StatusArea.CommunicationInProgress = false;
+                                controller.ViewModel.StatusArea.CommunicationInProgressText = string.Empty;
+                                controller.ViewModel.StatusArea.DeviceDiagnosisState = DeviceDiagnosisState.Unknown;
+                                controller.ViewModel.StatusArea.DeviceDiagnosisStateText =
+                                    controller.TranslateText((int)DtmUiDeviceDiagnosisStateText.Unknown);
+                                controller.CancelChanges();
+                                controller.SetScreenUnloadStatus(true);
+                            }
+                        }
+                    }
+                }
+            }
+
+        }
+
+        public bool ExecuteDTMFunction(string dtmFunctionID, object dtmFunctionInfo)
+        {
+            controller.ExecuteDTMFunction(dtmFunctionID, dtmFunctionInfo);
+            // Always returns true; the controller's result is not checked.
+            return true;
+        }
+
+        #endregion
+    }
+}

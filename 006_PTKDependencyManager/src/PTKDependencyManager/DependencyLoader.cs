@@ -1,0 +1,124 @@
+using Microsoft.CSharp;
+using System;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+
+namespace PTKDependencyManager
+{
+    /// <summary>
+    /// PTKDependencyLoader class is used to compile the LogicFile at design-time & provide the compiled assembly object. 
+    /// </summary>
+    public class DependencyLoader
+    {
+        public Assembly PrepareAssembly(string[] logicFiles)
+        {
+            CSharpCodeProvider csCompiler = new CSharpCodeProvider();
+            // In-memory library output with no referenced assemblies added, so rule files can only
+            // use types the compiler references by default.
+            CompilerParameters compilerParameters = new CompilerParameters {
+                GenerateExecutable = false,
+                GenerateInMemory = true
+            };
+
+            for (int iIndex = 0; iIndex < logicFiles.Length; iIndex++)
+            {
+                string FilePath = GetLogicFilePath(logicFiles[iIndex]);
+                // Overwrites the caller's array in place, so after the call it holds full paths
+                // rather than the names passed in.
+                logicFiles[iIndex] = FilePath;
+            }
+
+            CompilerResults objResult = csCompiler.CompileAssemblyFromFile(compilerParameters, logicFiles);
+            // Any compiler error, warnings included, yields null instead of an assembly; the error
+            // list is discarded.
+            return objResult.Errors.Count == 0 ? objResult.CompiledAssembly : null;
+        }
+
+        /// <summary>
+        /// Fetch the logicfile path by searching recursively in LogicFiles repository folder.
+        /// Validated that fetching the logicfile from different version of DTM also.
+        /// </summary>      
+        public static string RecursiveDirectorySearch(string targetFileName)
+        {
+            string fileNameWithPath = string.Empty;
+
+            try
+            {
+                //This will return all the condensed folder path in repository.
+                string[] fileList = System.IO.Directory.GetDirectories(GetRepositoryFolderPath());
+
+                foreach (string filename in fileList)
+                {
+                    //This will return all the xmlfile present inside the repository.
+                    string[] fileNameWithPath1 = System.IO.Directory.GetFiles(filename, "*.xml", System.IO.SearchOption.AllDirectories);
+
+                    foreach (string fileNameWithPath2 in fileNameWithPath1)
+                    {
+                        //Check if the given logcfile exist in that path.
+                        if (fileNameWithPath2.Contains(targetFileName))
+                        {
+                            fileNameWithPath = fileNameWithPath2.ToString(); return fileNameWithPath;
+                        }
+                    }
+                }
+            }
+            catch (Exception exc)
+            {
+                Trace.WriteLine(exc.Message);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Identifies the LogicFile repository folder.
+        /// </summary>
+        /// <returns>Absolute repository folder path.</returns>
+        public static string GetRepositoryFolderPath()
+        {
+            string ModuleLogicPath = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+            string strRepositoryPath = Path.Combine(ModuleLogicPath, @"Zallanex Electric\PTK Generic DTM\Logics");
+
+            return strRepositoryPath;
+        }
+
+        /// <summary>
+        /// Gets the Path for the Logicfiles for the specific DTM version 
+        /// </summary>
+        public static string GetLogicFilePath(string logicFileName)
+        {
+            string folderName = GetRepositoryFolderPath();
+            // Part of the name before the last '_'; a name without '_' gives LastIndexOf -1 and
+            // Substring throws ArgumentOutOfRangeException.
+            string logicPath = logicFileName.Substring(0, logicFileName.LastIndexOf('_'));
+            // Reads the text between the last '_' and the last '.', e.g. "Rules_2.1.cs" gives
+            // "2.1". The result is not used. A name without '_' or '.' makes Substring throw.
+            string dtmversion = logicFileName.Substring(logicFileName.LastIndexOf('_') + 1, logicFileName.LastIndexOf('.') - (logicFileName.LastIndexOf('_') + 1));
+            // Joins the name directly to the repository root; the version folders below it are not
+            // searched here.
+            var logicfilepath = Path.Combine(folderName, logicFileName);
+            return logicfilepath;
+        }
+    } //End of DependencyLoader.
+
+    /// <summary>
+    /// Class to hold the Parameter values & datatype in string format. This will be consumed as a object to fill-in the Property Bag.     
+    /// </summary>    
+    public class Parameter
+    {
+        private string values, datatype;
+
+        public string Value
+        {
+            get { return values; }
+            set { values = value; }
+        }
+
+        public string Datatype
+        {
+            get { return datatype; }
+            set { datatype = value; }
+        }
+    }//End of Class.
+}//End of namespace.
