@@ -130,7 +130,7 @@ namespace DependencyManager {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &lt;?xml:&gt;1.0.
+        ///   Looks up a localized string similar to 1.0.
         /// </summary>
         internal static string CoreManager_GenerateParameterUpdates__1_0 {
             get {
@@ -139,7 +139,7 @@ namespace DependencyManager {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &lt;?xml:&gt;1.0.
+        ///   Looks up a localized string similar to utf-8.
         /// </summary>
         internal static string CoreManager_GenerateParameterUpdates_utf_8 {
             get {
@@ -255,7 +255,7 @@ namespace DependencyManager {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to @.
+        ///   Looks up a localized string similar to parameter.
         /// </summary>
         internal static string parameterIndicator {
             get {
@@ -282,7 +282,7 @@ namespace DependencyManager {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to [[].
+        ///   Looks up a localized string similar to [].
         /// </summary>
         internal static string SquareBraces {
             get {

@@ -1137,38 +1137,4 @@ namespace PTKDependencyManager
         }
     }
 
-    #region ConditionalBehavior
-    /// <summary>
-    /// This class exposes all the properties of the conditional behaviours available in the passed ddml logic file.
-    /// Will be used as a depository for ddml for which the dependency engine is initalized.
-    /// </summary>
-    public class ConditionalBehaviour
-    {
-        #region Fields
-        public string ConditionalTagId { get; set; }
-        public string BehaviourMethod { get; set; }
-        public string ResourceIdentifier { get; set; }
-        public List<string> InPara { get; set; }
-        public List<string> OutPara { get; set; }
-        public List<string> BehaviourParaSequence { get; set; }
-        public bool TriggerExists { get; set; }
-        public string TriggerMethod { get; set; }
-        public List<string> TriggerParameters { get; set; }
-        #endregion
-
-        #region Constructors
-        /// <summary>
-        /// The lists are created empty so parsing and execution can read Count and Contains without
-        /// null checks.
-        /// </summary>
-        public ConditionalBehaviour()
-        {
-            BehaviourParaSequence = new List<string>();
-            InPara = new List<string>();
-            OutPara = new List<string>();
-            TriggerParameters = new List<string>();
-        }
-        #endregion
-    }
-    #endregion
 }
