@@ -161,7 +161,6 @@ namespace PTKDependencyManager
                                     Trace.WriteLine(Resource.CoreManager_ExplicitDependencyExecution_Hitting_End_Transaction_now_);
                                     dataStore.Clear();
                                     Trace.WriteLine(Resource.CoreManager_ExplicitDependencyExecution_Datastore_Cleared_);
-                                    callBack.EndTransaction(out endTransaction);
                                     // Processing stops at the first behaviour whose results the
                                     // device accepts. Later behaviours that depend on the same
                                     // parameter do not run in this call.
@@ -171,6 +170,7 @@ namespace PTKDependencyManager
                         }
                     }
                 }
+                callBack.EndTransaction(out endTransaction);
             }
             Trace.WriteLine(Resource.CoreManager_ParameterChanged_Dependency_Manager_Ended);
         }
@@ -760,9 +760,10 @@ namespace PTKDependencyManager
             foreach (string chainedParameter in chainedParameters)
             {
                 matchingBehaviorIds.Clear();
-                // The text before the first ':' is the "Method.OutId" part of an entry.
+                // The text before the first ':' is the "Method.OutId" part of an entry; behaviours
+                // are matched on the bare OutId.
                 string[] combo = chainedParameter.Split(':');
-                string chainedInPar = combo[0];
+                string chainedInPar = combo[0].Substring(combo[0].IndexOf('.') + 1);
                 foreach (string key in listOfBehaviourIds)
                     if (conditionalBehaviours[key].InPara.Contains(chainedInPar))
                         if (!matchingBehaviorIds.Contains(key))
@@ -818,7 +819,7 @@ namespace PTKDependencyManager
             foreach (string chainedParameter in executedChainedParameters)
             {
                 string[] combo = chainedParameter.Split(':');
-                string chainedInPar = combo[0];
+                string chainedInPar = combo[0].Substring(combo[0].IndexOf('.') + 1);
                 foreach (string key in listOfBehaviourIds)
                     if (conditionalBehaviours[key].InPara.Contains(chainedInPar) && !matchingBehaviorIds.Contains(key))
                         matchingBehaviorIds.Add(key);
@@ -849,8 +850,7 @@ namespace PTKDependencyManager
         /// <param name="conditionalBehaviourId">Conditional Behaviour Id under consideration</param>
         public void ExplicitDependencyExecution(string conditionalBehaviourId)
         {
-            // Nothing runs unless the device opens a transaction. EndTransaction is called only
-            // after SetParameters succeeds.
+            // Nothing runs unless the device opens a transaction, which is ended once at the end.
             callBack.BeginTransaction(out beginTransaction);
             if (beginTransaction)
             {
@@ -895,7 +895,6 @@ namespace PTKDependencyManager
                                 // the next behaviour still sees the values from this one.
                                 dataStore.Clear();
                                 Trace.WriteLine(Resource.CoreManager_ExplicitDependencyExecution_Datastore_Cleared_);
-                                callBack.EndTransaction(out endTransaction);
                             }
                         }
                     }
@@ -933,10 +932,10 @@ namespace PTKDependencyManager
                             Trace.WriteLine(Resource.CoreManager_ExplicitDependencyExecution_Hitting_End_Transaction_now_);
                             dataStore.Clear();
                             Trace.WriteLine(Resource.CoreManager_ExplicitDependencyExecution_Datastore_Cleared_);
-                            callBack.EndTransaction(out endTransaction);
                         }
                     }
                 }
+                callBack.EndTransaction(out endTransaction);
             }
         }
 
@@ -1121,7 +1120,7 @@ namespace PTKDependencyManager
             string parameterInfo = string.Empty;
             if (conditionalBehaviours[key].TriggerParameters.Count > 0)
                 foreach (string triggerParameter in conditionalBehaviours[key].TriggerParameters)
-                    if (!dataStore.ContainsKey(triggerParameter) && !parameterInfo.Contains(triggerParameter))
+                    if (!dataStore.ContainsKey(triggerParameter) && !parameterInfo.Contains("." + triggerParameter + ":"))
                     {
                         parameterInfo = parameterInfo + conditionalBehaviours[key].BehaviourMethod + "." +
                                         triggerParameter + ":";
@@ -1129,7 +1128,7 @@ namespace PTKDependencyManager
             // The Contains test runs on the string built so far, so a parameter already requested
             // for the trigger is not requested again.
             foreach (string inParameter in conditionalBehaviours[key].InPara)
-                if (!dataStore.ContainsKey(inParameter) && !parameterInfo.Contains(inParameter))
+                if (!dataStore.ContainsKey(inParameter) && !parameterInfo.Contains("." + inParameter + ":"))
                 {
                     parameterInfo = parameterInfo + conditionalBehaviours[key].BehaviourMethod + "." + inParameter + ":";
                 }
