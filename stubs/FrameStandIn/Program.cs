@@ -1,0 +1,106 @@
+// Stand-in for the FDT frame: creates the user-interface control that carries the ProgId given on
+// the command line, shows it in a window, initialises it with a function call and the stand-in
+// DTM, and releases it when the window closes.
+namespace FrameStandIn
+{
+    using System;
+    using System.IO;
+    using System.Linq;
+    using System.Reflection;
+    using System.Runtime.InteropServices;
+    using System.Windows.Forms;
+    using Jigfdt.Fdt100;
+
+    public static class Program
+    {
+        private const string FunctionCallFormat =
+            "<FDT xmlns=\"x-schema:DTMFunctionCallSchema.xml\" xmlns:fct=\"x-schema:DTMFunctionsSchema.xml\">" +
+            "<FunctionCall fct:functionId=\"{0}\"/></FDT>";
+
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            if (args.Length != 1)
+            {
+                Console.Error.WriteLine("Usage: FrameStandIn.exe <ProgId>");
+                return 2;
+            }
+
+            string progId = args[0];
+            Type controlType = FindControlType(progId);
+            if (controlType == null)
+            {
+                Console.Error.WriteLine("FrameStandIn: no control with ProgId '{0}' in {1}", progId, AppDomain.CurrentDomain.BaseDirectory);
+                return 1;
+            }
+
+            if (!File.Exists(StandInDtm.DataFile(progId)))
+            {
+                Console.Error.WriteLine("FrameStandIn: no DTM data file {0}", StandInDtm.DataFile(progId));
+                return 1;
+            }
+
+            Application.EnableVisualStyles();
+            var form = new Form { Text = progId, Width = 1000, Height = 700 };
+            var dtm = new StandInDtm(progId);
+            var control = (Control)Activator.CreateInstance(controlType);
+            var activeX = (IDtmActiveXControl)control;
+            control.Dock = DockStyle.Fill;
+            form.Controls.Add(control);
+            dtm.CloseRequested += invokeId => form.Close();
+
+            if (!activeX.Init(Guid.NewGuid().ToString(), string.Format(FunctionCallFormat, dtm.FunctionId), dtm))
+            {
+                Console.Error.WriteLine("FrameStandIn: Init of '{0}' returned false", progId);
+                return 1;
+            }
+
+            form.FormClosing += (sender, e) =>
+            {
+                // 003's control may refuse the release (unapplied changes the user keeps).
+                MethodInfo check = controlType.GetMethod("CheckPreparedtoRelease", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                if (check != null && !(bool)check.Invoke(control, null))
+                {
+                    e.Cancel = true;
+                    return;
+                }
+
+                activeX.PrepareToRelease();
+            };
+            Application.Run(form);
+            return 0;
+        }
+
+        /// <summary>Searches the assemblies beside the exe for the type whose [ProgId] is progId.</summary>
+        private static Type FindControlType(string progId)
+        {
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
+            {
+                Type[] types;
+                try
+                {
+                    types = Assembly.LoadFrom(file).GetTypes();
+                }
+                catch (ReflectionTypeLoadException ex)
+                {
+                    types = ex.Types.Where(t => t != null).ToArray();
+                }
+                catch (Exception)
+                {
+                    continue; // not a loadable .NET assembly
+                }
+
+                foreach (Type type in types)
+                {
+                    var attribute = (ProgIdAttribute)Attribute.GetCustomAttribute(type, typeof(ProgIdAttribute), false);
+                    if (attribute != null && attribute.Value == progId)
+                    {
+                        return type;
+                    }
+                }
+            }
+
+            return null;
+        }
+    }
+}

@@ -1,0 +1,261 @@
+// Stand-in for the DTM behind a user-interface control (its FDT, DTM-manager and private
+// interfaces). It answers from Data/<ProgId>.xml held in memory: no device model, no COM. News for
+// the registered control (UpdateUI) is posted to the UI thread, never sent from inside a call.
+namespace FrameStandIn
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Linq;
+    using System.Threading;
+    using System.Windows.Forms;
+    using System.Xml.Linq;
+    using Interop.dtmMANAGERSatellite_01;
+    using Jigfdt.Fdt100;
+    using PTKDTMInterfacesLib;
+
+    /// <summary>
+    /// The stand-in DTM. Data file: root with attribute functionId; a DTMInfo element (the reply
+    /// of GetDTMInfo); Item elements (key = GetItem key, a key ending in * matches by prefix; the
+    /// reply is the single child element as XML, else the text); optional Parameters with Par
+    /// elements for the Par-based protocols. "$(DataDir)" in the file is the data folder's path.
+    /// </summary>
+    public class StandInDtm : IDtm, IDTMBaseServices, IPrivateActiveXCommunication, IPrivateActiveXRegistration, IDTMCoreFunctionAccess
+    {
+        #region Item keys
+
+        private const string ReadRequestKey = "ItemKeyCustomDataSendReadRequest::";
+        private const string OfflineReadResponseKey = "ItemKeyCustomDataReceiveReadResponse::Offline::";
+        private const string DeviceReadResponseKey = "ItemKeyCustomDataReceiveReadResponse::Device::";
+        private const string SetValueKey = "SetValue::";
+        private const string SetValueOnlineKey = "SetValueOnline::";
+        private const int ReasonViewData = 100;
+
+        #endregion
+
+        private readonly SynchronizationContext _uiContext;
+        private readonly Dictionary<string, IUpdateUI> _controls = new Dictionary<string, IUpdateUI>();
+        private XElement _data;
+        private XElement _applied;
+
+        /// <summary>Loads Data/&lt;progId&gt;.xml; must be created on the UI thread.</summary>
+        public StandInDtm(string progId)
+        {
+            string dataDir = Path.GetDirectoryName(DataFile(progId));
+            _data = XElement.Parse(File.ReadAllText(DataFile(progId)).Replace("$(DataDir)", dataDir));
+            _applied = new XElement(_data);
+            _uiContext = SynchronizationContext.Current as WindowsFormsSynchronizationContext ?? new WindowsFormsSynchronizationContext();
+            Dialog = ShowMessageBox;
+        }
+
+        /// <summary>Raised (posted) when a control asks the frame to close it.</summary>
+        public event Action<string> CloseRequested;
+
+        /// <summary>The function id put into the function call document.</summary>
+        public string FunctionId
+        {
+            get { return (string)_data.Attribute("functionId") ?? "0"; }
+        }
+
+        /// <summary>
+        /// Answers the dialogs: (type, title, message, buttons, default button) → DialogResult as
+        /// int. A message box by default; tests replace it.
+        /// </summary>
+        public Func<int, string, string, int, int, int> Dialog { get; set; }
+
+        public static string DataFile(string progId)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", progId + ".xml");
+        }
+
+        /// <summary>Posts UpdateUI(reason, details) to every registered control on the UI thread.</summary>
+        public void NotifyUI(int reason, object details)
+        {
+            _uiContext.Post(state =>
+            {
+                foreach (IUpdateUI control in _controls.Values.ToList())
+                {
+                    control.UpdateUI(reason, details);
+                }
+            }, null);
+        }
+
+        #region IDtm, registration, texts
+
+        public void PrivateDialogEnabled(bool enabled)
+        {
+            _data.Element("DTMInfo").SetAttributeValue("isPrivateDialogEnabled", enabled ? "true" : "false");
+        }
+
+        public string GetDTMInfo()
+        {
+            return _data.Element("DTMInfo").ToString(SaveOptions.DisableFormatting);
+        }
+
+        public string GetNLSString(string key)
+        {
+            return "##" + key;
+        }
+
+        public bool RegisterActiveXControl(string progId, string invokeId, object control, bool lockDataSet)
+        {
+            if (control is IUpdateUI updateUi)
+            {
+                _controls[invokeId] = updateUi;
+            }
+
+            return true;
+        }
+
+        public void UnregisterActiveXControl(string invokeId, bool unlockDataSet)
+        {
+            _controls.Remove(invokeId);
+        }
+
+        public void CloseRequest(string invokeId)
+        {
+            _uiContext.Post(state => CloseRequested?.Invoke(invokeId), null);
+        }
+
+        #endregion
+
+        #region Items
+
+        public object GetItem(string itemKey)
+        {
+            XElement item = FindItem(itemKey);
+            if (item != null)
+            {
+                return item.HasElements ? item.Elements().First().ToString(SaveOptions.DisableFormatting) : item.Value;
+            }
+
+            if (itemKey.StartsWith(OfflineReadResponseKey))
+            {
+                XElement par = FindPar(itemKey.Substring(OfflineReadResponseKey.Length));
+                return par == null ? null : SingleQuoted(par);
+            }
+
+            if (itemKey.StartsWith(DeviceReadResponseKey))
+            {
+                // Escaped Par elements one after the other, e.g. &lt;Par Id='P1' Val='13'/&gt;.
+                var ids = itemKey.Substring(DeviceReadResponseKey.Length).Split(new[] { "::" }, StringSplitOptions.RemoveEmptyEntries);
+                return string.Concat(ids.Select(FindPar).Where(p => p != null)
+                    .Select(p => { string s = SingleQuoted(p); return "&lt;" + s.Substring(1, s.Length - 2) + "&gt;"; }));
+            }
+
+            if (itemKey.StartsWith(ReadRequestKey))
+            {
+                // The read is answered later: the control fetches the response on this UpdateUI.
+                NotifyUI(ReasonViewData, itemKey);
+                return string.Empty;
+            }
+
+            Console.Error.WriteLine("StandInDtm: no data for GetItem(\"{0}\")", itemKey);
+            return null;
+        }
+
+        public bool SetItem(string itemKey, object value)
+        {
+            string text = Convert.ToString(value);
+            switch (itemKey)
+            {
+                case "ApplyChanges":
+                    _applied = new XElement(_data);
+                    return true;
+                case "CancelChanges":
+                    _data = new XElement(_applied);
+                    return true;
+                case "ExecuteDTMFunction":
+                    Console.WriteLine("StandInDtm: ExecuteDTMFunction {0}", text);
+                    return true;
+            }
+
+            if (itemKey.StartsWith(SetValueOnlineKey))
+            {
+                // No device: the written values go to the data; the write response is an item.
+                SetPars(text);
+                NotifyUI(ReasonViewData, itemKey);
+                return true;
+            }
+
+            if (itemKey.StartsWith(SetValueKey) && SetPars(text))
+            {
+                return true;
+            }
+
+            XElement item = _data.Elements("Item").FirstOrDefault(i => (string)i.Attribute("key") == itemKey);
+            if (item == null)
+            {
+                item = new XElement("Item", new XAttribute("key", itemKey));
+                _data.Add(item);
+            }
+
+            item.Value = text;
+            return true;
+        }
+
+        private XElement FindItem(string itemKey)
+        {
+            var items = _data.Elements("Item").ToList();
+            return items.FirstOrDefault(i => (string)i.Attribute("key") == itemKey)
+                ?? items.Where(i => ((string)i.Attribute("key")).EndsWith("*") && itemKey.StartsWith(((string)i.Attribute("key")).TrimEnd('*')))
+                        .OrderByDescending(i => ((string)i.Attribute("key")).Length).FirstOrDefault();
+        }
+
+        private XElement FindPar(string id)
+        {
+            return _data.Elements("Parameters").Elements("Par").FirstOrDefault(p => (string)p.Attribute("Id") == id);
+        }
+
+        /// <summary>Copies the attributes of each Par in xml (a Par or a Configuration) onto the stored Par with its Id.</summary>
+        private bool SetPars(string xml)
+        {
+            bool found = false;
+            if (!xml.TrimStart().StartsWith("<"))
+            {
+                return false;
+            }
+
+            foreach (XElement par in XDocument.Parse(xml).Root.DescendantsAndSelf("Par"))
+            {
+                XElement stored = FindPar((string)par.Attribute("Id"));
+                if (stored != null)
+                {
+                    par.Attributes().ToList().ForEach(a => stored.SetAttributeValue(a.Name, a.Value));
+                    found = true;
+                }
+            }
+
+            return found;
+        }
+
+        private static string SingleQuoted(XElement par)
+        {
+            return "<Par" + string.Concat(par.Attributes().Select(a => " " + a.Name + "='" + a.Value + "'")) + "/>";
+        }
+
+        #endregion
+
+        #region Dialogs
+
+        public void ShowDialog(int messageType, string title, string message)
+        {
+            Dialog(messageType, title, message, 0, 0);
+        }
+
+        public void ShowConfirmationDialog(int messageType, string title, string message, int buttons, int defaultButton, out int result)
+        {
+            result = Dialog(messageType, title, message, buttons, defaultButton);
+        }
+
+        private static int ShowMessageBox(int messageType, string title, string message, int buttons, int defaultButton)
+        {
+            var icons = new[] { MessageBoxIcon.Information, MessageBoxIcon.Warning, MessageBoxIcon.Question };
+            var buttonSets = new[] { MessageBoxButtons.OK, MessageBoxButtons.YesNo, MessageBoxButtons.YesNoCancel };
+            var defaults = new[] { MessageBoxDefaultButton.Button1, MessageBoxDefaultButton.Button2, MessageBoxDefaultButton.Button3 };
+            return (int)MessageBox.Show(message, title, buttonSets[buttons], icons[messageType], defaults[defaultButton]);
+        }
+
+        #endregion
+    }
+}
