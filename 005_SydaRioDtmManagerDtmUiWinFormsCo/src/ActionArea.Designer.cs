@@ -9,6 +9,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             if (disposing)
             {
                 this.HelpRequested -= HandleHelpRequested;
+                ReleaseViewModelElement();
             }
             if (disposing && (_components != null))
             {

@@ -28,8 +28,8 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         }
 
         /// <summary>
-        /// Set only when the attached view model's Parent is a DtmUiViewModel; stays null
-        /// otherwise.
+        /// The help provider of the attached view model's Parent when that is a DtmUiViewModel;
+        /// null otherwise.
         /// </summary>
         public OnlineHelpProvider HelpProvider { get; private set; }
 
@@ -89,10 +89,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             this.UpdateProperty( null );
             ((ViewModelElement)viewModelElement).PropertyChanged += HandlePropertyChanged;
             var dtmUiViewModel = ((ViewModelElement)viewModelElement).Parent as DtmUiViewModel;
-            if (dtmUiViewModel != null)
-            {
-                this.HelpProvider = dtmUiViewModel.HelpProvider;
-            }
+            this.HelpProvider = dtmUiViewModel != null ? dtmUiViewModel.HelpProvider : null;
         }
 
         /// <summary>
@@ -176,9 +173,9 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         {
             if (this.ViewModelElement.StandardButtons != null)
             {
-                // Tab indices of standard buttons start after the custom buttons; help, if shown,
-                // is also in this count.
-                int numberOfButtons = NumberOfButtons - this.ViewModelElement.StandardButtons.Count;
+                // Tab indices of standard buttons start after the custom buttons (1 up to their
+                // count); help, if shown, takes the last index.
+                int numberOfButtons = NumberOfButtons - this.ViewModelElement.StandardButtons.Count - (this.ViewModelElement.ShowHelpButton ? 1 : 0) + 1;
                 for (int i = this.ViewModelElement.StandardButtons.Count - 1; i >= 0; i--)
                 {
                     var standardButton = this.ViewModelElement.StandardButtons[i];
@@ -261,8 +258,11 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         private void HandleHelpRequested(object sender, HelpEventArgs hlpevent)
         {
             // F1 help goes to HelpProvider, which is null unless the view model's parent is a
-            // DtmUiViewModel.
-            HelpProvider.RequestHelp();
+            // DtmUiViewModel; then F1 does nothing.
+            if (HelpProvider != null)
+            {
+                HelpProvider.RequestHelp();
+            }
             hlpevent.Handled = true;
         }
 
@@ -273,13 +273,19 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
         /// <summary>
         /// Full rebuild: handlers are detached before Controls.Clear so the removed buttons keep no
-        /// reference to this area.
+        /// reference to this area; the removed buttons are disposed, which releases their view models.
         /// </summary>
         private void LayoutButtons()
         {
             ConnectEventHandlers(false);
 
+            var oldControls = new Control[Controls.Count];
+            Controls.CopyTo(oldControls, 0);
             Controls.Clear();
+            foreach (var oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
 
             _customAreaMarker = 0;
             int right = this.Width - 10;

@@ -8,6 +8,8 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
     /// </summary>
     public partial class AdvancedApplicationArea : UserControl
     {
+        private bool _navigationAreaVisible = true;
+
         public AdvancedApplicationArea()
         {
             InitializeComponent();
@@ -39,12 +41,13 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         {
             get
             {
-                // Reports only the navigation pane's visibility; the setter keeps the splitter in
-                // step with it.
-                return NavigationArea.Visible;
+                // Reports the value last set (true at start), not Control.Visible, which stays
+                // false until the parent is shown.
+                return _navigationAreaVisible;
             }
             set
             {
+                _navigationAreaVisible = value;
                 // Splitter and pane are shown or hidden together so no splitter remains next to a
                 // hidden pane.
                 if (value)
