@@ -182,6 +182,7 @@ namespace CalibrationControlLib
 
 
                     case CalibrationStates.TheoriticalCalibrationWithSensitivityChanged:
+                        globalDataProvider.globalData.Initiator.WriteParameters();
                         globalDataProvider.globalData.CurrentCalibrationState = CalibrationStates.TheoriticalCalibrationWithApplyClicked;
                         break;
 
@@ -197,10 +198,12 @@ namespace CalibrationControlLib
                         break;
 
                     case CalibrationStates.SpanAdjustmentWithCalibLoad1Changed:
+                        globalDataProvider.globalData.Initiator.WriteParameters();
                         globalDataProvider.globalData.CurrentCalibrationState = CalibrationStates.SpanAdjustmentWithApplyClicked;
                         break;
 
                     case CalibrationStates.InitialStateWithSpanAdjustmentSelection:
+                        globalDataProvider.globalData.Initiator.WriteParameters();
                         globalDataProvider.globalData.CurrentCalibrationState = CalibrationStates.SpanAdjustmentWithApplyClicked;
                         break;
 
@@ -223,10 +226,12 @@ namespace CalibrationControlLib
 
 
                     case CalibrationStates.InitialStateWithPhysicalCalibrationSelection:
+                        globalDataProvider.globalData.Initiator.WriteParameters();
                         globalDataProvider.globalData.CurrentCalibrationState = CalibrationStates.PhysicalCalibrationWithApplyClicked;
                         break;
 
                     case CalibrationStates.PhysicalCalibrationWithValueChanged:
+                        globalDataProvider.globalData.Initiator.WriteParameters();
                         globalDataProvider.globalData.CurrentCalibrationState = CalibrationStates.PhysicalCalibrationWithApplyClicked;
                         break;
 
@@ -426,15 +431,14 @@ namespace CalibrationControlLib
                         break;
 
                     // Restart returns to the start step. Otherwise the state is set to
-                    // ZeroAdjustmentWithSaveClicked before SendSingleCommand, so that the store
-                    // command is chosen.
+                    // ZeroAdjustmentWithSaveClicked, whose state function sends the store
+                    // command.
                     case CalibrationStates.ZeroAdjustmentWithNextClicked:
                         if (StartButton.Text == Resources.ParentCalibrationControl_Button1ClickHandler_Restart)
                             globalDataProvider.globalData.CurrentCalibrationState = CalibrationStates.ZeroAdjustmentWithStartClicked;
                         else
                         {
                             globalDataProvider.globalData.CurrentCalibrationState = CalibrationStates.ZeroAdjustmentWithSaveClicked;
-                            SendSingleCommand();
                         }
                         break;
                     case CalibrationStates.ZeroAdjustmentWithSaveClicked:
@@ -588,13 +592,13 @@ namespace CalibrationControlLib
 
 
         /// <summary>
-        /// Same layout as the screen-load state. It is entered when the legal sealing switch
+        /// As the screen-load state, but with Retry shown. It is entered when the legal sealing switch
         /// reports active in UpdateCommonParameters.
         /// </summary>
         private void CalibrationDisabledState()
         {
             //retry button
-            ChangeRetryButtonState(false, true);
+            ChangeRetryButtonState(true, true);
             //cancel button
             ChangeHomeButtonState(false, false);
             ChangeSaveButtonState(false, false);
@@ -719,6 +723,7 @@ namespace CalibrationControlLib
             ChangeHomeButtonState(false, false);
             //Start Button
             ChangeStartButtonState(true, false);
+            ChangeApplyButtonState(true, true);
 
             // Transfer button
             ChangeTransferButtonState(true, true);
@@ -2032,7 +2037,7 @@ namespace CalibrationControlLib
         protected override void Dispose(bool disposing)
         {
             //This check is to avoid the control dispose in a different thread instead of the control thread
-            if (this.InvokeRequired)
+            if (disposing && this.InvokeRequired)
             {
                 DisposeInvoker disposemethodinvoker = new DisposeInvoker(this.Dispose);
                 this.Invoke(disposemethodinvoker, true);
