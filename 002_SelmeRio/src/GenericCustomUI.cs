@@ -456,19 +456,19 @@ namespace SelmeRio
             ActionAreaStandardButtonViewModel okButton = new ActionAreaStandardButtonViewModel();
             okButton.Text = _dtmController.TranslateText(38);
             okButton.ButtonId = StandardActionButtonId.Ok;
-            // OK, Cancel, Apply and Download start out disabled. Load is left at its default
-            // state.
-            okButton.Enabled = false;
+            // OK, Cancel and Apply are shown and enabled (no parameter control of this screen
+            // changes the parameter state). Load and Download are not shown.
+            standardButtons.Add(okButton);
             
             ActionAreaStandardButtonViewModel cancelButton = new ActionAreaStandardButtonViewModel();
             cancelButton.Text = _dtmController.TranslateText(39);
             cancelButton.ButtonId = StandardActionButtonId.Cancel;
-            cancelButton.Enabled = false;
+            standardButtons.Add(cancelButton);
             
             ActionAreaStandardButtonViewModel applyButton = new ActionAreaStandardButtonViewModel();
             applyButton.Text = _dtmController.TranslateText(40);
             applyButton.ButtonId = StandardActionButtonId.Apply;
-            applyButton.Enabled = false;
+            standardButtons.Add(applyButton);
             
             ActionAreaStandardButtonViewModel readButton = new ActionAreaStandardButtonViewModel();
             readButton.Text = _dtmController.TranslateText(41);

@@ -10,7 +10,6 @@ namespace SelmeRio
     using CustomScreenInterface;
     using Exceptions;
     using SydaRio.DtmManager.DtmUi.ViewModel;
-    using SydaRio.DtmManager.DtmUi.WinFormsControls.Dialogs;
     using SydaRio.DtmManager.DtmUi.WinFormsControls.Rendering;
     using SydaRio.DtmManager.DtmUi.WinFormsControls.Rendering.ApplicationAreaView;
     using System.Runtime.CompilerServices;
@@ -154,8 +153,8 @@ namespace SelmeRio
         {
             // Apply must be sent before the data set is read back, otherwise the refresh would
             // show the values from before the apply.
-            this.SetItemToDtm(this.ItemkeyApply, string.Empty);
-            this.UpdateUi(new FdtActiveX.UpdateUiArgs(UpdateReasonUpdateViewData, this.GetItemFromDtm<string>(this.ItemkeyDataSet)));
+            this.SetItemToDtm(ItemkeyApply, string.Empty);
+            this.UpdateUi(new FdtActiveX.UpdateUiArgs(UpdateReasonUpdateViewData, this.GetItemFromDtm<string>(ItemkeyDataSet)));
         }
 
         /// <summary>
@@ -165,7 +164,7 @@ namespace SelmeRio
         {
             // Cancel is sent even when the DTM does not expose IDTMBaseServices; only the close
             // request depends on that interface.
-            SetItemToDtm(this.ItemkeyCancel, string.Empty);
+            SetItemToDtm(ItemkeyCancel, string.Empty);
             var dtmMgmtr = this.Dtm as Interop.dtmMANAGERSatellite_01.IDTMBaseServices;
             if (!ReferenceEquals(null, dtmMgmtr))
             {
@@ -188,7 +187,7 @@ namespace SelmeRio
         /// </summary>
         public void OnOk()
         {
-            this.SetItemToDtm(this.ItemkeyApply, string.Empty);
+            this.SetItemToDtm(ItemkeyApply, string.Empty);
             var dtmMgmtr = this.Dtm as Interop.dtmMANAGERSatellite_01.IDTMBaseServices;
             if (!ReferenceEquals(null, dtmMgmtr))
             {
@@ -213,7 +212,7 @@ namespace SelmeRio
                 // "SetValue::TAG_PTK".
                 var itemKey = string.Format("{0}{1}", ItemKeySetValue, parameterControlViewModel.Tag);
                 this.SetItemToDtm(itemKey, parameterControlViewModel.ConvertValueToString());
-                this.UpdateUi(new FdtActiveX.UpdateUiArgs(UpdateReasonUpdateViewData, this.GetItemFromDtm<string>(this.ItemkeyDataSet)));
+                this.UpdateUi(new FdtActiveX.UpdateUiArgs(UpdateReasonUpdateViewData, this.GetItemFromDtm<string>(ItemkeyDataSet)));
             }
         }
 
@@ -231,8 +230,8 @@ namespace SelmeRio
                 return true;
             }
 
-            // Every reason other than UpdateReasonUpdateViewData is reported as handled, so the
-            // layout-reload block below only runs when the reasons share a value.
+            // Every reason other than UpdateReasonUpdateViewData is reported as handled; reason
+            // UpdateReasonLoadLayout reloads the layout first.
             if (args.Reason == UpdateReasonUpdateViewData)
             {
                 // Details is cast with "as", so a non-string Details makes Contains throw; callers
@@ -281,6 +280,11 @@ namespace SelmeRio
                     }
                 }
 
+                // False lets the caller fall back to the generic update handling.
+                return false;       // generic layout shall pass rest of the update ui calls to old implementation
+            }
+            else
+            {
                 // after this update, select the view the user had opened before
                 if (args.Reason == UpdateReasonLoadLayout)
                 {
@@ -289,11 +293,6 @@ namespace SelmeRio
                     this.RestoreView(currentViewId);
                     return true;
                 }
-                // False lets the caller fall back to the generic update handling.
-                return false;       // generic layout shall pass rest of the update ui calls to old implementation
-            }
-            else
-            {
                 return true;
             }
         }

@@ -429,8 +429,9 @@ namespace SelmeRio
 
         public void ShowConfirmationDialog(PrivateDialogMessageType messageType, string title, string message, 
             PrivateDialogMessageButtons eMessageButtons, PrivateDialogMessageDefault eMessageDefault, 
-            ref int confirmationResult)
+            out int confirmationResult)
         {
+            confirmationResult = 0;
             controller.ShowConfirmationDialog(messageType, title, message,
                 eMessageButtons, eMessageDefault, ref confirmationResult);
         }

@@ -289,6 +289,8 @@ namespace SelmeRio.DtmIntegration
                 {
                     this.ViewModelMapper.CreateApplicationAreaViewModel(uiDescription.ApplicationArea);
                 }
+
+                this.GetAllViewDataFromDtm();
             }
             finally
             {

@@ -99,6 +99,15 @@ namespace SelmeRio.FdtActiveX
             return true;
         }
 
+        /// <summary>
+        /// Asked by the frame before PrepareToRelease; false keeps the control open. Derived
+        /// controls override it to let the user keep unapplied changes.
+        /// </summary>
+        public virtual bool CheckPreparedtoRelease()
+        {
+            return true;
+        }
+
         protected virtual void OnInitialize()
         {
         }
