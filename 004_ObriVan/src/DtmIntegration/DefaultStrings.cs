@@ -40,6 +40,8 @@ namespace ObriVan.DtmIntegration
 
         public const int SB_TEXT_DEVICE_AND_DATASET_LOCKED = 37;
 
+        public const int SB_TEXT_DEVICE_AND_DATASET = 47;
+
         public const int SB_TIPTEXT_FAILURE = 13;
 
         public const int SB_TIPTEXT_FUNCTIONAL_CHECK = 14;
@@ -150,6 +152,7 @@ namespace ObriVan.DtmIntegration
                 _defaultStrings.Add(SB_TEXT_DEVICE, "Device");
                 _defaultStrings.Add(SB_TEXT_DEVICE_LOCKED, "Device locked");
                 _defaultStrings.Add(SB_TEXT_DEVICE_AND_DATASET_LOCKED, "Data Set/Device locked");
+                _defaultStrings.Add(SB_TEXT_DEVICE_AND_DATASET, "Device/Data Set");
                 _defaultStrings.Add(SB_TIPTEXT_FAILURE, "Failure");
                 _defaultStrings.Add(SB_TIPTEXT_FUNCTIONAL_CHECK, "Functional check");
                 _defaultStrings.Add(SB_TIPTEXT_OFF_SPECIFICATION, "Off specification");
