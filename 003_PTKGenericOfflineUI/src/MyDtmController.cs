@@ -3,7 +3,7 @@ using System.Text;
 using System.Xml;
 using SydaRio.DtmManager.DtmUi.ViewModel;
 using Jigfdt.Fdt100;
-using PTKGenericCommonUI.Helpers;
+using CustomScreenInterface;
 using PTKGenericOfflineUI.DtmIntegration;
 using PTKGenericOfflineUI.DtmIntegration.Mapping;
 using PTKGenericOfflineUI.DtmIntegration.XmlEntities;
@@ -59,7 +59,7 @@ namespace PTKGenericOfflineUI
             return dtmController;
         }
 
-        internal void ShowPrivateDialog(PTKGenericCommonUI.Helpers.PrivateDialogMessageType messageType, string title, string message)
+        internal void ShowPrivateDialog(CustomScreenInterface.PrivateDialogMessageType messageType, string title, string message)
         {
             // When the DTM lacks the core function interface the message is silently not shown.
             if (this.Dtm is PTKDTMInterfacesLib.IDTMCoreFunctionAccess dtmSpecificServices)
@@ -68,7 +68,7 @@ namespace PTKGenericOfflineUI
             }
         }
 
-        internal void ShowConfirmationDialog(PTKGenericCommonUI.Helpers.PrivateDialogMessageType messageType, string title, string message, PTKGenericCommonUI.Helpers.PrivateDialogMessageButtons eMessageButtons, PTKGenericCommonUI.Helpers.PrivateDialogMessageDefault eMessageDefault, ref int confirmationResult)
+        internal void ShowConfirmationDialog(CustomScreenInterface.PrivateDialogMessageType messageType, string title, string message, CustomScreenInterface.PrivateDialogMessageButtons eMessageButtons, CustomScreenInterface.PrivateDialogMessageDefault eMessageDefault, ref int confirmationResult)
         {
             // When the DTM lacks the core function interface, confirmationResult keeps the value
             // the caller passed in.
@@ -83,7 +83,7 @@ namespace PTKGenericOfflineUI
         {
             // The view is refreshed with the offline data only when the DTM accepted the apply
             // request; a failed or refused apply leaves the view as it was.
-            if (this.SetItemToDtm(this.ItemkeyApply, string.Empty))
+            if (this.SetItemToDtm(ItemkeyApply, string.Empty))
             {
                 this.UpdateUi(new UpdateUiArgs(100, this.GetItemFromDtm<string>(ITEMKEY_OFFLINE_DATA)));
             }
@@ -119,7 +119,7 @@ namespace PTKGenericOfflineUI
             {
                 if (this.ViewModel != null)
                 {
-                    this.ViewModel.LogService.LogMessage(LogLevel.ERROR, "DtmController.SetItemToDtm", ex.ToString());
+                    this.ViewModel.LogService.LogMessage(LogLevel.Error, "DtmController.SetItemToDtm", ex.ToString());
                 }
                 return false;
             }
@@ -129,7 +129,7 @@ namespace PTKGenericOfflineUI
         {
             // The cancel request's result is ignored, so the close request is sent even if
             // cancelling failed.
-            this.SetItemToDtm(this.ItemkeyCancel, string.Empty);
+            this.SetItemToDtm(ItemkeyCancel, string.Empty);
             var dtmServices = this.Dtm as IDTMBaseServices;
             if (dtmServices != null)
             {
@@ -139,7 +139,7 @@ namespace PTKGenericOfflineUI
                 }
                 catch (Exception ex)
                 {
-                    this.ViewModel.LogService.LogMessage(LogLevel.WARNING, "OfflinUIController.CancelChanges", ex.ToString());
+                    this.ViewModel.LogService.LogMessage(LogLevel.Warning, "OfflinUIController.CancelChanges", ex.ToString());
                 }
             }
         }
@@ -155,7 +155,7 @@ namespace PTKGenericOfflineUI
                 }
                 catch (Exception ex)
                 {
-                    this.ViewModel.LogService.LogMessage(LogLevel.WARNING, "OfflinUIController.OnOk", ex.ToString());
+                    this.ViewModel.LogService.LogMessage(LogLevel.Warning, "OfflinUIController.OnOk", ex.ToString());
                 }
             }
         }
@@ -317,7 +317,7 @@ namespace PTKGenericOfflineUI
             // A missing culture is only logged; callers receive null.
             if (item == null)
             {
-                this.ViewModel.LogService.LogMessage(LogLevel.ERROR, "DtmController.GetOfflineUICultureFromDtm", "The DTM did not respond to a GetItem request with the key CurrentUICulture");
+                this.ViewModel.LogService.LogMessage(LogLevel.Error, "DtmController.GetOfflineUICultureFromDtm", "The DTM did not respond to a GetItem request with the key CurrentUICulture");
             }
             return item as string;
         }
@@ -342,7 +342,7 @@ namespace PTKGenericOfflineUI
             {
                 if (this.ViewModel != null)
                 {
-                    this.ViewModel.LogService.LogMessage(LogLevel.FATAL, "DtmController.GetLayoutFromDtm", exception.ToString());
+                    this.ViewModel.LogService.LogMessage(LogLevel.Error, "DtmController.GetLayoutFromDtm", exception.ToString());
                 }
 
                 throw new InvalidLayoutXmlException(exception);

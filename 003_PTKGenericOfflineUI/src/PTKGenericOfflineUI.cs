@@ -3,7 +3,6 @@ namespace PTKGenericOfflineUI
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
-    using System.Data;
     using System.Diagnostics.CodeAnalysis;
     using System.Drawing;
     using System.Runtime.InteropServices;
@@ -12,8 +11,8 @@ namespace PTKGenericOfflineUI
     using global::PTKGenericOfflineUI.DtmIntegration;
     using SydaRio.DtmManager.DtmUi.ViewModel;
     using SydaRio.DtmManager.DtmUi.WinFormsControls;
-    using global::PTKGenericCommonUI.FdtActiveX;
-    using global::PTKGenericCommonUI.Helpers;
+    using global::SelmeRio.FdtActiveX;
+    using global::CustomScreenInterface;
     using SchneiderElectric.Cet.FrameDtm;
     using SydaRio.DtmManager.DtmUi.Resources;
     using Interop.dtmMANAGERSatellite_01;
@@ -273,7 +272,6 @@ namespace PTKGenericOfflineUI
 
                 _dtmController.ViewModel.StatusArea.PropertyChanged += StatusArea_PropertyChanged;
                 SubscribeActiveXForCET();
-                SetIdentificationAreaImage();
                 }
             catch (Exception ex)
             {
@@ -321,7 +319,7 @@ namespace PTKGenericOfflineUI
         /// Called to check if the FdtActiveX has unapplied changes. Lifecycle: Disconnect() / Reset().
         /// </summary>
         /// <returns>True, if ready to receive preparetorelease command. Note that even if this method returns true, a race condition can occur where the instance changes between this check and release.</returns>
-        protected override bool CheckPreparedtoRelease()
+        public override bool CheckPreparedtoRelease()
         {
             // Cancel has already reverted the edits through CancelChanges, so closing after Cancel
             // must not ask again; without this early return the user would be prompted about

@@ -628,6 +628,10 @@ namespace PTKGenericOfflineUI
                             }
 
                             XmlAttribute productIDAttrib = node.Attributes[ConstElements.ProductID];
+                            if (productIDAttrib != null)
+                            {
+                                lblProductID.Text = productIDAttrib.Value;
+                            }
                             if (node.Attributes[ConstElements.VendorName] != null)
                             {
                                 lblVendorName.Text = attribCollection[ConstElements.VendorName].Value;
@@ -677,7 +681,7 @@ namespace PTKGenericOfflineUI
                                     }
                                     else
                                     {
-                                        picDeviceImage.Image = PTKGenericOfflineUI.Properties.Resources.DefaultDevice;
+                                        picDeviceImage.Image = global::PTKGenericOfflineUI.Properties.Resources.DefaultDevice;
                                     }
                                     // The large image path is reported even when the file is
                                     // missing and the default picture is shown instead.

@@ -29,6 +29,9 @@ namespace FrameStandIn
         private const string DeviceReadResponseKey = "ItemKeyCustomDataReceiveReadResponse::Device::";
         private const string SetValueKey = "SetValue::";
         private const string SetValueOnlineKey = "SetValueOnline::";
+        private const string ConfigDataSingleKey = "ItemKeyConfigDataSingle::";
+        private const string OfflineDataKey = "ItemKeyOfflineData";
+        private const string DataSetKey = "CompleteDataSet";
         private const int ReasonViewData = 100;
 
         #endregion
@@ -92,9 +95,11 @@ namespace FrameStandIn
             return _data.Element("DTMInfo").ToString(SaveOptions.DisableFormatting);
         }
 
+        /// <summary>The text of the Item with that key (e.g. UI_TEXT_42); else "##" + key, "no translation".</summary>
         public string GetNLSString(string key)
         {
-            return "##" + key;
+            XElement item = FindItem(key);
+            return item != null ? item.Value : "##" + key;
         }
 
         public bool RegisterActiveXControl(string progId, string invokeId, object control, bool lockDataSet)
@@ -123,7 +128,8 @@ namespace FrameStandIn
 
         public object GetItem(string itemKey)
         {
-            XElement item = FindItem(itemKey);
+            // Without an item of its own, the offline data is the complete data set.
+            XElement item = FindItem(itemKey) ?? (itemKey == OfflineDataKey ? FindItem(DataSetKey) : null);
             if (item != null)
             {
                 return item.HasElements ? item.Elements().First().ToString(SaveOptions.DisableFormatting) : item.Value;
@@ -141,6 +147,11 @@ namespace FrameStandIn
                 var ids = itemKey.Substring(DeviceReadResponseKey.Length).Split(new[] { "::" }, StringSplitOptions.RemoveEmptyEntries);
                 return string.Concat(ids.Select(FindPar).Where(p => p != null)
                     .Select(p => { string s = SingleQuoted(p); return "&lt;" + s.Substring(1, s.Length - 2) + "&gt;"; }));
+            }
+
+            if (itemKey.StartsWith(ConfigDataSingleKey))
+            {
+                return ConfigDataSingle(itemKey.Substring(ConfigDataSingleKey.Length).Split(new[] { "::" }, StringSplitOptions.None));
             }
 
             if (itemKey.StartsWith(ReadRequestKey))
@@ -179,6 +190,11 @@ namespace FrameStandIn
             }
 
             if (itemKey.StartsWith(SetValueKey) && SetPars(text))
+            {
+                return true;
+            }
+
+            if (itemKey.StartsWith(SetValueKey) && SetControlDataPars(itemKey.Substring(SetValueKey.Length), text))
             {
                 return true;
             }
@@ -227,6 +243,67 @@ namespace FrameStandIn
             }
 
             return found;
+        }
+
+        /// <summary>
+        /// Sets Val, and Modified to 1, of each Par in xml on the Par with its Id (and ParentID)
+        /// inside the XML value of every ControlData with that tag; marks the ControlData modified.
+        /// </summary>
+        private bool SetControlDataPars(string tag, string xml)
+        {
+            bool found = false;
+            if (!xml.TrimStart().StartsWith("<"))
+            {
+                return false;
+            }
+
+            var pars = XDocument.Parse(xml).Root.DescendantsAndSelf("Par").ToList();
+            foreach (XElement controlData in _data.Elements("Item").Elements("ViewData").Elements("ControlData")
+                .Where(c => (string)c.Attribute("tag") == tag && ((string)c.Attribute("value") ?? "").StartsWith("<")))
+            {
+                XElement value = XElement.Parse((string)controlData.Attribute("value"));
+                foreach (XElement par in pars)
+                {
+                    XElement stored = FindPar(value, (string)par.Attribute("ParentID"), (string)par.Attribute("Id"));
+                    if (stored != null)
+                    {
+                        stored.SetAttributeValue("Val", (string)par.Attribute("Val"));
+                        stored.SetAttributeValue("Modified", "1");
+                        controlData.SetAttributeValue("modified", "true");
+                        found = true;
+                    }
+                }
+
+                controlData.SetAttributeValue("value", value.ToString(SaveOptions.DisableFormatting));
+            }
+
+            return found;
+        }
+
+        /// <summary>
+        /// Reply to ItemKeyConfigDataSingle::tag::[parentId::]id: view data whose value for the tag
+        /// is that one Par, from the tag's value in the complete data set, else from Parameters.
+        /// </summary>
+        private string ConfigDataSingle(string[] key)
+        {
+            XElement controlData = FindItem(DataSetKey)?.Descendants("ControlData").FirstOrDefault(c => (string)c.Attribute("tag") == key[0]);
+            string value = (string)controlData?.Attribute("value") ?? "";
+            XElement par = (value.StartsWith("<") ? FindPar(XElement.Parse(value), key.Length > 2 ? key[1] : null, key.Last()) : null) ?? FindPar(key.Last());
+            if (par == null)
+            {
+                return null;
+            }
+
+            return new XElement("ViewData", new XElement("ControlData", new XAttribute("tag", key[0]),
+                new XAttribute("value", "<Configuration Type='Complete'>" + SingleQuoted(par) + "</Configuration>"),
+                new XAttribute("modified", (string)par.Attribute("Modified") == "1" ? "true" : "false"))).ToString(SaveOptions.DisableFormatting);
+        }
+
+        /// <summary>The Par with that Id in a configuration; with a parent id, the member of that STRUCT Par (Par/wrapper/Par).</summary>
+        private static XElement FindPar(XElement configuration, string parentId, string id)
+        {
+            return configuration.Descendants("Par").FirstOrDefault(p => (string)p.Attribute("Id") == id
+                && (parentId == null || (string)p.Parent.Parent.Attribute("Id") == parentId));
         }
 
         private static string SingleQuoted(XElement par)

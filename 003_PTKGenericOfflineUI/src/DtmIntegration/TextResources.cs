@@ -10,6 +10,24 @@ namespace PTKGenericOfflineUI.DtmIntegration
     /// </summary>
     public class TextResources
     {
+        /// <summary>
+        /// Text ids of the offline UI's buttons and status texts (see <see cref="DefaultStrings"/>
+        /// for the built-in texts).
+        /// </summary>
+        public const int OFFLINE_UI_ACTION_BUTTONS_OK_TEXT = DefaultStrings.BTN_TEXT_OK;
+        public const int OFFLINE_UI_ACTION_BUTTONS_CANCEL_TEXT = DefaultStrings.BTN_TEXT_CANCEL;
+        public const int OFFLINE_UI_ACTION_BUTTONS_APPLY_TEXT = DefaultStrings.BTN_TEXT_APPLY;
+        public const int OFFLINE_UI_STATUS_CONNECTION_STATE_ONLINE = DefaultStrings.SB_TEXT_CONNECTED;
+        public const int OFFLINE_UI_STATUS_CONNECTION_STATE_OFFLINE = DefaultStrings.SB_TEXT_DISCONNECTED;
+        public const int OFFLINE_UI_STATUS_DATA_SOURCE_INSTANTIATION_OFFLINE_TEXT = DefaultStrings.SB_TEXT_DATASET;
+        public const int OFFLINE_UI_STATUS_DATA_SOURCE_INSTANTIATION_ONLINE_TEXT = DefaultStrings.SB_TEXT_DATASET_LOCKED;
+        public const int OFFLINE_UI_STATUS_DATA_SOURCE_ACCESS_ONLINE_TEXT = DefaultStrings.SB_TEXT_DEVICE;
+        public const int OFFLINE_UI_STATUS_DIAGNOSIS_STATE_DATA_NOT_AVAILABLE_TEXT = DefaultStrings.SB_TIPTEXT_DIAGNOSIS_DEACTIVATED;
+        public const int OFFLINE_UI_STATUS_PARAMETER_STATE_VALID = DefaultStrings.SB_TIPTEXT_VALIDMODIFIED;
+        public const int OFFLINE_UI_STATUS_PARAMETER_STATE_INVALID = DefaultStrings.SB_TIPTEXT_INVALIDMODIFIED;
+        public const int OFFLINE_UI_STATUS_PARAMETER_STATE_CHANGED = DefaultStrings.PARAMSTATE_TOOLTIP_MODIFIED;
+        public const int OFFLINE_UI_STATUS_PARAMETER_STATE_UNCHANGED = DefaultStrings.SB_TIPTEXT_DEFAULT;
+
         private readonly IPrivateActiveXCommunication _privateActiveXCommunication;
         private readonly IDTMBaseServices _dtmBaseServices;
         private readonly DefaultStrings _defaultStrings;

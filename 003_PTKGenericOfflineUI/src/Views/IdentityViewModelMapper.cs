@@ -1,5 +1,4 @@
 using SydaRio.DtmManager.DtmUi.ViewModel;
-using PTKGenericControls.Controls;
 using SydaRio.DtmManager.DtmUi.ResourceAccess;
 using PTKGenericOfflineUI.DtmIntegration.Mapping;
 using PTKGenericOfflineUI.DtmIntegration.XmlEntities;

@@ -2,7 +2,6 @@ namespace PTKGenericOfflineUI.DtmIntegration.Mapping
 {
     using System;
     using System.Collections.Generic;
-    using FdtViewModels.EventArguments;
     using SydaRio.DtmManager.DtmUi.ViewModel;
     using XmlEntities;
 

@@ -20,7 +20,8 @@ namespace PTKGenericOfflineUI.views.Configuration
 
         /// <summary>
         /// A null list is ignored and keeps the current children; otherwise the entries are copied
-        /// into a new collection and ChildModels change notification is raised.
+        /// into a new collection, become children of this control (their edits come back through
+        /// ApplyValueFromString) and ChildModels change notification is raised.
         /// </summary>
         public void AssignChildModels(System.Collections.Generic.IList<ConfigurationGridEntryViewModel> viewModels)
         {
@@ -28,11 +29,8 @@ namespace PTKGenericOfflineUI.views.Configuration
             {
                 var list = new System.Collections.Generic.List<ConfigurationGridEntryViewModel>(viewModels);
                 var collection = new Collection<ConfigurationGridEntryViewModel>(list);
+                list.ForEach(child => child.Parent = this);
                 SetProperty(ref childModels, collection, PropertyNames.ChildModels);
-
-                // The copied list backs the new Collection, so clearing it also empties
-                // ChildModels right after the change notification.
-                list.Clear();
             }
         }
 

@@ -14,7 +14,7 @@ using PTKGenericCommonUI.Controls.IPAddressCell;
 using PTKGenericCommonUI.Controls.NumericUpDownCell;
 using PTKGenericCommonUI.Controls.SpecialTimeControl;
 using PTKGenericCommonUI.Controls.TreeGridView;
-using PTKGenericCommonUI.Helpers;
+using CustomScreenInterface;
 using PTKGenericOfflineUI.Constants;
 using PTKGenericOfflineUI.Helpers;
 using PTKGenericOfflineUI.Properties;
@@ -81,7 +81,35 @@ namespace PTKGenericOfflineUI.Views.Configuration
 
     }
 
-   
+    /// <summary>
+    /// The editors below replace cells with Cells[i] = cell. Mono's cell collection inserts the
+    /// cell at i instead, which shifts the later columns; this collection replaces it.
+    /// </summary>
+    protected override DataGridViewCellCollection CreateCellsInstance()
+    {
+      return new ReplacingCellCollection(this);
+    }
+
+    private class ReplacingCellCollection : DataGridViewCellCollection
+    {
+      private readonly TreeGridNode row;
+
+      public ReplacingCellCollection(TreeGridNode row)
+        : base(row)
+      {
+        this.row = row;
+      }
+
+      public override void Insert(int index, DataGridViewCell dataGridViewCell)
+      {
+        // A row that already has a cell for every column gets no further cells.
+        if (row.ParentTreeGrid != null && index < Count && Count >= row.ParentTreeGrid.Columns.Count)
+        {
+          RemoveAt(index);
+        }
+        base.Insert(index, dataGridViewCell);
+      }
+    }
 
     /// <summary>
     /// Detaches every grid and view model handler so the shared grid stops calling into a row that
@@ -1161,12 +1189,12 @@ namespace PTKGenericOfflineUI.Views.Configuration
           Bitmap styleIcon = ImageLibrary.Instance.Transparent;
           if (ViewModelElement.EntryType == ParameterEntryType.ParameterGroup)
           {
-            styleIcon = Resources.ParameterGroup;
+            styleIcon = Properties.Resources.ParameterGroup;
             this.Cells[2].ReadOnly = true;
           }
           else if (ViewModelElement.EntryType == ParameterEntryType.StruturedParameter)
           {
-            styleIcon = Resources.ParameterStruct;
+            styleIcon = Properties.Resources.ParameterStruct;
             this.Cells[2].Value = "Structure";
             this.Cells[2].ReadOnly = true;
           }
@@ -1197,7 +1225,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
             if (ViewModelElement.EntryType == ParameterEntryType.Parameter)
             {
               this.Image = null;              
-              this.Image = Resources.ParameterLock;
+              this.Image = Properties.Resources.ParameterLock;
                 ReadOnly = true;
                 this.DefaultCellStyle.BackColor = Color.LightGray;
                 this.Cells[2].Style.BackColor = Color.LightGray;
@@ -1484,7 +1512,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
             messageType = PrivateDialogMessageType.Warning;
           }
           Int32 resultFromMessageBox = 0;
-          rootController.ShowConfirmationDialog(messageType, Resources.Title_Confirmation,model.ConfirmationMessage, PrivateDialogMessageButtons.YesNo, PrivateDialogMessageDefault.Button2, ref resultFromMessageBox);
+          rootController.ShowConfirmationDialog(messageType, Properties.Resources.Title_Confirmation,model.ConfirmationMessage, PrivateDialogMessageButtons.YesNo, PrivateDialogMessageDefault.Button2, ref resultFromMessageBox);
           if (resultFromMessageBox == (int)Enum.Parse(typeof(PrivateDialogResultMessage),PrivateDialogResultMessage.Yes.ToString()))
           {
             return true;

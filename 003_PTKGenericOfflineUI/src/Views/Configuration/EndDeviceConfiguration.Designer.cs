@@ -1,4 +1,3 @@
-using PTKGenericOfflineUI.ViewModels;
 using PTKGenericOfflineUI.Helpers;
 using PTKGenericOfflineUI.Views.Configuration;
 using SydaRio.DtmManager.DtmUi.ViewModel;
@@ -11,11 +10,11 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Xml;
-using static PTKGenericOfflineUI.Constants;
+using PTKGenericOfflineUI.Constants;
 
 namespace PTKGenericOfflineUI.views.Configuration
 {
-	public class EndDeviceConfiguration : FdtControl, IDtmUiArea<ConfigurationControlViewModel>, IDtmUiArea
+	public class PTKConfigurationView : FdtControl, IDtmUiArea<ConfigurationControlViewModel>, IDtmUiArea
 	{
 		private ConfigurationControlViewModel viewModel;
 		private readonly List<ConfigurationGridEntryViewModel> childViewModels = new List<ConfigurationGridEntryViewModel>();
@@ -40,8 +39,8 @@ namespace PTKGenericOfflineUI.views.Configuration
 		private DataGridViewTextBoxColumn ColGridMaxValue;
 		private DataGridViewTextBoxColumn ColGridLogAdd;
 
-		/// <summary>Initializes a new instance of a <see cref="EndDeviceConfiguration" /> class.</summary>
-		public EndDeviceConfiguration()
+		/// <summary>Initializes a new instance of a <see cref="PTKConfigurationView" /> class.</summary>
+		public PTKConfigurationView()
 		{
 			InitializeComponent();
 			Dock = DockStyle.Fill;
@@ -114,7 +113,7 @@ namespace PTKGenericOfflineUI.views.Configuration
 									{
 										if (parameterValue.Tag == child.Attributes["Id"].Value)
 										{
-											parameterValue.Value = child.Attributes["Val"].Value;
+											parameterValue.Value = GetDisplayValue(parameterValue, child.Attributes["Val"].Value);
 											parameterValue.Modified = child.Attributes["Modified"].Value == "1";
 										}
 									}
@@ -414,7 +413,7 @@ namespace PTKGenericOfflineUI.views.Configuration
 					}
 					else
 					{
-						viewModel.Value = tempValue;
+						viewModel.Value = GetDisplayValue(viewModel, tempValue);
 					}
 				}
 				else
@@ -424,6 +423,22 @@ namespace PTKGenericOfflineUI.views.Configuration
 			}
 
 			return viewModel;
+		}
+
+		/// <summary>
+		/// The DTM keeps numbers unscaled; the grid shows them multiplied by the unit scaling, as
+		/// the entry divides them by it again before sending them back.
+		/// </summary>
+		private static string GetDisplayValue(ConfigurationGridEntryViewModel entry, string value)
+		{
+			double scale;
+			bool success = false;
+			decimal scaled = 0;
+			if (double.TryParse(entry.UnitScaling, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out scale))
+			{
+				scaled = DataConversionHelper.GetScaledValue(value, entry.DataType, scale, out success);
+			}
+			return success ? scaled.ToString(System.Globalization.CultureInfo.InvariantCulture) : value;
 		}
 
 		private void TreeGridViewCellClick(object sender, DataGridViewCellEventArgs e)
@@ -643,7 +658,7 @@ namespace PTKGenericOfflineUI.views.Configuration
 				return state;
 			}
 
-			return ConnectionState.OFFLINE;
+			return ConnectionState.Offline;
 		}
 
 		private void TxtParameterSearchKeyDown(object sender, KeyEventArgs e)
@@ -956,6 +971,8 @@ namespace PTKGenericOfflineUI.views.Configuration
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.BackColor = System.Drawing.Color.White;
+			this.Controls.Add(this.gridSplitContainer);
+			this.Controls.Add(this.panel1);
 			this.Font = new System.Drawing.Font("Tahoma", 8.25F);
 			this.Name = "ConfigurationControl";
 			this.Padding = new System.Windows.Forms.Padding(12);

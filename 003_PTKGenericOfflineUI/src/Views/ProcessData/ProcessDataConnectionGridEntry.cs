@@ -200,11 +200,11 @@ namespace PTKGenericOfflineUI.Views.ProcessData
                 Bitmap entryImage = ImageLibrary.Instance.Transparent;
                 if (this.ViewModelElement.EntryType == ParameterEntryType.ParameterGroup)
                 {
-                    entryImage = Resources.ParameterGroup;
+                    entryImage = Properties.Resources.ParameterGroup;
                 }
                 else if (this.ViewModelElement.EntryType == ParameterEntryType.StruturedParameter)
                 {
-                    entryImage = Resources.ParameterStruct;
+                    entryImage = Properties.Resources.ParameterStruct;
                 }
                 this.Image = null;
                 this.Image = entryImage;

@@ -274,12 +274,12 @@ namespace PTKGenericOfflineUI.Views.ProcessData
 				Bitmap image = ImageLibrary.Instance.Transparent;
 				if (ViewModelElement.EntryType == ParameterEntryType.ParameterGroup)
 				{
-					image = PTKGenericOfflineUI.Properties.Resources.ParameterGroup;
+					image = global::PTKGenericOfflineUI.Properties.Resources.ParameterGroup;
 					this.Cells["columnParameterName"].ReadOnly = true;
 				}
 				else if (ViewModelElement.EntryType == ParameterEntryType.StruturedParameter)
 				{
-					image = PTKGenericOfflineUI.Properties.Resources.ParameterStruct;
+					image = global::PTKGenericOfflineUI.Properties.Resources.ParameterStruct;
 					this.Cells["columnParameterName"].Value = "Structure";
 					this.Cells["columnParameterName"].ReadOnly = true ;
 				}
@@ -316,7 +316,7 @@ namespace PTKGenericOfflineUI.Views.ProcessData
 					// image set by the EntryType step.
 					if (this.ViewModelElement.EntryType == ParameterEntryType.ParameterGroup)
 						this.Image = null;
-					this.Image = PTKGenericOfflineUI.Properties.Resources.ParameterLock;
+					this.Image = global::PTKGenericOfflineUI.Properties.Resources.ParameterLock;
 
 				}
 				else
