@@ -41,7 +41,7 @@ namespace FrameStandIn
             }
 
             Application.EnableVisualStyles();
-            var form = new Form { Text = progId, Width = 1000, Height = 700 };
+            var form = new Form { Text = progId, Width = 1000, Height = 780 };
             var dtm = new StandInDtm(progId);
             var control = (Control)Activator.CreateInstance(controlType);
             var activeX = (IDtmActiveXControl)control;

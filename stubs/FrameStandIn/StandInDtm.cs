@@ -32,6 +32,7 @@ namespace FrameStandIn
         private const string ConfigDataSingleKey = "ItemKeyConfigDataSingle::";
         private const string OfflineDataKey = "ItemKeyOfflineData";
         private const string DataSetKey = "CompleteDataSet";
+        private const string WriteResponseKey = "ItemKeyCustomDataReceiveWriteResponse";
         private const int ReasonViewData = 100;
 
         #endregion
@@ -183,7 +184,9 @@ namespace FrameStandIn
 
             if (itemKey.StartsWith(SetValueOnlineKey))
             {
-                // No device: the written values go to the data; the write response is an item.
+                // No device: the written values go to the data; the write response is an item,
+                // "false" when a value is not among its Par's AllowedVals (e.g. an unknown command).
+                SetItem(WriteResponseKey, WriteAllowed(text) ? "true" : "false");
                 SetPars(text);
                 NotifyUI(ReasonViewData, itemKey);
                 return true;
@@ -243,6 +246,16 @@ namespace FrameStandIn
             }
 
             return found;
+        }
+
+        /// <summary>True when each Par in xml has a Val among the AllowedVals of the stored Par, or that Par lists none.</summary>
+        private bool WriteAllowed(string xml)
+        {
+            return XDocument.Parse(xml).Root.DescendantsAndSelf("Par").All(par =>
+            {
+                string allowed = (string)FindPar((string)par.Attribute("Id"))?.Attribute("AllowedVals");
+                return string.IsNullOrEmpty(allowed) || allowed.Split(',').Contains((string)par.Attribute("Val"));
+            });
         }
 
         /// <summary>
