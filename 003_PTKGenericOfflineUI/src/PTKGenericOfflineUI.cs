@@ -69,11 +69,31 @@ namespace PTKGenericOfflineUI
             _actionArea = new ActionArea();
             _statusArea = new PTKStatusArea();
             _identificationArea = new SIdentificationArea();
+            ToolStrip toolStrip = new ToolStrip();
+            _cmdEnableDisableNavigation = new ToolStripButton();
+            _cmdEnableDisableIdentification = new ToolStripButton();
             SuspendLayout();
+            // 
+            // toolStrip: the two buttons show and hide the navigation and identification areas.
+            // 
+            toolStrip.GripStyle = ToolStripGripStyle.Hidden;
+            toolStrip.Items.AddRange(new ToolStripItem[] { _cmdEnableDisableNavigation, _cmdEnableDisableIdentification });
+            toolStrip.Name = "toolStrip";
+            _cmdEnableDisableNavigation.CheckOnClick = true;
+            _cmdEnableDisableNavigation.Image = ToolbarResources.NavigationArea;
+            _cmdEnableDisableNavigation.Name = "_cmdEnableDisableNavigation";
+            _cmdEnableDisableNavigation.Text = "Navigation";
+            _cmdEnableDisableNavigation.Click += _cmdEnableDisableNavigation_Click;
+            _cmdEnableDisableIdentification.Checked = true;
+            _cmdEnableDisableIdentification.CheckOnClick = true;
+            _cmdEnableDisableIdentification.Image = ToolbarResources.IdentificationArea;
+            _cmdEnableDisableIdentification.Name = "_cmdEnableDisableIdentification";
+            _cmdEnableDisableIdentification.Text = "Identification";
+            _cmdEnableDisableIdentification.Click += _cmdEnableDisableIdentification_Click;
             // 
             // _advancedApplicationArea
             // 
-            _advancedApplicationArea.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            _advancedApplicationArea.Dock = DockStyle.Fill;
             _advancedApplicationArea.Location = new System.Drawing.Point(0, 85);
             _advancedApplicationArea.Margin = new Padding(4);
             _advancedApplicationArea.Name = "_advancedApplicationArea";
@@ -101,7 +121,7 @@ namespace PTKGenericOfflineUI
             // 
             // _identificationArea
             // 
-            _identificationArea.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
+            _identificationArea.Dock = DockStyle.Top;
             _identificationArea.BackColor = Color.White;
             _identificationArea.CompanyLogoSizeMode = PictureBoxSizeMode.Zoom;
             _identificationArea.DevicePictureSizeMode = PictureBoxSizeMode.Zoom;
@@ -122,6 +142,7 @@ namespace PTKGenericOfflineUI
             Controls.Add(_actionArea);
             Controls.Add(_statusArea);
             Controls.Add(_identificationArea);
+            Controls.Add(toolStrip);
             DoubleBuffered = true;
             Name = "PTKGenericOfflineUI";
             Size = new System.Drawing.Size(755, 366);
@@ -585,6 +606,7 @@ namespace PTKGenericOfflineUI
 
         private void SetIdentificationAreaEnabledState(bool enabled)
         {
+            _identificationArea.Visible = enabled;
         } 
         private void SetNavigationEnabledState(bool enabled)
         {
@@ -604,7 +626,6 @@ namespace PTKGenericOfflineUI
                 {
                     element.Activate();
                 }
-                element.ApplicationViewId = "0";
             }
         }
 

@@ -20,7 +20,7 @@ namespace FrameStandIn
     /// reply is the single child element as XML, else the text); optional Parameters with Par
     /// elements for the Par-based protocols. "$(DataDir)" in the file is the data folder's path.
     /// </summary>
-    public class StandInDtm : IDtm, IDTMBaseServices, IPrivateActiveXCommunication, IPrivateActiveXRegistration, IDTMCoreFunctionAccess
+    public partial class StandInDtm : IDtm, IDTMBaseServices, IPrivateActiveXCommunication, IPrivateActiveXRegistration, IDTMCoreFunctionAccess
     {
         #region Item keys
 
@@ -172,6 +172,7 @@ namespace FrameStandIn
             switch (itemKey)
             {
                 case "ApplyChanges":
+                    MarkUnmodified();
                     _applied = new XElement(_data);
                     return true;
                 case "CancelChanges":
@@ -199,6 +200,7 @@ namespace FrameStandIn
 
             if (itemKey.StartsWith(SetValueKey) && SetControlDataPars(itemKey.Substring(SetValueKey.Length), text))
             {
+                RunBehaviours(itemKey.Substring(SetValueKey.Length), text);
                 return true;
             }
 
@@ -259,8 +261,9 @@ namespace FrameStandIn
         }
 
         /// <summary>
-        /// Sets Val, and Modified to 1, of each Par in xml on the Par with its Id (and ParentID)
-        /// inside the XML value of every ControlData with that tag; marks the ControlData modified.
+        /// Copies the attributes (e.g. Val; UserLabel, RPI), and sets Modified to 1, of each Par in
+        /// xml onto the Par with its Id (and ParentID) inside the XML value of every ControlData with
+        /// that tag; marks the ControlData modified.
         /// </summary>
         private bool SetControlDataPars(string tag, string xml)
         {
@@ -280,7 +283,7 @@ namespace FrameStandIn
                     XElement stored = FindPar(value, (string)par.Attribute("ParentID"), (string)par.Attribute("Id"));
                     if (stored != null)
                     {
-                        stored.SetAttributeValue("Val", (string)par.Attribute("Val"));
+                        par.Attributes().Where(a => a.Name != "Id" && a.Name != "ParentID").ToList().ForEach(a => stored.SetAttributeValue(a.Name, a.Value));
                         stored.SetAttributeValue("Modified", "1");
                         controlData.SetAttributeValue("modified", "true");
                         found = true;
@@ -291,6 +294,21 @@ namespace FrameStandIn
             }
 
             return found;
+        }
+
+        /// <summary>Applied data is unmodified: Modified 0 on every Par, modified false on every ControlData.</summary>
+        private void MarkUnmodified()
+        {
+            foreach (XElement controlData in _data.Elements("Item").Elements("ViewData").Elements("ControlData"))
+            {
+                string value = (string)controlData.Attribute("value") ?? "";
+                XElement parsed = value.StartsWith("<") ? XElement.Parse(value) : null;
+                parsed?.Descendants("Par").Where(p => p.Attribute("Modified") != null).ToList().ForEach(p => p.SetAttributeValue("Modified", "0"));
+                controlData.SetAttributeValue("value", parsed?.ToString(SaveOptions.DisableFormatting) ?? value);
+                controlData.SetAttributeValue("modified", "false");
+            }
+
+            _data.Elements("Parameters").Elements("Par").Where(p => p.Attribute("Modified") != null).ToList().ForEach(p => p.SetAttributeValue("Modified", "0"));
         }
 
         /// <summary>

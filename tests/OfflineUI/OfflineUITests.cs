@@ -20,16 +20,16 @@ using Ui = PTKGenericOfflineUI.PTKGenericOfflineUI;
 namespace DtmUi.Tests.OfflineUI
 {
     /// <summary>PTKGenericOfflineUI initialised as the frame initialises it, with the stand-in DTM and its Data/PTKGenericOfflineUI.PTKGenericOfflineUI.xml.</summary>
-    public class OfflineUITests : IDisposable
+    public abstract class OfflineUIHost : IDisposable
     {
         private const string ProgId = "PTKGenericOfflineUI.PTKGenericOfflineUI";
         private const string FunctionCall = "<FDT xmlns=\"x-schema:DTMFunctionCallSchema.xml\" xmlns:fct=\"x-schema:DTMFunctionsSchema.xml\"><FunctionCall fct:functionId=\"{0}\"/></FDT>";
-        private readonly StandInDtm _dtm = new StandInDtm(ProgId);
-        private readonly Form _form = new Form { Width = 1000, Height = 700 };
-        private readonly Ui _ui = new Ui { Dock = DockStyle.Fill };
-        private readonly List<string> _dialogs = new List<string>();
+        protected readonly StandInDtm _dtm = new StandInDtm(ProgId);
+        protected readonly Form _form = new Form { Width = 1000, Height = 700 };
+        protected readonly Ui _ui = new Ui { Dock = DockStyle.Fill };
+        protected readonly List<string> _dialogs = new List<string>();
 
-        public OfflineUITests()
+        protected OfflineUIHost()
         {
             _dtm.Dialog = (type, title, message, buttons, defaultButton) => { _dialogs.Add(message); return 7; };
             _form.Controls.Add(_ui);
@@ -44,20 +44,20 @@ namespace DtmUi.Tests.OfflineUI
             _form.Dispose();
         }
 
-        private static IEnumerable<T> All<T>(Control root) where T : Control
+        protected static IEnumerable<T> All<T>(Control root) where T : Control
         {
             return root.Controls.Cast<Control>().SelectMany(c => (c is T ? new[] { (T)c } : new T[0]).Concat(All<T>(c)));
         }
 
-        private T Find<T>(string name) where T : Control
+        protected T Find<T>(string name) where T : Control
         {
             return (T)_ui.Controls.Find(name, true).Single();
         }
 
-        private TreeGridView Grid { get { return All<TreeGridView>(_ui).Single(); } }
+        protected TreeGridView Grid { get { return All<TreeGridView>(All<PTKGenericOfflineUI.views.Configuration.PTKConfigurationView>(_ui).Single()).Single(); } }
 
         /// <summary>Shows the Configuration tab; with expand, all its rows as well.</summary>
-        private void ShowConfiguration(bool expand)
+        protected void ShowConfiguration(bool expand)
         {
             All<TabControl>(_ui).Single().SelectedIndex = 1;
             if (expand)
@@ -71,17 +71,21 @@ namespace DtmUi.Tests.OfflineUI
             return nodes.Cast<ConfigurationGridEntry>().SelectMany(n => new[] { n }.Concat(Entries(n.Nodes)));
         }
 
-        private ConfigurationGridEntry Entry(string label)
+        protected ConfigurationGridEntry Entry(string label)
         {
             return Entries(Grid.Nodes).Single(e => e.ViewModelElement.Label == label);
         }
 
         /// <summary>The Par attribute the DTM answers for a single parameter of TAG_PTK, e.g. Val.</summary>
-        private string Dtm(string key, string attribute)
+        protected string Dtm(string key, string attribute)
         {
             string value = System.Xml.Linq.XElement.Parse((string)_dtm.GetItem("ItemKeyConfigDataSingle::" + key)).Element("ControlData").Attribute("value").Value;
             return (string)System.Xml.Linq.XElement.Parse(value).Element("Par").Attribute(attribute);
         }
+    }
+
+    public class OfflineUITests : OfflineUIHost
+    {
 
         [Fact]
         public void WindowIsBuiltFromLayoutDataSetAndDtmInfo()
@@ -93,7 +97,7 @@ namespace DtmUi.Tests.OfflineUI
             Assert.Subset(new HashSet<string>(header), new HashSet<string> { "ZX Ethernet I/O adapter", "Network adapters", "2.1" });
             Assert.Contains(images, p => p.EndsWith("/Data/PTKGenericOfflineUI.Device.png"));
             Assert.Contains(images, p => p.EndsWith("/Data/PTKGenericOfflineUI.Logo.png"));
-            Assert.Equal(new[] { "Identification", "Configuration" }, All<TabControl>(_ui).Single().TabPages.Cast<TabPage>().Select(p => p.Text));
+            Assert.Equal(new[] { "Identification", "Configuration", "Process data" }, All<TabControl>(_ui).Single().TabPages.Cast<TabPage>().Select(p => p.Text));
             Assert.Single(All<PTKGenericOfflineUI.PTKIdentificationView>(_ui));
             Assert.Subset(new HashSet<string>(status), new HashSet<string> { "Disconnected", "Data Set locked", "Diagnosis deactivated" });
             Assert.Equal("Maintenance", _ui.ViewModel.StatusArea.UserInfo);

@@ -201,6 +201,34 @@ namespace PTKGenericCommonUI.Controls.TreeGridView
             if (DataGridView != null)
                 DataGridView.InvalidateRow(Index);
         }
+
+        /// <summary>
+        /// Rows replace cells with Cells[i] = cell (editors by type). Mono's cell collection inserts
+        /// the cell at i instead, which shifts the later columns; this collection replaces it.
+        /// </summary>
+        protected override DataGridViewCellCollection CreateCellsInstance()
+        {
+            return new ReplacingCellCollection(this);
+        }
+
+        private class ReplacingCellCollection : DataGridViewCellCollection
+        {
+            private readonly TreeGridNode row;
+
+            public ReplacingCellCollection(TreeGridNode row)
+                : base(row)
+            {
+                this.row = row;
+            }
+
+            public override void Insert(int index, DataGridViewCell dataGridViewCell)
+            {
+                // A row that already has a cell for every column gets no further cells.
+                if (row.grid != null && index < Count && Count >= row.grid.Columns.Count)
+                    RemoveAt(index);
+                base.Insert(index, dataGridViewCell);
+            }
+        }
     }
 
     /// <summary>

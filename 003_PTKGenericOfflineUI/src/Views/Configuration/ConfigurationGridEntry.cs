@@ -82,36 +82,6 @@ namespace PTKGenericOfflineUI.Views.Configuration
     }
 
     /// <summary>
-    /// The editors below replace cells with Cells[i] = cell. Mono's cell collection inserts the
-    /// cell at i instead, which shifts the later columns; this collection replaces it.
-    /// </summary>
-    protected override DataGridViewCellCollection CreateCellsInstance()
-    {
-      return new ReplacingCellCollection(this);
-    }
-
-    private class ReplacingCellCollection : DataGridViewCellCollection
-    {
-      private readonly TreeGridNode row;
-
-      public ReplacingCellCollection(TreeGridNode row)
-        : base(row)
-      {
-        this.row = row;
-      }
-
-      public override void Insert(int index, DataGridViewCell dataGridViewCell)
-      {
-        // A row that already has a cell for every column gets no further cells.
-        if (row.ParentTreeGrid != null && index < Count && Count >= row.ParentTreeGrid.Columns.Count)
-        {
-          RemoveAt(index);
-        }
-        base.Insert(index, dataGridViewCell);
-      }
-    }
-
-    /// <summary>
     /// Detaches every grid and view model handler so the shared grid stops calling into a row that
     /// is gone. Must run before ViewModelElement is cleared, because it dereferences
     /// ViewModelElement without a null check.

@@ -100,7 +100,7 @@ namespace PTKGenericOfflineUI.views.Configuration
 				doc.LoadXml(ViewModelElement.Value);
 				if (doc.DocumentElement != null)
 				{
-					foreach (var childNode in doc.DocumentElement.ChildNodes)
+					foreach (var childNode in doc.DocumentElement.GetElementsByTagName("Par"))
 					{
 						var child = childNode as XmlNode;
 						if (child != null)

@@ -7,8 +7,8 @@ using PTKGenericCommonUI.Controls.TreeGridView;
 namespace PTKGenericOfflineUI.Views.ProcessData
 {
     /// <summary>
-    /// Tree grid listing device parameters; only the name, data type, status and label columns are
-    /// added to the grid, so the select-row, item and selection columns are created but never
+    /// Tree grid listing device parameters; the name, data type, status, label and selection
+    /// columns are added to the grid, so the select-row and item columns are created but never
     /// shown.
     /// </summary>
     public class ProcessDataGrid : TreeGridView
@@ -76,7 +76,8 @@ namespace PTKGenericOfflineUI.Views.ProcessData
                     this.columnParameterName,
                     this.columnParameterDataType,
                     this.columnParameterStatus,
-                    this.columnParameterLabel});
+                    this.columnParameterLabel,
+                    this.columnParameterSelection});
             dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle2.BackColor = System.Drawing.SystemColors.Window;
             dataGridViewCellStyle2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));

@@ -1,0 +1,101 @@
+// Stand-in for the DTM's side of the dependency manager (006): the DTM hosts PTKDependencyManager,
+// hands it its parameter set (the TAG_PTK data) as IDeviceParameterModel with the device
+// description, and reports each parameter a UI changes. Outputs change the data and are shown
+// through UpdateUI.
+namespace FrameStandIn
+{
+    using System;
+    using System.IO;
+    using System.Linq;
+    using System.Xml.Linq;
+    using PTKCommonProfileInterfaceLib;
+    using PTKDependencyManager;
+
+    public partial class StandInDtm : IDeviceParameterModel
+    {
+        private const string BehaviourTag = "TAG_PTK";
+        private PTKDependencyManager _dependencyManager;
+        private bool _behavioursLoaded;
+
+        /// <summary>
+        /// After a SetValue of TAG_PTK: ParameterChanged for each Par in xml. The first call loads the
+        /// device description (the Item holding conditionalBehavior elements) and installs its logic
+        /// files (Data/&lt;URI&gt;) where the dependency manager looks for them.
+        /// </summary>
+        private void RunBehaviours(string tag, string xml)
+        {
+            if (tag != BehaviourTag)
+            {
+                return;
+            }
+
+            if (!_behavioursLoaded)
+            {
+                _behavioursLoaded = true;
+                XElement description = _data.Elements("Item").Elements().FirstOrDefault(e => e.Descendants("conditionalBehavior").Any());
+                if (description != null)
+                {
+                    string folder = DependencyLoader.GetRepositoryFolderPath();
+                    Directory.CreateDirectory(folder);
+                    foreach (string uri in description.Descendants("conditionalBehavior").Select(b => (string)b.Attribute("URI")).Distinct())
+                    {
+                        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", uri), Path.Combine(folder, uri), true);
+                    }
+
+                    bool loaded;
+                    var manager = new PTKDependencyManager();
+                    manager.InitializeBehaviorModel(this, description.ToString(), out loaded);
+                    _dependencyManager = loaded ? manager : null;
+                }
+            }
+
+            foreach (XElement par in XDocument.Parse(xml).Root.DescendantsAndSelf("Par"))
+            {
+                _dependencyManager?.ParameterChanged((string)par.Attribute("Id"));
+            }
+        }
+
+        /// <summary>The TAG_PTK Par with that id ("Method.Id" or a bare id), or null.</summary>
+        private XElement FindBehaviourPar(string id)
+        {
+            string value = (string)FindItem(DataSetKey)?.Descendants("ControlData").FirstOrDefault(c => (string)c.Attribute("tag") == BehaviourTag)?.Attribute("value");
+            return value == null ? null : FindPar(XElement.Parse(value), null, id.Substring(id.IndexOf('.') + 1));
+        }
+
+        #region IDeviceParameterModel
+
+        public void BeginTransaction(out bool bRet)
+        {
+            bRet = true;
+        }
+
+        public void EndTransaction(out bool bRet)
+        {
+            bRet = true;
+        }
+
+        /// <summary>Answers "Method.Id:Method.Id2:" with parameterInfo/parameter (bare id, val, type).</summary>
+        public void GetParameters(string parameterIds, out string parameterInfoXml, out bool bFound)
+        {
+            var pars = parameterIds.Split(new[] { ':' }, StringSplitOptions.RemoveEmptyEntries).Select(FindBehaviourPar).ToList();
+            bFound = pars.All(p => p != null);
+            parameterInfoXml = new XElement("parameterInfo", pars.Where(p => p != null).Select(p => new XElement("parameter",
+                new XAttribute("id", (string)p.Attribute("Id")), new XAttribute("val", (string)p.Attribute("Val")), new XAttribute("type", (string)p.Attribute("Type"))))).ToString();
+        }
+
+        /// <summary>Sets the outputs (ids "Method.Id") as edits of TAG_PTK and posts the changed data to the UIs.</summary>
+        public void SetParameters(string parameterInfoXml, out bool bRet)
+        {
+            var configuration = new XElement("Configuration", XElement.Parse(parameterInfoXml).Elements("parameter").Select(p => new XElement("Par",
+                new XAttribute("Id", ((string)p.Attribute("id")).Substring(((string)p.Attribute("id")).IndexOf('.') + 1)), new XAttribute("Val", (string)p.Attribute("val")))));
+            bRet = SetControlDataPars(BehaviourTag, configuration.ToString());
+            if (bRet)
+            {
+                XElement controlData = FindItem(DataSetKey).Descendants("ControlData").First(c => (string)c.Attribute("tag") == BehaviourTag);
+                NotifyUI(ReasonViewData, new XElement("ViewData", controlData).ToString(SaveOptions.DisableFormatting));
+            }
+        }
+
+        #endregion
+    }
+}
