@@ -220,9 +220,12 @@ namespace DtmUi.Tests.OfflineUI
             ShowConfiguration(true);
             Assert.Equal("10", Entry("Delay").Cells[2].Value);
 
-            Entry("Mode").ViewModelElement.ApplyValueFromString("1");
+            Grid.CurrentCell = Entry("Mode").Cells[2];
+            Grid.BeginEdit(true);
+            ((ComboBox)Grid.EditingControl).SelectedIndex = 1;
             Application.DoEvents();
 
+            Assert.Equal("1", Dtm("TAG_PTK::Fallback_ID::Fallback_Mode_ID", "Val"));
             Assert.Equal(new[] { "0", "1" }, new[] { "Val", "Modified" }.Select(a => Dtm("TAG_PTK::Fallback_ID::Fallback_Delay_ID", a)));
             Assert.Equal("0", Entry("Delay").Cells[2].Value);
             Assert.True(Entry("Delay").ViewModelElement.Modified);

@@ -798,8 +798,13 @@ namespace PTKGenericOfflineUI.Views.Configuration
       return sb.ToString();
     }
 
+    /// <summary>
+    /// A choice picked in the list goes through the dirty-state handler, which commits and
+    /// dispatches it (Mono's grid raises no dirty-state change for its combo editing control).
+    /// </summary>
     private void ComboBoxSelectedIndexChanged(object sender, EventArgs e)
     {
+      ParentTreeGrid_CurrentCellDirtyStateChanged(sender, e);
     }
 
     /// <summary>
@@ -938,7 +943,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
                 {
                   ((DataGridView)ParentTreeGrid).CurrentCell.Value = oldValue;
                 }
-                DispatchValue(((DataGridView)ParentTreeGrid).CurrentCell.Value.ToString());
+                DispatchValue(GetCellValue(((DataGridView)ParentTreeGrid).CurrentCell).ToString());
               }
             }
          
