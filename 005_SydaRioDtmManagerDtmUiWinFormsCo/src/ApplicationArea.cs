@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using SydaRio.DtmManager.DtmUi.ViewModel;
-using SydaRio.DtmManager.DtmUi.WinFormsControls.Exceptions;
 
 namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 {
@@ -70,11 +69,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             Control view = null;
             if (viewModel != null && !_views.TryGetValue(viewModel, out view))
             {
-                var uiManager = UiManager.FromControl(this);
-                if (uiManager == null)
-                {
-                    throw new MissingUiManagerException(this.GetType());
-                }
+                var uiManager = UiManager.Required(this);
                 view = uiManager.CreateControl(viewModel, this);
                 if (view != null)
                 {

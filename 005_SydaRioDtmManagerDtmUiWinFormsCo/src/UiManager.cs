@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using SydaRio.DtmManager.DtmUi.ViewModel;
+using SydaRio.DtmManager.DtmUi.WinFormsControls.Exceptions;
 
 namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 {
@@ -46,11 +47,11 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
     }
 
     /// <summary>
-    /// Template that shows control view models of type TViewModel with controls of type TControl.
+    /// Template that shows view models of type TViewModel with controls of type TControl.
     /// </summary>
-    public class WinFormsControlTemplate<TViewModel, TControl> : IWinFormsTemplate
-        where TViewModel : ControlViewModel
-        where TControl : FdtControl, IDtmUiArea<TViewModel>, new()
+    public abstract class WinFormsTemplate<TViewModel, TControl> : IWinFormsTemplate
+        where TViewModel : ViewModelElement
+        where TControl : Control, IDtmUiArea<TViewModel>, new()
     {
         Control IWinFormsTemplate.Create(ViewModelElement viewModel, Control parent)
         {
@@ -62,19 +63,21 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
     }
 
     /// <summary>
+    /// Template that shows control view models of type TViewModel with controls of type TControl.
+    /// </summary>
+    public class WinFormsControlTemplate<TViewModel, TControl> : WinFormsTemplate<TViewModel, TControl>
+        where TViewModel : ControlViewModel
+        where TControl : FdtControl, IDtmUiArea<TViewModel>, new()
+    {
+    }
+
+    /// <summary>
     /// Template that shows application view models of type TViewModel with views of type TView.
     /// </summary>
-    public class WinFormsApplicationViewTemplate<TViewModel, TView> : IWinFormsTemplate
+    public class WinFormsApplicationViewTemplate<TViewModel, TView> : WinFormsTemplate<TViewModel, TView>
         where TViewModel : ApplicationViewBaseViewModel
         where TView : Control, IDtmUiArea<TViewModel>, new()
     {
-        Control IWinFormsTemplate.Create(ViewModelElement viewModel, Control parent)
-        {
-            var view = new TView();
-            parent.Controls.Add(view);
-            view.AttachViewModelElement((TViewModel)viewModel);
-            return view;
-        }
     }
 
     /// <summary>
@@ -144,6 +147,19 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// The UiManager that hosts the control; throws MissingUiManagerException when none does.
+        /// </summary>
+        internal static UiManager Required(Control control)
+        {
+            UiManager uiManager = FromControl(control);
+            if (uiManager == null)
+            {
+                throw new MissingUiManagerException(control.GetType());
+            }
+            return uiManager;
         }
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace FrameStandIn
         /// <summary>The TAG_PTK Par with that id ("Method.Id" or a bare id), or null.</summary>
         private XElement FindBehaviourPar(string id)
         {
-            string value = (string)FindItem(DataSetKey)?.Descendants("ControlData").FirstOrDefault(c => (string)c.Attribute("tag") == BehaviourTag)?.Attribute("value");
+            string value = (string)DataSetControlData(BehaviourTag)?.Attribute("value");
             return value == null ? null : FindPar(XElement.Parse(value), null, id.Substring(id.IndexOf('.') + 1));
         }
 
@@ -91,7 +91,7 @@ namespace FrameStandIn
             bRet = SetControlDataPars(BehaviourTag, configuration.ToString());
             if (bRet)
             {
-                XElement controlData = FindItem(DataSetKey).Descendants("ControlData").First(c => (string)c.Attribute("tag") == BehaviourTag);
+                XElement controlData = DataSetControlData(BehaviourTag);
                 NotifyUI(ReasonViewData, new XElement("ViewData", controlData).ToString(SaveOptions.DisableFormatting));
             }
         }

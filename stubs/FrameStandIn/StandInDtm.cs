@@ -317,7 +317,7 @@ namespace FrameStandIn
         /// </summary>
         private string ConfigDataSingle(string[] key)
         {
-            XElement controlData = FindItem(DataSetKey)?.Descendants("ControlData").FirstOrDefault(c => (string)c.Attribute("tag") == key[0]);
+            XElement controlData = DataSetControlData(key[0]);
             string value = (string)controlData?.Attribute("value") ?? "";
             XElement par = (value.StartsWith("<") ? FindPar(XElement.Parse(value), key.Length > 2 ? key[1] : null, key.Last()) : null) ?? FindPar(key.Last());
             if (par == null)
@@ -328,6 +328,12 @@ namespace FrameStandIn
             return new XElement("ViewData", new XElement("ControlData", new XAttribute("tag", key[0]),
                 new XAttribute("value", "<Configuration Type='Complete'>" + SingleQuoted(par) + "</Configuration>"),
                 new XAttribute("modified", (string)par.Attribute("Modified") == "1" ? "true" : "false"))).ToString(SaveOptions.DisableFormatting);
+        }
+
+        /// <summary>The ControlData with that tag in the complete data set, or null.</summary>
+        private XElement DataSetControlData(string tag)
+        {
+            return FindItem(DataSetKey)?.Descendants("ControlData").FirstOrDefault(c => (string)c.Attribute("tag") == tag);
         }
 
         /// <summary>The Par with that Id in a configuration; with a parent id, the member of that STRUCT Par (Par/wrapper/Par).</summary>

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SydaRio.DtmManager.DtmUi.ViewModel;
-using SydaRio.DtmManager.DtmUi.WinFormsControls.Exceptions;
 using SydaRio.DtmManager.DtmUi.WinFormsControls.Rendering.ApplicationAreaView;
 
 namespace SydaRio.DtmManager.DtmUi.WinFormsControls
@@ -34,11 +33,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             }
 
             this.ReleaseViewModelElement();
-            var uiManager = UiManager.FromControl(this);
-            if (uiManager == null)
-            {
-                throw new MissingUiManagerException(this.GetType());
-            }
+            var uiManager = UiManager.Required(this);
 
             this.ViewModelElement = viewModelElement;
             foreach (var controlViewModel in viewModelElement.Controls)
@@ -121,11 +116,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             }
 
             this.ReleaseViewModelElement();
-            var uiManager = UiManager.FromControl(this);
-            if (uiManager == null)
-            {
-                throw new MissingUiManagerException(this.GetType());
-            }
+            var uiManager = UiManager.Required(this);
 
             this.ViewModelElement = viewModelElement;
             foreach (var view in viewModelElement.ApplicationViews)
