@@ -1,6 +1,8 @@
 // Stand-in for the FDT frame: creates the user-interface control that carries the ProgId given on
 // the command line, shows it in a window, initialises it with a function call and the stand-in
-// DTM, and releases it when the window closes.
+// DTM, and releases it when the window closes. Its Device menu has the frame's commands (go
+// online/offline, read from device, reload layout), carried out by the stand-in DTM. As a CET
+// frame it keeps the control that a DTM presents and shows its Dirty property in the title.
 namespace FrameStandIn
 {
     using System;
@@ -9,7 +11,9 @@ namespace FrameStandIn
     using System.Reflection;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
+    using System.Xml.Linq;
     using Jigfdt.Fdt100;
+    using SchneiderElectric.Cet.FrameDtm;
 
     public static class Program
     {
@@ -42,11 +46,14 @@ namespace FrameStandIn
 
             Application.EnableVisualStyles();
             var form = new Form { Text = progId, Width = 1000, Height = 780 };
-            var dtm = new StandInDtm(progId);
+            var frame = new CetFrame();
+            var dtm = new StandInDtm(progId) { Frame = frame };
             var control = (Control)Activator.CreateInstance(controlType);
             var activeX = (IDtmActiveXControl)control;
             control.Dock = DockStyle.Fill;
             form.Controls.Add(control);
+            form.MainMenuStrip = DeviceMenu(dtm);
+            form.Controls.Add(form.MainMenuStrip);
             dtm.CloseRequested += invokeId => form.Close();
 
             if (!activeX.Init(Guid.NewGuid().ToString(), string.Format(FunctionCallFormat, dtm.FunctionId), dtm))
@@ -54,6 +61,11 @@ namespace FrameStandIn
                 Console.Error.WriteLine("FrameStandIn: Init of '{0}' returned false", progId);
                 return 1;
             }
+
+            // The control serves no subscriptions, so the frame polls its Dirty property.
+            var dirtyPoll = new Timer { Interval = 500 };
+            dirtyPoll.Tick += (sender, e) => form.Text = progId + DirtyText(frame.Control as ICetPropertyServer);
+            dirtyPoll.Start();
 
             form.FormClosing += (sender, e) =>
             {
@@ -65,10 +77,37 @@ namespace FrameStandIn
                     return;
                 }
 
+                dirtyPoll.Stop();
                 activeX.PrepareToRelease();
+                dtm.Release();
             };
             Application.Run(form);
             return 0;
+        }
+
+        /// <summary>The frame's commands that the DTM carries out.</summary>
+        private static MenuStrip DeviceMenu(StandInDtm dtm)
+        {
+            var device = new ToolStripMenuItem("Device");
+            device.DropDownItems.Add("Go online", null, (sender, e) => dtm.SetConnection(true));
+            device.DropDownItems.Add("Go offline", null, (sender, e) => dtm.SetConnection(false));
+            device.DropDownItems.Add("Read from device", null, (sender, e) => dtm.ReadFromDevice());
+            device.DropDownItems.Add("Reload layout", null, (sender, e) => dtm.ReloadLayout());
+            var menu = new MenuStrip();
+            menu.Items.Add(device);
+            return menu;
+        }
+
+        /// <summary>" - Dirty: true|false" from the presented control's Dirty property; empty without one.</summary>
+        private static string DirtyText(ICetPropertyServer control)
+        {
+            string value;
+            if (control == null || control.GetProperty("Dirty", out value) != (int)CetErrors.errorOK)
+            {
+                return string.Empty;
+            }
+
+            return " - Dirty: " + (string)XElement.Parse(value).Element("dirtyProperties")?.Attribute("dirty");
         }
 
         /// <summary>Searches the assemblies beside the exe for the type whose [ProgId] is progId.</summary>
@@ -101,6 +140,19 @@ namespace FrameStandIn
             }
 
             return null;
+        }
+
+        /// <summary>The frame's CET side: its presenter keeps the control that a DTM presents.</summary>
+        private sealed class CetFrame : ICetFrame, ICetFrameActiveXPresenter
+        {
+            public object Control { get; private set; }
+
+            public void GetActiveXPresenter(string dtmId, string presenterId, object control, out string dllName, out ICetFrameActiveXPresenter presenter)
+            {
+                Control = control;
+                dllName = Path.GetFileName(typeof(CetFrame).Assembly.Location);
+                presenter = this;
+            }
         }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the DTM's side of the dependency manager (006): the DTM hosts PTKDependencyManager,
 // hands it its parameter set (the TAG_PTK data) as IDeviceParameterModel with the device
-// description, and reports each parameter a UI changes. Outputs change the data and are shown
-// through UpdateUI.
+// description, runs all its behaviours once, reports each parameter a UI changes, and unloads the
+// model on release. Outputs change the data and are shown through UpdateUI.
 namespace FrameStandIn
 {
     using System;
@@ -15,38 +15,48 @@ namespace FrameStandIn
     {
         private const string BehaviourTag = "TAG_PTK";
         private PTKDependencyManager _dependencyManager;
-        private bool _behavioursLoaded;
+
+        /// <summary>On release of the DTM: the dependency manager unloads its behaviour model.</summary>
+        public void Release()
+        {
+            bool unloaded;
+            _dependencyManager?.UnloadBehaviorModel(out unloaded);
+            _dependencyManager = null;
+        }
 
         /// <summary>
-        /// After a SetValue of TAG_PTK: ParameterChanged for each Par in xml. The first call loads the
-        /// device description (the Item holding conditionalBehavior elements) and installs its logic
-        /// files (Data/&lt;URI&gt;) where the dependency manager looks for them.
+        /// Loads the device description (the Item holding conditionalBehavior elements), installs its
+        /// logic files (Data/&lt;URI&gt;) where the dependency manager looks for them, and runs all
+        /// behaviours, so that the data set starts consistent with them.
         /// </summary>
+        private void LoadBehaviours()
+        {
+            XElement description = _data.Elements("Item").Elements().FirstOrDefault(e => e.Descendants("conditionalBehavior").Any());
+            if (description == null)
+            {
+                return;
+            }
+
+            string folder = DependencyLoader.GetRepositoryFolderPath();
+            Directory.CreateDirectory(folder);
+            foreach (string uri in description.Descendants("conditionalBehavior").Select(b => (string)b.Attribute("URI")).Distinct())
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", uri), Path.Combine(folder, uri), true);
+            }
+
+            bool loaded;
+            var manager = new PTKDependencyManager();
+            manager.InitializeBehaviorModel(this, description.ToString(), out loaded);
+            _dependencyManager = loaded ? manager : null;
+            _dependencyManager?.ExecuteConditionalBehavior(string.Empty);
+        }
+
+        /// <summary>After a SetValue of TAG_PTK: ParameterChanged for each Par in xml.</summary>
         private void RunBehaviours(string tag, string xml)
         {
             if (tag != BehaviourTag)
             {
                 return;
-            }
-
-            if (!_behavioursLoaded)
-            {
-                _behavioursLoaded = true;
-                XElement description = _data.Elements("Item").Elements().FirstOrDefault(e => e.Descendants("conditionalBehavior").Any());
-                if (description != null)
-                {
-                    string folder = DependencyLoader.GetRepositoryFolderPath();
-                    Directory.CreateDirectory(folder);
-                    foreach (string uri in description.Descendants("conditionalBehavior").Select(b => (string)b.Attribute("URI")).Distinct())
-                    {
-                        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", uri), Path.Combine(folder, uri), true);
-                    }
-
-                    bool loaded;
-                    var manager = new PTKDependencyManager();
-                    manager.InitializeBehaviorModel(this, description.ToString(), out loaded);
-                    _dependencyManager = loaded ? manager : null;
-                }
             }
 
             foreach (XElement par in XDocument.Parse(xml).Root.DescendantsAndSelf("Par"))

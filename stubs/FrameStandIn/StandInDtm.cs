@@ -1,6 +1,7 @@
-// Stand-in for the DTM behind a user-interface control (its FDT, DTM-manager and private
+// Stand-in for the DTM behind a user-interface control (its FDT, DTM-manager, private and CET
 // interfaces). It answers from Data/<ProgId>.xml held in memory: no device model, no COM. News for
-// the registered control (UpdateUI) is posted to the UI thread, never sent from inside a call.
+// the registered control (UpdateUI) is posted to the UI thread, never sent from inside a call; the
+// frame's commands (connection, read from device, layout reload) make it send that news.
 namespace FrameStandIn
 {
     using System;
@@ -13,14 +14,16 @@ namespace FrameStandIn
     using Interop.dtmMANAGERSatellite_01;
     using Jigfdt.Fdt100;
     using PTKDTMInterfacesLib;
+    using SchneiderElectric.Cet.FrameDtm;
 
     /// <summary>
     /// The stand-in DTM. Data file: root with attribute functionId; a DTMInfo element (the reply
     /// of GetDTMInfo); Item elements (key = GetItem key, a key ending in * matches by prefix; the
     /// reply is the single child element as XML, else the text); optional Parameters with Par
     /// elements for the Par-based protocols. "$(DataDir)" in the file is the data folder's path.
+    /// An Upload_Data item is what a read from the device hands the UI.
     /// </summary>
-    public partial class StandInDtm : IDtm, IDTMBaseServices, IPrivateActiveXCommunication, IPrivateActiveXRegistration, IDTMCoreFunctionAccess
+    public partial class StandInDtm : IDtm, IDTMBaseServices, IPrivateActiveXCommunication, IPrivateActiveXRegistration, IDTMCoreFunctionAccess, ICetDtmCore
     {
         #region Item keys
 
@@ -33,23 +36,29 @@ namespace FrameStandIn
         private const string OfflineDataKey = "ItemKeyOfflineData";
         private const string DataSetKey = "CompleteDataSet";
         private const string WriteResponseKey = "ItemKeyCustomDataReceiveWriteResponse";
+        private const string UploadDataKey = "Upload_Data";
+        private const string IdentityTag = "TAG_Identity";
+        private const int ReasonDtmStatus = 1;
         private const int ReasonViewData = 100;
+        private const int ReasonLoadLayout = 130;
 
         #endregion
 
         private readonly SynchronizationContext _uiContext;
         private readonly Dictionary<string, IUpdateUI> _controls = new Dictionary<string, IUpdateUI>();
+        private readonly string _progId;
         private XElement _data;
         private XElement _applied;
 
-        /// <summary>Loads Data/&lt;progId&gt;.xml; must be created on the UI thread.</summary>
+        /// <summary>Loads Data/&lt;progId&gt;.xml and the device description's behaviours; must be created on the UI thread.</summary>
         public StandInDtm(string progId)
         {
-            string dataDir = Path.GetDirectoryName(DataFile(progId));
-            _data = XElement.Parse(File.ReadAllText(DataFile(progId)).Replace("$(DataDir)", dataDir));
-            _applied = new XElement(_data);
+            _progId = progId;
+            _data = ReadDataFile();
             _uiContext = SynchronizationContext.Current as WindowsFormsSynchronizationContext ?? new WindowsFormsSynchronizationContext();
             Dialog = ShowMessageBox;
+            LoadBehaviours();
+            _applied = new XElement(_data);
         }
 
         /// <summary>Raised (posted) when a control asks the frame to close it.</summary>
@@ -67,10 +76,48 @@ namespace FrameStandIn
         /// </summary>
         public Func<int, string, string, int, int, int> Dialog { get; set; }
 
+        /// <summary>The frame, as the CET interfaces hand it to the controls; null without one.</summary>
+        public ICetFrame Frame { get; set; }
+
         public static string DataFile(string progId)
         {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", progId + ".xml");
         }
+
+        #region Frame commands
+
+        /// <summary>Goes online or offline: the DTM info's state changes and goes to the controls (reason 1).</summary>
+        public void SetConnection(bool online)
+        {
+            _data.Element("DTMInfo").SetAttributeValue("state", online ? "Online" : "Configured");
+            NotifyUI(ReasonDtmStatus, GetDTMInfo());
+        }
+
+        /// <summary>
+        /// Reads the device: the data file is read again (the user may have changed its values),
+        /// keeping the connection state, and the controls get reason 100 with "Upload_Data" when the
+        /// data has that item, else with the data set's ViewData.
+        /// </summary>
+        public void ReadFromDevice()
+        {
+            XElement read = ReadDataFile();
+            read.Element("DTMInfo").SetAttributeValue("state", (string)_data.Element("DTMInfo").Attribute("state"));
+            _data = read;
+            NotifyUI(ReasonViewData, FindItem(UploadDataKey) != null ? UploadDataKey : _data.Elements("Item").Elements("ViewData").First().ToString(SaveOptions.DisableFormatting));
+        }
+
+        /// <summary>The DTM has a new layout: the controls reload it (reason 130).</summary>
+        public void ReloadLayout()
+        {
+            NotifyUI(ReasonLoadLayout, null);
+        }
+
+        private XElement ReadDataFile()
+        {
+            return XElement.Parse(File.ReadAllText(DataFile(_progId)).Replace("$(DataDir)", Path.GetDirectoryName(DataFile(_progId))));
+        }
+
+        #endregion
 
         /// <summary>Posts UpdateUI(reason, details) to every registered control on the UI thread.</summary>
         public void NotifyUI(int reason, object details)
@@ -121,6 +168,16 @@ namespace FrameStandIn
         public void CloseRequest(string invokeId)
         {
             _uiContext.Post(state => CloseRequested?.Invoke(invokeId), null);
+        }
+
+        public ICetFrame GetCetFrame()
+        {
+            return Frame;
+        }
+
+        public string GetDtmID()
+        {
+            return _progId;
         }
 
         #endregion
@@ -186,14 +243,20 @@ namespace FrameStandIn
             if (itemKey.StartsWith(SetValueOnlineKey))
             {
                 // No device: the written values go to the data; the write response is an item,
-                // "false" when a value is not among its Par's AllowedVals (e.g. an unknown command).
-                SetItem(WriteResponseKey, WriteAllowed(text) ? "true" : "false");
-                SetPars(text);
+                // "false" when a value is not among its Par's AllowedVals (e.g. an unknown command),
+                // and such a write is not stored.
+                bool allowed = WriteAllowed(text);
+                SetItem(WriteResponseKey, allowed ? "true" : "false");
+                if (allowed)
+                {
+                    SetPars(text, false);
+                }
+
                 NotifyUI(ReasonViewData, itemKey);
                 return true;
             }
 
-            if (itemKey.StartsWith(SetValueKey) && SetPars(text))
+            if (itemKey.StartsWith(SetValueKey) && SetPars(text, true))
             {
                 return true;
             }
@@ -228,8 +291,13 @@ namespace FrameStandIn
             return _data.Elements("Parameters").Elements("Par").FirstOrDefault(p => (string)p.Attribute("Id") == id);
         }
 
-        /// <summary>Copies the attributes of each Par in xml (a Par or a Configuration) onto the stored Par with its Id.</summary>
-        private bool SetPars(string xml)
+        /// <summary>
+        /// Copies the attributes of each Par in xml (a Par or a Configuration) onto the stored Par
+        /// with its Id; an edit of the data set (not a device write) sets its Modified to 1. A Par
+        /// that stands for an attribute of the identity's DeviceInfo (DeviceInfo="SlotNumber") keeps
+        /// that attribute in the complete data set in step.
+        /// </summary>
+        private bool SetPars(string xml, bool modified)
         {
             bool found = false;
             if (!xml.TrimStart().StartsWith("<"))
@@ -243,6 +311,19 @@ namespace FrameStandIn
                 if (stored != null)
                 {
                     par.Attributes().ToList().ForEach(a => stored.SetAttributeValue(a.Name, a.Value));
+                    if (modified)
+                    {
+                        stored.SetAttributeValue("Modified", "1");
+                    }
+
+                    if (stored.Attribute("DeviceInfo") != null)
+                    {
+                        XElement identity = DataSetControlData(IdentityTag);
+                        XElement value = XElement.Parse((string)identity.Attribute("value"));
+                        value.Element("DeviceInfo").SetAttributeValue((string)stored.Attribute("DeviceInfo"), (string)stored.Attribute("Val"));
+                        identity.SetAttributeValue("value", value.ToString(SaveOptions.DisableFormatting));
+                    }
+
                     found = true;
                 }
             }

@@ -210,5 +210,25 @@ namespace DtmUi.Tests.Calibration
                 Assert.True(initiator.Enabled);
             }
         }
+
+        [Fact]
+        public void GoingOfflineDisablesTheCalibrationAndGoingOnlineLoadsItAgain()
+        {
+            using (var s = new CalibrationScreen())
+            {
+                Control initiator = CalibrationScreen.All<Control>(s.Screen).Single(c => c.Name == "CalibrationInitiator");
+
+                s.Dtm.SetConnection(false);
+                CalibrationScreen.Pump();
+                Assert.False(initiator.Enabled);
+                Assert.Equal(" Retry+", s.Slots);
+
+                s.Dtm.SetConnection(true);
+                CalibrationScreen.Pump();
+                Assert.True(initiator.Enabled);
+                Assert.Equal("Start- Apply-", s.Slots);
+                Assert.Equal(Enumerable.Repeat("P_Legal_Sealing_Switch_ID", 2), s.Reads);
+            }
+        }
     }
 }

@@ -124,6 +124,19 @@ namespace DtmUi.Tests.OfflineUI
         }
 
         [Fact]
+        public void AReadFromTheDeviceFillsTheGridWithTheUploadedValues()
+        {
+            ShowConfiguration(true);
+            Assert.Equal("250", Entry("Watchdog timeout").Cells[2].Value);
+
+            _dtm.ReadFromDevice();
+            Application.DoEvents();
+
+            Assert.Equal("500", Entry("Watchdog timeout").Cells[2].Value);
+            Assert.Equal("Line3", Entry("Station label").Cells[2].Value);
+        }
+
+        [Fact]
         public void ConfigurationGridShowsGroupsAndStructuresWithTheirColumnsSearchAndDescription()
         {
             Assert.Equal(new[] { "Parameter Name", "", "Current Value", "Default Value", "Unit", "Minimum Value", "Maximum Value", "Logical Address" }, Grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
