@@ -55,7 +55,8 @@ namespace CalibrationControlLib
         }
 
         /// <summary>
-        /// Shows the values of the screen's parameter collection.
+        /// Shows the values of the screen's parameter collection. A numeric field takes its range
+        /// from the parameter's limits where the data gives them.
         /// </summary>
         internal void ShowParameters()
         {
@@ -68,11 +69,23 @@ namespace CalibrationControlLib
                 if (parameter == null)
                     continue;
                 if (numericField == null)
+                {
                     cbNbrOfSegment.SelectedItem = parameter.ParameterCurrentValue;
-                else if (decimal.TryParse(parameter.ParameterCurrentValue, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                    continue;
+                }
+                if (TryParse(parameter.ParameterLowLimit, out value))
+                    numericField.Minimum = value;
+                if (TryParse(parameter.ParameterHighLimit, out value))
+                    numericField.Maximum = value;
+                if (TryParse(parameter.ParameterCurrentValue, out value))
                     numericField.Value = Math.Max(numericField.Minimum, Math.Min(numericField.Maximum, value));
             }
             isShowingParameters = false;
+        }
+
+        private static bool TryParse(string text, out decimal value)
+        {
+            return decimal.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
         }
 
         /// <summary>

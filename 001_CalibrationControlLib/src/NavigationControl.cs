@@ -34,8 +34,8 @@ namespace CalibrationControlLib
         private GlobalDataProvider globalDataProvider;
 
         /// <summary>
-        /// Set to true only when the operator agrees to save to the server. It is not cleared
-        /// anywhere in this class.
+        /// Set to true only when the operator agrees to save to the server. GetReadResult clears
+        /// it when the parameter read-back has been handed to the DTM's transfer function.
         /// </summary>
         public bool IsDTMFunctionExecutionInProgress { get; set; }
 
@@ -1661,6 +1661,7 @@ namespace CalibrationControlLib
                 // The flag is raised before the read is requested, so it is already true by the
                 // time any read result comes back.
                 IsDTMFunctionExecutionInProgress = true;
+                globalDataProvider.globalData.Initiator.DisplayProgressMessage(true, Resources.CalibrationProcedure_b_CloseCalib_Click_Memory_saving_in_progress___);
                 ReadParametersCustom();
             }
         }
@@ -1686,12 +1687,20 @@ namespace CalibrationControlLib
         }
 
         /// <summary>
-        /// Accepts only a single result carrying the factory-measurement parameter, and ignores
-        /// anything else, such as the multi-parameter read from ReadParametersCustom. After these
-        /// guards the Count == 1 checks below always hold.
+        /// While a save to the server is in progress, the result is the read-back of
+        /// ReadParametersCustom and goes to the DTM's transfer function. Otherwise accepts only a
+        /// single result carrying the factory-measurement parameter, and ignores anything else.
+        /// After these guards the Count == 1 checks below always hold.
         /// </summary>
         internal void GetReadResult(List<IParameter> results)
         {
+            if (IsDTMFunctionExecutionInProgress)
+            {
+                IsDTMFunctionExecutionInProgress = false;
+                globalDataProvider.globalData.MainScreen.UserFunction.ExecuteDTMFunction(Resources.Transfer_To_FDR_Function_ID, results);
+                ClearProgressBar();
+                return;
+            }
             if (results == null || results.Count != 1)
             {
                 return;

@@ -22,6 +22,7 @@ namespace CalibrationControlLib
         internal static string CommandParameterID => ResourceManager.GetString("CommandParameterID", Culture);
         internal static string P_Fact_Param_ID => ResourceManager.GetString("P_Fact_Param_ID", Culture);
         internal static string Param_Legal_Sealing_Switch_ID => ResourceManager.GetString("Param_Legal_Sealing_Switch_ID", Culture);
+        internal static string Transfer_To_FDR_Function_ID => ResourceManager.GetString("Transfer_To_FDR_Function_ID", Culture);
         internal static string ParentCalibrationControl_ParentCalibrationControl_Apply => ResourceManager.GetString("ParentCalibrationControl_ParentCalibrationControl_Apply", Culture);
         internal static string ParentCalibrationControl_ParentCalibrationControl_Start => ResourceManager.GetString("ParentCalibrationControl_ParentCalibrationControl_Start", Culture);
         internal static string ParentCalibrationControl_ParentCalibrationControl_Home => ResourceManager.GetString("ParentCalibrationControl_ParentCalibrationControl_Home", Culture);

@@ -383,26 +383,7 @@ namespace SelmeRio
             bool retVal;
             try
             {
-                StringBuilder exchBuff = new StringBuilder();
-
-                using (StringWriter stringWriter = new StringWriter())
-                using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(stringWriter))
-                {
-                    writer.WriteStartElement("Configuration");
-                    foreach (IParameter param in parameters)
-                    {
-                        writer.WriteStartElement("Par");
-                        writer.WriteAttributeString("Id", param.ParameterID);
-                        writer.WriteAttributeString("Val", param.ParameterCurrentValue);
-                        // Written values are always sent with Modified set to 0.
-                        writer.WriteAttributeString("Modified", "0");
-                        writer.WriteEndElement();
-                    }
-                    writer.Close();
-                    // Appends the writer's text after Close so the XML is complete.
-                    exchBuff.Append(stringWriter);
-                }
-                retVal = this.controller.WriteItemToDTM(exchBuff.ToString());
+                retVal = this.controller.WriteItemToDTM(CreateConfiguration(parameters));
 
                 
             }
@@ -412,6 +393,33 @@ namespace SelmeRio
             }
 
             return retVal;
+        }
+
+        /// <summary>
+        /// The parameters' values as a Configuration of Par elements, as the DTM takes them.
+        /// </summary>
+        private static string CreateConfiguration(List<IParameter> parameters)
+        {
+            StringBuilder exchBuff = new StringBuilder();
+
+            using (StringWriter stringWriter = new StringWriter())
+            using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(stringWriter))
+            {
+                writer.WriteStartElement("Configuration");
+                foreach (IParameter param in parameters)
+                {
+                    writer.WriteStartElement("Par");
+                    writer.WriteAttributeString("Id", param.ParameterID);
+                    writer.WriteAttributeString("Val", param.ParameterCurrentValue);
+                    // Written values are always sent with Modified set to 0.
+                    writer.WriteAttributeString("Modified", "0");
+                    writer.WriteEndElement();
+                }
+                writer.Close();
+                // Appends the writer's text after Close so the XML is complete.
+                exchBuff.Append(stringWriter);
+            }
+            return exchBuff.ToString();
         }
 
         public bool IsInConnectedMode()
@@ -512,9 +520,13 @@ namespace SelmeRio
 
         }
 
+        /// <summary>
+        /// A parameter list is handed to the DTM as a Configuration, like a write.
+        /// </summary>
         public bool ExecuteDTMFunction(string dtmFunctionID, object dtmFunctionInfo)
         {
-            controller.ExecuteDTMFunction(dtmFunctionID, dtmFunctionInfo);
+            List<IParameter> parameters = dtmFunctionInfo as List<IParameter>;
+            controller.ExecuteDTMFunction(dtmFunctionID, parameters != null ? CreateConfiguration(parameters) : dtmFunctionInfo);
             // Always returns true; the controller's result is not checked.
             return true;
         }

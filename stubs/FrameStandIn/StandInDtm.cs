@@ -179,8 +179,12 @@ namespace FrameStandIn
                     _data = new XElement(_applied);
                     return true;
                 case "ExecuteDTMFunction":
+                    // "functionId::info": a function listed under Functions in the data keeps its
+                    // info as the item named by its id; any other function is refused.
                     Console.WriteLine("StandInDtm: ExecuteDTMFunction {0}", text);
-                    return true;
+                    string[] call = text.Split(new[] { "::" }, 2, StringSplitOptions.None);
+                    return _data.Elements("Functions").Elements("Function").Any(f => (string)f.Attribute("Id") == call[0])
+                        && SetItem(call[0], call[1]);
             }
 
             if (itemKey.StartsWith(SetValueOnlineKey))

@@ -1,5 +1,7 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Xunit;
 
 namespace DtmUi.Tests.Calibration
@@ -82,6 +84,39 @@ namespace DtmUi.Tests.Calibration
                 s.Click("startButton");
                 Assert.Equal(new[] { "1", "4", "11", "1" }, s.Commands);
                 Assert.Equal(" Next+", s.Slots);
+            }
+        }
+
+        [Fact]
+        public void SaveToTheServerHandsTheDeviceValuesReadBackToTheTransferFunction()
+        {
+            using (var s = new CalibrationScreen())
+            {
+                s.SaveAnswer = CalibrationScreen.Yes;
+                s.Choose("Zero adjustment");
+                s.Click("startButton");
+                s.Click("applyButton");
+                s.Click("startButton");
+
+                string[] ids = s.Reads.Last().Split(new[] { "::" }, StringSplitOptions.None);
+                var saved = XElement.Parse((string)s.Dtm.GetItem("TransferCalibrationToFDR")).Elements("Par");
+                Assert.Equal(16, ids.Length);
+                Assert.Equal(ids.Select(id => id + "=" + s.DeviceValue(id)), saved.Select(p => p.Attribute("Id").Value + "=" + p.Attribute("Val").Value));
+                Control navigation = CalibrationScreen.All<Control>(s.Screen).Single(c => c.Name == "NavigationControl");
+                Assert.False((bool)navigation.GetType().GetProperty("IsDTMFunctionExecutionInProgress").GetValue(navigation));
+            }
+        }
+
+        [Fact]
+        public void NegativeZeroSensitivitySurvivesApplyingTheCapacity()
+        {
+            using (var s = new CalibrationScreen("P_ZeroSensitivity_ID=-0.5"))
+            {
+                s.Field<NumericUpDown>("Maximum capacity").Value = 2500;
+                s.Click("applyButton");
+
+                Assert.Equal("2500", s.DeviceValue("P_MaxCapacity_ID"));
+                Assert.Equal("-0.5", s.DeviceValue("P_ZeroSensitivity_ID"));
             }
         }
 
