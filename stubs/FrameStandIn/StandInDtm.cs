@@ -20,8 +20,9 @@ namespace FrameStandIn
     /// The stand-in DTM. Data file: root with attribute functionId; a DTMInfo element (the reply
     /// of GetDTMInfo); Item elements (key = GetItem key, a key ending in * matches by prefix; the
     /// reply is the single child element as XML, else the text); optional Parameters with Par
-    /// elements for the Par-based protocols. "$(DataDir)" in the file is the data folder's path.
-    /// An Upload_Data item is what a read from the device hands the UI.
+    /// elements for the Par-based protocols; optional Functions with the Function elements that
+    /// ExecuteDTMFunction takes. "$(DataDir)" in the file is the data folder's path. An
+    /// Upload_Data item is what a read from the device hands the UI.
     /// </summary>
     public partial class StandInDtm : IDtm, IDTMBaseServices, IPrivateActiveXCommunication, IPrivateActiveXRegistration, IDTMCoreFunctionAccess, ICetDtmCore
     {
