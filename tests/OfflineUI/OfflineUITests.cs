@@ -12,6 +12,8 @@ using PTKGenericCommonUI.Controls.TreeGridView;
 using PTKGenericOfflineUI.Constants;
 using PTKGenericOfflineUI.Helpers;
 using PTKGenericOfflineUI.Views.Configuration;
+using PTK_GenericCommonUI.Controls.IpComboCustomCell;
+using PTK_GenericCommonUI.Controls.TwoButtonControl;
 using SydaRio.DtmManager.DtmUi.ViewModel;
 using SydaRio.DtmManager.DtmUi.WinFormsControls;
 using Xunit;
@@ -73,7 +75,7 @@ namespace DtmUi.Tests.OfflineUI
 
         protected ConfigurationGridEntry Entry(string label)
         {
-            return Entries(Grid.Nodes).Single(e => e.ViewModelElement.Label == label);
+            return Entries(Grid.Nodes).Single(e => e.ViewModelElement?.Label == label);
         }
 
         /// <summary>The Par attribute the DTM answers for a single parameter of TAG_PTK, e.g. Val.</summary>
@@ -140,7 +142,7 @@ namespace DtmUi.Tests.OfflineUI
             ShowConfiguration(true);
             Find<TextBox>("txtParameterSearch").Text = "Station";
             Find<PictureBox>("btnSearch").GetType().GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Find<PictureBox>("btnSearch"), new object[] { EventArgs.Empty });
-            Assert.Equal(16, Grid.Rows.Count);
+            Assert.Equal(19, Grid.Rows.Count);
             Assert.True(Entry("Station label").Selected);
             Assert.Equal(Entry("Station label").RowIndex, Grid.FirstDisplayedScrollingRowIndex);
 
@@ -148,6 +150,21 @@ namespace DtmUi.Tests.OfflineUI
             Assert.Equal("Filter time of the inputs, kept by the device in tenths", Find<Label>("DescText").Text);
             Find<Button>("btnExpand").PerformClick();
             Assert.Equal(2, Grid.Rows.Count);
+        }
+
+        [Fact]
+        public void AnIpListShowsItsAddressesAndSendsTheListWithAnAddedOne()
+        {
+            ShowConfiguration(true);
+            var list = Entry("IP filter");
+            Assert.Equal(new object[] { "10.0.0.5", "10.0.0.6" }, list.Nodes.Select(n => n.Cells[2].Value));
+            Assert.All(list.Nodes, n => Assert.IsType<IpAndComboCell>(n.Cells[2]));
+
+            Grid.CurrentCell = list.Cells[3];
+            ((TwoButtonControlCell)list.Cells[3]).ButtonControl.GetAddButtonHandle().PerformClick();
+
+            Assert.Equal("10.0.0.5::10.0.0.6::10.0.0.1", Dtm("TAG_PTK::IP_List_ID", "Val"));
+            Assert.Equal(list.RowIndex + 3, list.Nodes[2].RowIndex);
         }
 
         [Fact]

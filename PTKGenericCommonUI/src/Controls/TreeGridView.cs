@@ -88,6 +88,10 @@ namespace PTKGenericCommonUI.Controls.TreeGridView
         [Browsable(false)]
         public TreeGridView ParentTreeGrid { get { return grid; } }
 
+        /// <summary>The grid of this node, also while its row is not shown (an ancestor is collapsed).</summary>
+        [Browsable(false)]
+        public new DataGridView DataGridView { get { return grid; } }
+
         /// <summary>Parent node; null for top-level nodes.</summary>
         [Browsable(false)]
         public TreeGridNode Parent { get { return parent == null || parent.isRoot ? null : parent; } }
@@ -103,7 +107,7 @@ namespace PTKGenericCommonUI.Controls.TreeGridView
 
         /// <summary>Index of the row in the grid; -1 while the node is not shown.</summary>
         [Browsable(false)]
-        public int RowIndex { get { return DataGridView != null ? Index : -1; } }
+        public int RowIndex { get { return IsShown ? Index : -1; } }
 
         /// <summary>Image drawn before the text in the tree column.</summary>
         public Image Image
@@ -112,8 +116,8 @@ namespace PTKGenericCommonUI.Controls.TreeGridView
             set
             {
                 image = value;
-                if (DataGridView != null)
-                    DataGridView.InvalidateRow(Index);
+                if (IsShown)
+                    grid.InvalidateRow(Index);
             }
         }
 
@@ -128,7 +132,7 @@ namespace PTKGenericCommonUI.Controls.TreeGridView
             }
         }
 
-        internal bool IsShown { get { return isRoot || DataGridView != null; } }
+        internal bool IsShown { get { return isRoot || base.DataGridView != null; } }
 
         /// <summary>Index of the last row shown for this node and its descendants.</summary>
         internal int LastShownIndex
@@ -198,8 +202,8 @@ namespace PTKGenericCommonUI.Controls.TreeGridView
 
         private void InvalidateTreeCell()
         {
-            if (DataGridView != null)
-                DataGridView.InvalidateRow(Index);
+            if (IsShown)
+                grid.InvalidateRow(Index);
         }
 
         /// <summary>
@@ -256,7 +260,7 @@ namespace PTKGenericCommonUI.Controls.TreeGridView
         protected override void RemoveItem(int index)
         {
             TreeGridNode node = this[index];
-            if (node.DataGridView != null)
+            if (node.IsShown)
                 node.Hide();
             node.parent = null;
             base.RemoveItem(index);

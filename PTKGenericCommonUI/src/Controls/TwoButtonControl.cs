@@ -24,6 +24,16 @@ namespace PTK_GenericCommonUI.Controls.TwoButtonControl
                 base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
             EditingCell.Initialize<TwoButtonEditingControl>(this, initialFormattedValue, dataGridViewCellStyle);
         }
+
+        /// <summary>
+        /// A cell set editable stays editable in a read-only column, as on the .NET Framework; Mono's
+        /// grid takes the column's read-only state for the cell and would not show the buttons.
+        /// </summary>
+        public override DataGridViewElementStates GetInheritedState(int rowIndex)
+        {
+            DataGridViewElementStates state = base.GetInheritedState(rowIndex);
+            return ReadOnly ? state : state & ~DataGridViewElementStates.ReadOnly;
+        }
     }
 
     /// <summary>Add and Remove buttons hosted by a <see cref="TwoButtonControlCell"/>; the cell text is left as it is.</summary>
