@@ -663,12 +663,7 @@ namespace SelmeRio
                 if (path != null)
                 {
                     path = path + "\\1033\\" + chmFile;
-                    // Help.ShowHelp needs a parent control, so a temporary hidden form is created
-                    // for it and disposed right after the call.
-                    using (Form mytxt = new Form())
-                    {
-                        Help.ShowHelp(mytxt, path, HelpNavigator.Topic, helpText);
-                    }
+                    ShowHelp(path, helpText);
                 }
                 else
                 {
@@ -676,10 +671,7 @@ namespace SelmeRio
                     if(path != null)
                     {
                         path = path + "\\1033\\" + chmFile;
-                        using (Form mytxt = new Form())
-                        {
-                            Help.ShowHelp(mytxt, path, HelpNavigator.Topic, helpText);
-                        }
+                        ShowHelp(path, helpText);
                     }
                 }
             }
@@ -690,10 +682,7 @@ namespace SelmeRio
                 string strPath = Path.Combine(System.Reflection.Assembly.GetExecutingAssembly().Location, "../Help/" + chmFile);
                 if (strPath != null)
                 {
-                    using (Form mytxt = new Form())
-                    {
-                        Help.ShowHelp(mytxt, strPath,HelpNavigator.Topic, helpText);
-                    }
+                    ShowHelp(strPath, helpText);
                 }
             }
             

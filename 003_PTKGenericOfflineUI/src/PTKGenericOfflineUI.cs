@@ -710,14 +710,7 @@ namespace PTKGenericOfflineUI
                     // Help files are looked up in the 1033 (US English) subfolder of the
                     // registered help path regardless of the UI culture.
                     helpPath = helpPath + "\\1033\\" + helpFileName;
-
-                    // A temporary hidden Form serves as the owner window for the help viewer and
-                    // is disposed right after the call returns.
-                    using (Form owner = new Form())
-
-                {
-                    System.Windows.Forms.Help.ShowHelp(owner, helpPath, HelpNavigator.Topic, e.HelpContextId);
-                    }
+                    ShowHelp(helpPath, e.HelpContextId);
                 }
                 else
                 {
@@ -727,19 +720,16 @@ namespace PTKGenericOfflineUI
                     {
                         helpPath = helpPath + "\\1033\\" + helpFileName;
 
-                        using (Form owner = new Form())
+                        // When the id holds "::", the text after it is the topic; otherwise
+                        // the whole id is used as the topic.
+                        string[] helpId = e.HelpContextId.Split(new string[] { "::" }, StringSplitOptions.None);
+                        if (helpId.Length >= 2)
                         {
-                            // When the id holds "::", the text after it is the topic; otherwise
-                            // the whole id is used as the topic.
-                            string[] helpId = e.HelpContextId.Split(new string[] { "::" }, StringSplitOptions.None);
-                            if (helpId.Length >= 2)
-                            {
-                                System.Windows.Forms.Help.ShowHelp(owner, helpPath, HelpNavigator.Topic, helpId[1]);
-                            }
-                            else
-                            {
-                                System.Windows.Forms.Help.ShowHelp(owner, helpPath, HelpNavigator.Topic, helpId[0]);
-                            }
+                            ShowHelp(helpPath, helpId[1]);
+                        }
+                        else
+                        {
+                            ShowHelp(helpPath, helpId[0]);
                         }
                     }
                 }
@@ -752,10 +742,7 @@ namespace PTKGenericOfflineUI
 
                 if (helpPath != null)
                 {
-                    using (Form owner = new Form())
-                         {
-                        System.Windows.Forms.Help.ShowHelp(owner, helpPath, HelpNavigator.Topic, e.HelpContextId);
-                    }
+                    ShowHelp(helpPath, e.HelpContextId);
                 }
             }
         }

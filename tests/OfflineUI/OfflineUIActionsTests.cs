@@ -206,12 +206,11 @@ namespace DtmUi.Tests.OfflineUI
         }
 
         [Fact]
-        public void AHelpRequestWithoutAHelpFileDoesNotFail()
+        public void HelpOutsideTheFrameShowsTheDefaultHelpFileFromTheHelpFolder()
         {
             _ui.ViewModel.ActionArea.InvokeHelpActivated();
-            Application.DoEvents();
 
-            Assert.NotNull(_ui.ViewModel);
+            Assert.Equal(new[] { typeof(PTKGenericOfflineUI.PTKGenericOfflineUI).Assembly.Location + "/../Help/PMESE.chm::" }, _ui.Help);
         }
 
         [Fact]

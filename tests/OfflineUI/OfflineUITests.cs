@@ -28,7 +28,7 @@ namespace DtmUi.Tests.OfflineUI
         private const string FunctionCall = "<FDT xmlns=\"x-schema:DTMFunctionCallSchema.xml\" xmlns:fct=\"x-schema:DTMFunctionsSchema.xml\"><FunctionCall fct:functionId=\"{0}\"/></FDT>";
         protected readonly StandInDtm _dtm = new StandInDtm(ProgId);
         protected readonly Form _form = new Form { Width = 1000, Height = 700 };
-        protected readonly Ui _ui = new Ui { Dock = DockStyle.Fill };
+        protected readonly HelpRecordingUi _ui = new HelpRecordingUi { Dock = DockStyle.Fill };
         protected readonly List<string> _dialogs = new List<string>();
 
         protected OfflineUIHost()
@@ -44,6 +44,14 @@ namespace DtmUi.Tests.OfflineUI
         {
             ((IDtmActiveXControl)_ui).PrepareToRelease();
             _form.Dispose();
+        }
+
+        /// <summary>003's control with the help viewer replaced by a record of the file and topic it is to show.</summary>
+        protected sealed class HelpRecordingUi : Ui
+        {
+            public readonly List<string> Help = new List<string>();
+
+            protected override void ShowHelp(string helpFile, string topic) { Help.Add(helpFile + "::" + topic); }
         }
 
         protected static IEnumerable<T> All<T>(Control root) where T : Control

@@ -37,7 +37,7 @@ namespace DtmUi.Tests.SelmeRio
         private const string FunctionCall = "<FDT xmlns=\"x-schema:DTMFunctionCallSchema.xml\" xmlns:fct=\"x-schema:DTMFunctionsSchema.xml\"><FunctionCall fct:functionId=\"{0}\"/></FDT>";
         private readonly RecordingDtm _dtm = new RecordingDtm();
         private readonly Form _form = new Form { Width = 1000, Height = 700 };
-        private readonly GenericCustomUI _ui = new GenericCustomUI { Dock = DockStyle.Fill };
+        private readonly HelpRecordingUI _ui = new HelpRecordingUI { Dock = DockStyle.Fill };
         private readonly string _invokeId = Guid.NewGuid().ToString();
 
         public GenericCustomUITests()
@@ -184,9 +184,14 @@ namespace DtmUi.Tests.SelmeRio
         }
 
         [Fact]
-        public void HelpRequestWithoutHelpFileDoesNotThrow()
+        public void HelpAsksTheDtmForTheFrameAndShowsTheTopicOfTheViewFromTheHelpFolder()
         {
-            Assert.Null(Record.Exception(() => _ui.ViewModel.ActionArea.InvokeHelpActivated()));
+            _dtm.Asked.Clear();
+
+            _ui.ViewModel.ActionArea.InvokeHelpActivated();
+
+            Assert.Equal(new[] { "IsRunningInsideUnity" }, _dtm.Asked);
+            Assert.Equal(new[] { typeof(GenericCustomUI).Assembly.Location + "/../Help/SelmeRio.chm::Calibration.htm" }, _ui.Help);
         }
 
         [Fact]
@@ -216,14 +221,23 @@ namespace DtmUi.Tests.SelmeRio
             Assert.Empty(screen.Data);
         }
 
-        /// <summary>The stand-in DTM, with the calls that leave something at the DTM recorded.</summary>
+        /// <summary>002's control with the help viewer replaced by a record of the file and topic it is to show.</summary>
+        private sealed class HelpRecordingUI : GenericCustomUI
+        {
+            public readonly List<string> Help = new List<string>();
+
+            protected override void ShowHelp(string helpFile, string topic) { Help.Add(helpFile + "::" + topic); }
+        }
+
+        /// <summary>The stand-in DTM, with the calls that leave something at the DTM and the items asked for recorded.</summary>
         private sealed class RecordingDtm : IDtm, IDTMBaseServices, IPrivateActiveXCommunication, IPrivateActiveXRegistration, IDTMCoreFunctionAccess
         {
             public readonly StandInDtm Inner = new StandInDtm("SelmeRio.GenericCustomUI");
             public readonly List<string> Calls = new List<string>();
+            public readonly List<string> Asked = new List<string>();
 
             public void PrivateDialogEnabled(bool enabled) { Inner.PrivateDialogEnabled(enabled); }
-            public object GetItem(string itemKey) { return Inner.GetItem(itemKey); }
+            public object GetItem(string itemKey) { Asked.Add(itemKey); return Inner.GetItem(itemKey); }
             public bool SetItem(string itemKey, object value) { Calls.Add(("SetItem " + itemKey + " " + value).Trim()); return Inner.SetItem(itemKey, value); }
             public string GetDTMInfo() { return Inner.GetDTMInfo(); }
             public string GetNLSString(string key) { return Inner.GetNLSString(key); }

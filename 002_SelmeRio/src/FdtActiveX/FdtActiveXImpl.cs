@@ -116,6 +116,18 @@ namespace SelmeRio.FdtActiveX
         {
         }
 
+        /// <summary>
+        /// Shows the topic of the help file; the help viewer needs a parent control, so a temporary
+        /// hidden form is created for it and disposed right after the call.
+        /// </summary>
+        protected virtual void ShowHelp(string helpFile, string topic)
+        {
+            using (Form owner = new Form())
+            {
+                Help.ShowHelp(owner, helpFile, HelpNavigator.Topic, topic);
+            }
+        }
+
         private void SynchronizedPrepareToRelease(object state)
         {
             this.OnPrepareToRelease();
