@@ -12,6 +12,8 @@ using PTKGenericCommonUI.Controls.TreeGridView;
 using PTKGenericOfflineUI.Constants;
 using PTKGenericOfflineUI.Helpers;
 using PTKGenericOfflineUI.Views.Configuration;
+using PTK_GenericCommonUI.Controls.IpComboCustomCell;
+using PTK_GenericCommonUI.Controls.TwoButtonControl;
 using SydaRio.DtmManager.DtmUi.ViewModel;
 using SydaRio.DtmManager.DtmUi.WinFormsControls;
 using Xunit;
@@ -26,7 +28,7 @@ namespace DtmUi.Tests.OfflineUI
         private const string FunctionCall = "<FDT xmlns=\"x-schema:DTMFunctionCallSchema.xml\" xmlns:fct=\"x-schema:DTMFunctionsSchema.xml\"><FunctionCall fct:functionId=\"{0}\"/></FDT>";
         protected readonly StandInDtm _dtm = new StandInDtm(ProgId);
         protected readonly Form _form = new Form { Width = 1000, Height = 700 };
-        protected readonly Ui _ui = new Ui { Dock = DockStyle.Fill };
+        protected readonly HelpRecordingUi _ui = new HelpRecordingUi { Dock = DockStyle.Fill };
         protected readonly List<string> _dialogs = new List<string>();
 
         protected OfflineUIHost()
@@ -42,6 +44,14 @@ namespace DtmUi.Tests.OfflineUI
         {
             ((IDtmActiveXControl)_ui).PrepareToRelease();
             _form.Dispose();
+        }
+
+        /// <summary>003's control with the help viewer replaced by a record of the file and topic it is to show.</summary>
+        protected sealed class HelpRecordingUi : Ui
+        {
+            public readonly List<string> Help = new List<string>();
+
+            protected override void ShowHelp(string helpFile, string topic) { Help.Add(helpFile + "::" + topic); }
         }
 
         protected static IEnumerable<T> All<T>(Control root) where T : Control
@@ -73,7 +83,7 @@ namespace DtmUi.Tests.OfflineUI
 
         protected ConfigurationGridEntry Entry(string label)
         {
-            return Entries(Grid.Nodes).Single(e => e.ViewModelElement.Label == label);
+            return Entries(Grid.Nodes).Single(e => e.ViewModelElement?.Label == label);
         }
 
         /// <summary>The Par attribute the DTM answers for a single parameter of TAG_PTK, e.g. Val.</summary>
@@ -153,7 +163,7 @@ namespace DtmUi.Tests.OfflineUI
             ShowConfiguration(true);
             Find<TextBox>("txtParameterSearch").Text = "Station";
             Find<PictureBox>("btnSearch").GetType().GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Find<PictureBox>("btnSearch"), new object[] { EventArgs.Empty });
-            Assert.Equal(16, Grid.Rows.Count);
+            Assert.Equal(19, Grid.Rows.Count);
             Assert.True(Entry("Station label").Selected);
             Assert.Equal(Entry("Station label").RowIndex, Grid.FirstDisplayedScrollingRowIndex);
 
@@ -161,6 +171,21 @@ namespace DtmUi.Tests.OfflineUI
             Assert.Equal("Filter time of the inputs, kept by the device in tenths", Find<Label>("DescText").Text);
             Find<Button>("btnExpand").PerformClick();
             Assert.Equal(2, Grid.Rows.Count);
+        }
+
+        [Fact]
+        public void AnIpListShowsItsAddressesAndSendsTheListWithAnAddedOne()
+        {
+            ShowConfiguration(true);
+            var list = Entry("IP filter");
+            Assert.Equal(new object[] { "10.0.0.5", "10.0.0.6" }, list.Nodes.Select(n => n.Cells[2].Value));
+            Assert.All(list.Nodes, n => Assert.IsType<IpAndComboCell>(n.Cells[2]));
+
+            Grid.CurrentCell = list.Cells[3];
+            ((TwoButtonControlCell)list.Cells[3]).ButtonControl.GetAddButtonHandle().PerformClick();
+
+            Assert.Equal("10.0.0.5::10.0.0.6::10.0.0.1", Dtm("TAG_PTK::IP_List_ID", "Val"));
+            Assert.Equal(list.RowIndex + 3, list.Nodes[2].RowIndex);
         }
 
         [Fact]
