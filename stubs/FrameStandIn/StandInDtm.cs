@@ -97,14 +97,16 @@ namespace FrameStandIn
         /// <summary>
         /// Reads the device: the data file is read again (the user may have changed its values),
         /// keeping the connection state, and the controls get reason 100 with "Upload_Data" when the
-        /// data has that item, else with the data set's ViewData.
+        /// data has that item, else with the ViewData of the data set (the item whose key starts
+        /// with CompleteDataSet, e.g. 002's CompleteDataSetCustomFunction).
         /// </summary>
         public void ReadFromDevice()
         {
             XElement read = ReadDataFile();
             read.Element("DTMInfo").SetAttributeValue("state", (string)_data.Element("DTMInfo").Attribute("state"));
             _data = read;
-            NotifyUI(ReasonViewData, FindItem(UploadDataKey) != null ? UploadDataKey : _data.Elements("Item").Elements("ViewData").First().ToString(SaveOptions.DisableFormatting));
+            XElement dataSet = _data.Elements("Item").First(i => ((string)i.Attribute("key")).StartsWith(DataSetKey));
+            NotifyUI(ReasonViewData, FindItem(UploadDataKey) != null ? UploadDataKey : dataSet.Element("ViewData").ToString(SaveOptions.DisableFormatting));
         }
 
         /// <summary>The DTM has a new layout: the controls reload it (reason 130).</summary>
