@@ -30,7 +30,6 @@ namespace SelmeRio
             cPanel1.MouseWheel += new MouseEventHandler(Panel1_MouseWheel);
             
             controller = MyDtmController.GetRootController();
-            controller.CommunicationCompleted += new EventHandler(controller_CommunicationCompleted);
             
             // Loads the panel named by the root controller. Returns null when the library has no
             // matching concrete type, and the panel is then skipped.
@@ -234,6 +233,7 @@ namespace SelmeRio
             ReleaseViewModelElement();
             viewModel = viewModelElement;
             viewModel.PropertyChanged += HandleViewModelPropertyChanged;
+            controller.CommunicationCompleted += new EventHandler(controller_CommunicationCompleted);
             UpdateProperty(null);
             
             // The status area is reached three parents up; if that ancestor is not a
@@ -328,6 +328,7 @@ namespace SelmeRio
             if (viewModel != null)
             {
                 viewModel.PropertyChanged -= HandleViewModelPropertyChanged;
+                controller.CommunicationCompleted -= controller_CommunicationCompleted;
                 DtmUiViewModel dtmUiViewModel = viewModel.Parent.Parent.Parent as DtmUiViewModel;
                 if (dtmUiViewModel != null)
                 {

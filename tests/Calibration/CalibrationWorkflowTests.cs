@@ -36,6 +36,22 @@ namespace DtmUi.Tests.Calibration
         }
 
         [Fact]
+        public void ApplyAfterALayoutReloadWritesTheParametersAndSendsNoCommand()
+        {
+            using (var s = new CalibrationScreen())
+            {
+                s.Dtm.ReloadLayout();
+                CalibrationScreen.Pump();
+                s.Field<NumericUpDown>("Maximum capacity").Value = 2500;
+                s.Click("applyButton");
+
+                Assert.Equal("2500", s.DeviceValue("P_MaxCapacity_ID"));
+                Assert.Empty(s.Commands);
+                Assert.Empty(s.Dialogs);
+            }
+        }
+
+        [Fact]
         public void TheoreticalCalibrationSendsSensitivityOrZeroScalingThenStores()
         {
             using (var s = new CalibrationScreen())
