@@ -93,12 +93,15 @@ namespace FrameStandIn
                 new XAttribute("id", (string)p.Attribute("Id")), new XAttribute("val", (string)p.Attribute("Val")), new XAttribute("type", (string)p.Attribute("Type"))))).ToString();
         }
 
-        /// <summary>Sets the outputs (ids "Method.Id") as edits of TAG_PTK and posts the changed data to the UIs.</summary>
+        /// <summary>
+        /// Sets the outputs (ids "Method.Id") as edits of TAG_PTK, unmodified in the load-time run
+        /// (before the data is first applied), and posts the changed data to the UIs.
+        /// </summary>
         public void SetParameters(string parameterInfoXml, out bool bRet)
         {
             var configuration = new XElement("Configuration", XElement.Parse(parameterInfoXml).Elements("parameter").Select(p => new XElement("Par",
                 new XAttribute("Id", ((string)p.Attribute("id")).Substring(((string)p.Attribute("id")).IndexOf('.') + 1)), new XAttribute("Val", (string)p.Attribute("val")))));
-            bRet = SetControlDataPars(BehaviourTag, configuration.ToString());
+            bRet = SetControlDataPars(BehaviourTag, configuration.ToString(), _applied != null);
             if (bRet)
             {
                 XElement controlData = DataSetControlData(BehaviourTag);

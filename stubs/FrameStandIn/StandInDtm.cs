@@ -95,17 +95,16 @@ namespace FrameStandIn
         }
 
         /// <summary>
-        /// Reads the device: the data file is read again (the user may have changed its values),
-        /// keeping the connection state, and the controls get reason 100 with "Upload_Data" when the
-        /// data has that item, else with the ViewData of the data set (the item whose key starts
-        /// with CompleteDataSet, e.g. 002's CompleteDataSetCustomFunction).
+        /// Reads the device: the data file is read again (the user may have changed its values) for
+        /// the item the controls get with reason 100, "Upload_Data" when the data has that item, else
+        /// the ViewData of the data set (the item whose key starts with CompleteDataSet, e.g. 002's
+        /// CompleteDataSetCustomFunction); the DTM's data set stays as the user applied it.
         /// </summary>
         public void ReadFromDevice()
         {
             XElement read = ReadDataFile();
-            read.Element("DTMInfo").SetAttributeValue("state", (string)_data.Element("DTMInfo").Attribute("state"));
-            _data = read;
-            XElement dataSet = _data.Elements("Item").First(i => ((string)i.Attribute("key")).StartsWith(DataSetKey));
+            XElement dataSet = read.Elements("Item").First(i => ((string)i.Attribute("key")).StartsWith(DataSetKey));
+            FindItem(UploadDataKey)?.ReplaceWith(read.Elements("Item").FirstOrDefault(i => (string)i.Attribute("key") == UploadDataKey));
             NotifyUI(ReasonViewData, FindItem(UploadDataKey) != null ? UploadDataKey : dataSet.Element("ViewData").ToString(SaveOptions.DisableFormatting));
         }
 
@@ -268,7 +267,7 @@ namespace FrameStandIn
                 return true;
             }
 
-            if (itemKey.StartsWith(SetValueKey) && SetControlDataPars(itemKey.Substring(SetValueKey.Length), text))
+            if (itemKey.StartsWith(SetValueKey) && SetControlDataPars(itemKey.Substring(SetValueKey.Length), text, true))
             {
                 RunBehaviours(itemKey.Substring(SetValueKey.Length), text);
                 return true;
@@ -349,11 +348,11 @@ namespace FrameStandIn
         }
 
         /// <summary>
-        /// Copies the attributes (e.g. Val; UserLabel, RPI), and sets Modified to 1, of each Par in
-        /// xml onto the Par with its Id (and ParentID) inside the XML value of every ControlData with
-        /// that tag; marks the ControlData modified.
+        /// Copies the attributes (e.g. Val; UserLabel, RPI) of each Par in xml onto the Par with its
+        /// Id (and ParentID) inside the XML value of every ControlData with that tag; an edit
+        /// (modified) sets the Par's Modified to 1 and marks the ControlData modified.
         /// </summary>
-        private bool SetControlDataPars(string tag, string xml)
+        private bool SetControlDataPars(string tag, string xml, bool modified)
         {
             bool found = false;
             if (!xml.TrimStart().StartsWith("<"))
@@ -372,8 +371,12 @@ namespace FrameStandIn
                     if (stored != null)
                     {
                         par.Attributes().Where(a => a.Name != "Id" && a.Name != "ParentID").ToList().ForEach(a => stored.SetAttributeValue(a.Name, a.Value));
-                        stored.SetAttributeValue("Modified", "1");
-                        controlData.SetAttributeValue("modified", "true");
+                        if (modified)
+                        {
+                            stored.SetAttributeValue("Modified", "1");
+                            controlData.SetAttributeValue("modified", "true");
+                        }
+
                         found = true;
                     }
                 }

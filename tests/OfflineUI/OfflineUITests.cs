@@ -147,6 +147,18 @@ namespace DtmUi.Tests.OfflineUI
         }
 
         [Fact]
+        public void AReadFromTheDeviceKeepsTheAppliedIdentity()
+        {
+            Find<NumericUpDown>("slotNum").Value = 5;
+            _ui.ViewModel.ActionArea.InvokeStandardButtonActivated(StandardActionButtonId.Apply);
+
+            _dtm.ReadFromDevice();
+            Application.DoEvents();
+
+            Assert.Equal("5", Dtm("TAG_Identity::Slot_Num_ID", "Val"));
+        }
+
+        [Fact]
         public void ConfigurationGridShowsGroupsAndStructuresWithTheirColumnsSearchAndDescription()
         {
             Assert.Equal(new[] { "Parameter Name", "", "Current Value", "Default Value", "Unit", "Minimum Value", "Maximum Value", "Logical Address" }, Grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
