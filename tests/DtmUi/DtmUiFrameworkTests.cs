@@ -179,6 +179,32 @@ namespace DtmUi.Tests.DtmUi
         }
 
         [Fact]
+        public void IpControlTakesAPeriodAfterAThreeDigitPartWithoutMovingAgain()
+        {
+            var ipAddress = new IpAddressControl();
+            using (var form = Show(ipAddress))
+            {
+                var fields = ipAddress.Controls.OfType<IpField>().OrderBy(f => f.FieldIndex).ToArray();
+                form.Activate();
+                fields[0].Focus();
+                foreach (char key in "192.168.0.77")
+                {
+                    // A key goes to the focused field; one not suppressed enters its text as typing does.
+                    var field = fields.Single(f => f.Focused);
+                    var e = new KeyEventArgs(key == '.' ? Keys.OemPeriod : Keys.D0 + (key - '0'));
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(field, new object[] { e });
+                    if (!e.SuppressKeyPress)
+                    {
+                        field.SelectedText = key.ToString();
+                    }
+                    Application.DoEvents();
+                }
+
+                Assert.Equal("192.168.0.77", ipAddress.Text);
+            }
+        }
+
+        [Fact]
         public void RangeValidatorRejectsAValueOutsideItsRange()
         {
             var text = new TextControlViewModel { Value = "5", Validator = new ValidatorNumericRangeSigned(0, 100) };

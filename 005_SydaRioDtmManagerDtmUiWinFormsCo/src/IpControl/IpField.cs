@@ -19,6 +19,10 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
             base.TextAlign = HorizontalAlignment.Center;
         }
 
+        // Set when a third digit moved the focus on; the separator typed next arrives at the new
+        // field and must not move again. Any key clears it.
+        private static bool _movedOnThirdDigit;
+
         public event EventHandler<FocusTransferredEventArgs> FocusTransferred;
 
         public int FieldIndex
@@ -102,6 +106,8 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
+            bool followsThirdDigitMove = _movedOnThirdDigit;
+            _movedOnThirdDigit = false;
 
             switch (e.KeyCode)
             {
@@ -135,11 +141,14 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
                 return;
             }
 
-            // Period, numeric decimal and space jump to the next field and are swallowed so they
-            // never enter the text.
+            // Period, numeric decimal and space jump to the next field, unless the third digit has
+            // just done so, and are swallowed so they never enter the text.
             if (IsSpecialKeyForNextField(e))
             {
-                this.OnFocusTransfered(FocusTransferredDirection.Forward, TextSelection.All);
+                if (!followsThirdDigitMove)
+                {
+                    this.OnFocusTransfered(FocusTransferredDirection.Forward, TextSelection.All);
+                }
                 e.SuppressKeyPress = true;
                 return;
             }
@@ -192,6 +201,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
             if ((this.TextLength == this.MaxLength) && this.Focused && (this.SelectionStart == this.TextLength))
             {
                 this.OnFocusTransfered(FocusTransferredDirection.Forward, TextSelection.All);
+                _movedOnThirdDigit = true;
             }
         }
 
