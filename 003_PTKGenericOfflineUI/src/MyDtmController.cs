@@ -277,6 +277,15 @@ namespace PTKGenericOfflineUI
                 return true;
             }
 
+            // after this update, select the view the user had opened before
+            if (args.Reason == Constants.UpdateReason.UpdateReasonLoadLayout)
+            {
+                var currentViewId = this.ViewModel.ApplicationArea.CurrentViewId;
+                this.GetLayoutFromDtm();
+                this.RestoreView(currentViewId);
+                return true;
+            }
+
             return false;
         }
 

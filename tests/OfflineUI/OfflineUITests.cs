@@ -147,6 +147,23 @@ namespace DtmUi.Tests.OfflineUI
         }
 
         [Fact]
+        public void AReloadedLayoutKeepsTheOpenViewShowsTheDtmValuesAndSendsEdits()
+        {
+            var area = _ui.ViewModel.ApplicationArea;
+            string viewId = area.CurrentViewId;
+            _dtm.SetItem("SetValue::TAG_PTK", "<Configuration><Par Id=\"Timeout_ID\" Val=\"777\" /></Configuration>");
+
+            _dtm.ReloadLayout();
+            Application.DoEvents();
+
+            Assert.NotSame(area, _ui.ViewModel.ApplicationArea);
+            Assert.Equal(viewId, _ui.ViewModel.ApplicationArea.CurrentViewId);
+            Assert.Equal("777", Entry("Watchdog timeout").Cells[2].Value);
+            Entry("Watchdog timeout").ViewModelElement.ApplyValueFromString("300");
+            Assert.Equal("300", Dtm("TAG_PTK::Timeout_ID", "Val"));
+        }
+
+        [Fact]
         public void ConfigurationGridShowsGroupsAndStructuresWithTheirColumnsSearchAndDescription()
         {
             Assert.Equal(new[] { "Parameter Name", "", "Current Value", "Default Value", "Unit", "Minimum Value", "Maximum Value", "Logical Address" }, Grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));

@@ -53,7 +53,7 @@ namespace PTKGenericOfflineUI.views.Configuration
 			if (viewModel != null)
 			{
 				viewModel.PropertyChanged -= new PropertyChangedEventHandler(HandleViewModelPropertyChanged);
-				DtmUiViewModel dtmUiViewModel = viewModel.Parent.Parent.Parent as DtmUiViewModel;
+				DtmUiViewModel dtmUiViewModel = viewModel.Parent.Parent.Parent.Parent as DtmUiViewModel;
 				if (dtmUiViewModel != null)
 					dtmUiViewModel.StatusArea.PropertyChanged -= new PropertyChangedEventHandler(StatusAreaPropertyChanged);
 				viewModel = null;
