@@ -104,8 +104,9 @@ namespace FrameStandIn
         {
             XElement read = ReadDataFile();
             XElement dataSet = read.Elements("Item").First(i => ((string)i.Attribute("key")).StartsWith(DataSetKey));
-            FindItem(UploadDataKey)?.ReplaceWith(read.Elements("Item").FirstOrDefault(i => (string)i.Attribute("key") == UploadDataKey));
-            NotifyUI(ReasonViewData, FindItem(UploadDataKey) != null ? UploadDataKey : dataSet.Element("ViewData").ToString(SaveOptions.DisableFormatting));
+            XElement upload = FindItem(UploadDataKey);
+            upload?.ReplaceWith(read.Elements("Item").FirstOrDefault(i => (string)i.Attribute("key") == UploadDataKey));
+            NotifyUI(ReasonViewData, upload != null ? UploadDataKey : dataSet.Element("ViewData").ToString(SaveOptions.DisableFormatting));
         }
 
         /// <summary>The DTM has a new layout: the controls reload it (reason 130).</summary>
