@@ -98,14 +98,21 @@ namespace FrameStandIn
         /// Reads the device: the data file is read again (the user may have changed its values) for
         /// the item the controls get with reason 100, "Upload_Data" when the data has that item, else
         /// the ViewData of the data set (the item whose key starts with CompleteDataSet, e.g. 002's
-        /// CompleteDataSetCustomFunction); the DTM's data set stays as the user applied it.
+        /// CompleteDataSetCustomFunction). The uploaded Pars become the data set's values, unmodified;
+        /// the rest of the data set stays as it is.
         /// </summary>
         public void ReadFromDevice()
         {
             XElement read = ReadDataFile();
             XElement dataSet = read.Elements("Item").First(i => ((string)i.Attribute("key")).StartsWith(DataSetKey));
             XElement upload = FindItem(UploadDataKey);
-            upload?.ReplaceWith(read.Elements("Item").FirstOrDefault(i => (string)i.Attribute("key") == UploadDataKey));
+            XElement uploaded = read.Elements("Item").FirstOrDefault(i => (string)i.Attribute("key") == UploadDataKey);
+            upload?.ReplaceWith(uploaded);
+            foreach (XElement controlData in upload != null ? uploaded.Elements("ViewData").Elements("ControlData") : Enumerable.Empty<XElement>())
+            {
+                SetControlDataPars((string)controlData.Attribute("tag"), (string)controlData.Attribute("value"), false);
+            }
+
             NotifyUI(ReasonViewData, upload != null ? UploadDataKey : dataSet.Element("ViewData").ToString(SaveOptions.DisableFormatting));
         }
 

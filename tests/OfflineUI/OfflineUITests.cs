@@ -147,15 +147,21 @@ namespace DtmUi.Tests.OfflineUI
         }
 
         [Fact]
-        public void AReadFromTheDeviceKeepsTheAppliedIdentity()
+        public void AReadFromTheDeviceKeepsTheAppliedIdentityAndItsValuesOutlastTheNextApply()
         {
             Find<NumericUpDown>("slotNum").Value = 5;
             _ui.ViewModel.ActionArea.InvokeStandardButtonActivated(StandardActionButtonId.Apply);
 
             _dtm.ReadFromDevice();
             Application.DoEvents();
-
             Assert.Equal("5", Dtm("TAG_Identity::Slot_Num_ID", "Val"));
+
+            Entry("Zero offset").ViewModelElement.ApplyValueFromString("-20");
+            _ui.ViewModel.ActionArea.InvokeStandardButtonActivated(StandardActionButtonId.Apply);
+            Application.DoEvents();
+
+            Assert.Equal(new[] { "500", "Line3", "-20" }, new[] { "Watchdog timeout", "Station label", "Zero offset" }.Select(l => Entry(l).Cells[2].Value));
+            Assert.Equal(new[] { "500", "5" }, new[] { "TAG_PTK::Timeout_ID", "TAG_Identity::Slot_Num_ID" }.Select(k => Dtm(k, "Val")));
         }
 
         [Fact]
