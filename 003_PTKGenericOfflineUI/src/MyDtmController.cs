@@ -172,8 +172,8 @@ namespace PTKGenericOfflineUI
                 var itemKey = string.Format("{0}{1}", "SetValue::", parameterControlViewModel.Tag);
                 this.SetItemToDtm(itemKey, parameterControlViewModel.ConvertValueToString());
             }
-            // The edited value must be well-formed XML; LoadXml throws otherwise and the exception
-            // leaves this method.
+            // A value that is not XML names no single parameter, so the whole offline data set is
+            // fetched for it.
             var requestedParameter = this.GetRequestedParameter(parameterControlViewModel.ConvertValueToString());
 
             if (requestedParameter != null)
@@ -207,7 +207,14 @@ namespace PTKGenericOfflineUI
             var xmlDoc = new XmlDocument();
             // No resolver is set, so external entities and DTDs are not fetched while parsing.
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(convertValueToString);
+            try
+            {
+                xmlDoc.LoadXml(convertValueToString);
+            }
+            catch (XmlException)
+            {
+                return null;
+            }
             if (xmlDoc.DocumentElement != null)
             {
                 var nodes = xmlDoc.DocumentElement.ChildNodes;
@@ -218,9 +225,8 @@ namespace PTKGenericOfflineUI
                     var idString = string.Empty;
                     if (nodes[0].Name == "Par")
                     {
-                        // A Par without an Id attribute makes this throw a NullReferenceException,
-                        // in both branches.
-                        if (nodes[0].Attributes["ParentID"] != null)
+                        // A Par without an Id attribute names no single parameter.
+                        if (nodes[0].Attributes["ParentID"] != null && nodes[0].Attributes["Id"] != null)
                         {
                             idString = nodes[0].Attributes["ParentID"].Value;
                             // Composite id, for example ParentID "CMD1" and Id "1" give "CMD1::1".
@@ -229,7 +235,7 @@ namespace PTKGenericOfflineUI
                         }
                         else
                         {
-                            idString = nodes[0].Attributes["Id"].Value;
+                            idString = nodes[0].Attributes["Id"]?.Value;
                         }
                     }
                     if (!string.IsNullOrEmpty(idString))

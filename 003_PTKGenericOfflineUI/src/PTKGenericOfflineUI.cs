@@ -296,10 +296,10 @@ namespace PTKGenericOfflineUI
                 }
             catch (Exception ex)
             {
-                // Any failure during startup is logged rather than thrown, so the control can be
-                // left partly initialized; later handlers still assume ViewModel and
-                // _dtmController are set.
+                // Any failure during startup is logged and handed on to the frame's Init call, since
+                // a partly initialized control would fail in its later handlers.
                 ViewModel.LogService.LogMessage(LogLevel.Error, "OfflineUI.OnInitialize", ex.ToString());
+                throw;
             }
         }
 
@@ -344,9 +344,11 @@ namespace PTKGenericOfflineUI
         {
             // Cancel has already reverted the edits through CancelChanges, so closing after Cancel
             // must not ask again; without this early return the user would be prompted about
-            // changes that no longer exist.
+            // changes that no longer exist. The flag holds for this one close only, and edits made
+            // after the Cancel clear it.
             if (isCancelPressed) // If CANCEL is pressed the application values have already been applied by calling cancelchanges()
             {
+              isCancelPressed = false;
               return true;
             }
 
@@ -764,6 +766,7 @@ namespace PTKGenericOfflineUI
                         ViewModel.StatusArea.ParameterStateText = _dtmController.TranslateText(TextResources.OFFLINE_UI_STATUS_PARAMETER_STATE_VALID);
                         break;
                     case ParameterState.Changed:
+                        isCancelPressed = false;
                         ViewModel.StatusArea.ParameterStateText = _dtmController.TranslateText(TextResources.OFFLINE_UI_STATUS_PARAMETER_STATE_CHANGED);
                         break;
                     case ParameterState.Unchanged:
@@ -871,7 +874,7 @@ namespace PTKGenericOfflineUI
           //set proper culture for UI
             String isoCultureName = _dtmController.GetOfflineUICultureFromDtm();
             // An empty culture name from the device falls back to en-US; a name the runtime does
-            // not know throws CultureNotFoundException, which OnInitialize catches and logs.
+            // not know throws CultureNotFoundException, which OnInitialize logs and hands on.
             System.Threading.Thread.CurrentThread.CurrentUICulture = (isoCultureName.Length == 0)
                                                                      ? new System.Globalization.CultureInfo("en-US")
                                                                      : new System.Globalization.CultureInfo(isoCultureName);

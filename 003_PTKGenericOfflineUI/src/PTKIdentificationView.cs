@@ -106,6 +106,7 @@ namespace PTKGenericOfflineUI
             Dock = DockStyle.Fill;
             // An empty Tag gives a non-null baseline until a rack value is first selected.
             rackIdenComboBox.Tag = "";
+            rackNum.Tag = "";
             this.rackIdenComboBox.SelectedIndexChanged += new System.EventHandler(this.rackIdenComboBox_TextChanged);
             this.rackIdenComboBox.MouseDown += new System.Windows.Forms.MouseEventHandler(rackIdenComboBox_MouseDown);
             this.rackNum.MouseDown += new System.Windows.Forms.MouseEventHandler(rackNum_MouseDown);
@@ -736,10 +737,13 @@ namespace PTKGenericOfflineUI
                     }
                     else
                     {
-                        // Without a DeviceInfo node the identity is read as a single configuration
-                        // parameter. Only the first Par element is used.
-                        XmlNode node1 = xDoc.SelectSingleNode("/Configuration/Par");
-                        UpdateDeviceInfoCustom(ref node1, node1.Attributes);
+                        // Without a DeviceInfo node the identity is read from the configuration's
+                        // parameters (rack, rack number, slot and device name).
+                        foreach (XmlNode par in xDoc.SelectNodes("/Configuration/Par"))
+                        {
+                            XmlNode node1 = par;
+                            UpdateDeviceInfoCustom(ref node1, node1.Attributes);
+                        }
                     }
                     XmlNode ddNode = xDoc.SelectSingleNode("/Identity/DDXMLCharacteristics");
 

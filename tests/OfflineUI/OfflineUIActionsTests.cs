@@ -112,6 +112,8 @@ namespace DtmUi.Tests.OfflineUI
             Value("Status word");
             All<CheckBox>(ProcessData).Single().Checked = false;
 
+            Assert.True(ProcessData.ViewModelElement.SelectedValuesFiltered);
+
             Assert.Equal(new[] { "Status word", "Input channel 1", "Output channel 1" }, Values.Rows.Cast<ProcessDataGridEntry>().Where(r => r.Visible).Select(r => r.ViewModelElement.Label));
         }
 
@@ -141,6 +143,18 @@ namespace DtmUi.Tests.OfflineUI
             Assert.Single(_closeRequests);
             Assert.True(_ui.CheckPreparedtoRelease());
             Assert.Empty(_dialogs);
+        }
+
+        [Fact]
+        public void EditsMadeAfterACancelAreAskedForOnClose()
+        {
+            Press(StandardActionButtonId.Cancel);
+            Entry("Watchdog timeout").ViewModelElement.ApplyValueFromString("300");
+
+            Assert.True(_ui.CheckPreparedtoRelease());
+
+            Assert.Single(_dialogs);
+            Assert.Equal("250", Dtm("TAG_PTK::Timeout_ID", "Val"));
         }
 
         [Fact]
@@ -203,6 +217,26 @@ namespace DtmUi.Tests.OfflineUI
             Assert.True(All<TabControl>(_ui).Single().Visible);
             buttons[1].PerformClick();
             Assert.True(identification.Visible);
+        }
+
+        [Fact]
+        public void TheHeaderFollowsTheIdentityWithOneHandler()
+        {
+            var notify = (Delegate)typeof(PTKGenericOfflineUI.PTKGenericOfflineUI).GetField("NotifyIdentificationArea", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(_ui);
+
+            Assert.Single(notify.GetInvocationList());
+        }
+
+        [Fact]
+        public void AFailedInitializationIsHandedToTheFrame()
+        {
+            var dtm = new FrameStandIn.StandInDtm("PTKGenericOfflineUI.PTKGenericOfflineUI");
+            dtm.SetItem("CurrentUICulture", "zz-Unknown");
+
+            using (var ui = new PTKGenericOfflineUI.PTKGenericOfflineUI())
+            {
+                Assert.ThrowsAny<System.Globalization.CultureNotFoundException>(() => ((Jigfdt.Fdt100.IDtmActiveXControl)ui).Init(Guid.NewGuid().ToString(), "<FDT xmlns=\"x-schema:DTMFunctionCallSchema.xml\" xmlns:fct=\"x-schema:DTMFunctionsSchema.xml\"><FunctionCall fct:functionId=\"4711\"/></FDT>", dtm));
+            }
         }
 
         [Fact]

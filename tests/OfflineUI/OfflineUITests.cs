@@ -209,6 +209,52 @@ namespace DtmUi.Tests.OfflineUI
         }
 
         [Fact]
+        public void AnEditThatNamesNoSingleParameterRefreshesTheWholeDataSet()
+        {
+            var configuration = All<PTKGenericOfflineUI.views.Configuration.PTKConfigurationView>(_ui).Single().ViewModelElement;
+            string dataSet = configuration.Value;
+
+            foreach (string value in new[] { "plain text", "<Configuration><Par Val=\"1\" /></Configuration>" })
+            {
+                configuration.ApplyValueFromString(value);
+                Assert.Equal(dataSet, configuration.Value);
+            }
+        }
+
+        [Fact]
+        public void ASingleBitParameterShowsZeroAndOneAsItsCheckBoxStates()
+        {
+            var bit = new ConfigurationGridEntryViewModel(ParameterEntryType.Parameter) { Tag = "Bit_ID", Label = "Bit", BitLength = 1, Value = "1" };
+            var entry = new ConfigurationGridEntry(Grid).AddTo(Grid);
+            entry.AttachViewModelElement(bit);
+            Assert.Equal("true", entry.Cells[2].Value);
+
+            bit.Value = "0";
+
+            Assert.Equal("false", entry.Cells[2].Value);
+        }
+
+        [Fact]
+        public void AChoiceTypedInAnEditableListKeepsItsTag()
+        {
+            var speed = new ConfigurationGridEntryViewModel(ParameterEntryType.Parameter) { Tag = "Speed_ID", Label = "Speed", IsEditable = true, MinimumValue = "1", MaximumValue = "10", Value = "S" };
+            speed.SetChoices("{Slow:Fast}{S:F}", null);
+            var entry = new ConfigurationGridEntry(Grid).AddTo(Grid);
+            entry.AttachViewModelElement(speed);
+
+            var validated = new List<object>();
+            Grid.CellValidated += (sender, e) => validated.Add(Grid[e.ColumnIndex, e.RowIndex].Value);
+
+            Grid.CurrentCell = entry.Cells[2];
+            Grid.BeginEdit(true);
+            Grid.EditingControl.Text = "Fast";
+            Grid.EndEdit();
+
+            // The value the row gives the cell once validated (Mono's grid commits the edited text after it).
+            Assert.Equal(new object[] { "F" }, validated);
+        }
+
+        [Fact]
         public void AnIpListShowsItsAddressesAndSendsTheListWithAnAddedOne()
         {
             ShowConfiguration(true);

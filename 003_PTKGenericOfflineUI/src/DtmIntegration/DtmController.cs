@@ -274,8 +274,7 @@ namespace PTKGenericOfflineUI.DtmIntegration
 
         private void ConnectToValueChangedEvents(bool connect)
         {
-            // Requires ApplicationArea to be set; HandleViewModelPropertyChanged calls this
-            // without a null check.
+            // Requires ApplicationArea to be set; both callers check it first.
             ConnectToValueChangedEvents(ViewModel.ApplicationArea.ApplicationViews, connect);
         }
 
@@ -362,12 +361,18 @@ namespace PTKGenericOfflineUI.DtmIntegration
             if (isAllPropertiesChangedEvent || e.PropertyName == "ApplicationArea")
             {
                 // connect event handler for all sub-models refering to application layer values
-                ConnectToValueChangedEvents(true);
+                if (ViewModel.ApplicationArea != null)
+                {
+                    ConnectToValueChangedEvents(true);
+                }
             }
 
             if (isAllPropertiesChangedEvent || e.PropertyName == "Navigation")
             {
-                ViewModel.Navigation.NavigationElementActivated += HandleNavigationElementActivated;
+                if (ViewModel.Navigation != null)
+                {
+                    ViewModel.Navigation.NavigationElementActivated += HandleNavigationElementActivated;
+                }
             }
         }
 

@@ -46,7 +46,7 @@ namespace PTKGenericOfflineUI.Helpers
 
         /// <summary>
         /// The range runs from 0 to 2^n-1. For example, 8 bits gives "0".."255". Zero bits returns
-        /// null. The result is computed as a double and cast to int.
+        /// null. Up to 64 bits are computed exactly, e.g. 32 bits gives "0".."4294967295".
         /// </summary>
         public static DataTypeRange GetRangeForBits(int numOfBits)
         {
@@ -56,7 +56,7 @@ namespace PTKGenericOfflineUI.Helpers
             }
 
             //2^n - 1
-            int max = (int)Math.Pow(2, numOfBits) - 1;
+            ulong max = ulong.MaxValue >> (64 - numOfBits);
             return new DataTypeRange("0", max.ToString());
         }
 

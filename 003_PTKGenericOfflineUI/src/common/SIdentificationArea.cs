@@ -38,6 +38,8 @@ namespace PTKGenericOfflineUI.common
             PTKGenericOfflineUI parent = sender as PTKGenericOfflineUI;
             if (parent != null)
             {
+                // Kept to one subscription however often the parent notifies.
+                parent.NotifyIdentificationArea -= parent_NotifyIdentificationArea;
                 parent.NotifyIdentificationArea += parent_NotifyIdentificationArea;
                 string dir = new FileInfo(parent.ProfilePath).DirectoryName;
                 _devicePictureBox.ImageLocation = dir + @"\" + parent.SmallImage;
@@ -102,7 +104,8 @@ namespace PTKGenericOfflineUI.common
             _deviceNameLabel.Text = this.ViewModelElement.DeviceName;
             _deviceDescriptionLabel.Text = this.ViewModelElement.DeviceType;
             _dtmSpecificLineLabel.Text = this.ViewModelElement.DtmSpecificLine;
-            if (ViewModelElement.DtmSpecificLine != null)
+            // The line carries the device picture and the company logo, separated by "::".
+            if (ViewModelElement.DtmSpecificLine != null && ViewModelElement.DtmSpecificLine.Contains("::"))
             {
                 var images = ViewModelElement.DtmSpecificLine.Split(new string[] { "::" }, StringSplitOptions.None);
                 _devicePictureBox.ImageLocation = images[(images.Length - 2)];

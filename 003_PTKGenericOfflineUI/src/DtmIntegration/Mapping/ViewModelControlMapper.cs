@@ -108,8 +108,9 @@ namespace PTKGenericOfflineUI.DtmIntegration.Mapping
             }
             else if (validatorInfo.Type == "numericRange_double")
             {
-                double minValue = Convert.ToDouble(validatorInfo.Min);
-                double maxValue = Convert.ToDouble(validatorInfo.Max);
+                // The layout XML writes fractions with a dot whatever the current culture.
+                double minValue = Convert.ToDouble(validatorInfo.Min, System.Globalization.CultureInfo.InvariantCulture);
+                double maxValue = Convert.ToDouble(validatorInfo.Max, System.Globalization.CultureInfo.InvariantCulture);
                 validator = new SydaRio.DtmManager.DtmUi.ViewModel.ValidatorNumericRangeDouble(minValue, maxValue);
             }
 

@@ -15,18 +15,19 @@ namespace PTKGenericOfflineUI.DtmIntegration.XmlEntities
 		}
 
 		/// <summary>
-		/// An attribute marked nil="true" yields HasValue false and leaves Value at its default.
+		/// An element marked nil="true" yields HasValue false and leaves Value at its default.
 		/// Any other content is converted with Convert.ChangeType, which throws on text that does
-		/// not fit TBaseType.
+		/// not fit TBaseType. The whole element is consumed, so the reader continues after it.
 		/// </summary>
 		void IXmlSerializable.ReadXml(XmlReader reader)
 		{
 			if (reader.GetAttribute("nil") == "true") {
 				HasValue = false;
+				reader.Skip();
 				return;
 			}
 
-			Value = (TBaseType)System.Convert.ChangeType(reader.Value, typeof(TBaseType));
+			Value = (TBaseType)System.Convert.ChangeType(reader.ReadElementContentAsString(), typeof(TBaseType));
 			HasValue = true;
 		}
 

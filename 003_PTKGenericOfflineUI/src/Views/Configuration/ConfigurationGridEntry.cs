@@ -134,8 +134,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
     {
       if (ParentTreeGrid != null && ((DataGridView)ParentTreeGrid).CurrentCell.OwningRow as ConfigurationGridEntry == this && ViewModelElement != null && ViewModelElement.IsEditable)
       {
-        // Matching below uses the trimmed text, so the padding only affects the value remembered
-        // when an existing item matches.
+        // Matching below uses the trimmed text.
         value = AddSpaceToValue(value);
 
         DataGridViewComboBoxCell comboBox = ((DataGridView)ParentTreeGrid).CurrentCell as DataGridViewComboBoxCell;
@@ -149,6 +148,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
           if (item.DisplayValue == value.Trim())
           {
             isCompleted = true;
+            value = item.DataValue;
             break;
           }
         }
@@ -162,8 +162,8 @@ namespace PTKGenericOfflineUI.Views.Configuration
         }
         else
         {
-          // The untrimmed, padded value is stored here, while AddToCollection stores the trimmed
-          // one.
+          // The matching choice's data value (its tag) is stored here, so the cell keeps the
+          // choice and not its padded display text.
           addedEntryInComboBox = value;
         }
       }
@@ -1344,11 +1344,19 @@ namespace PTKGenericOfflineUI.Views.Configuration
         {
           if (ViewModelElement.Tag != "IP_List_ID")
           {
-            // Unlike the revert branch, "0" and "1" are written as they are here. The later
-            // checkbox branch is unreachable because this one catches that type first.
+            // As in the revert branch, "0" and "1" are written as the cell's "false" and "true".
+            // The later checkbox branch is unreachable because this one catches that type first.
             if (Cells[2].GetType() == typeof(DataGridViewCheckBoxCell))
             {
               string checkBoolValue = ViewModelElement.Value.ToLower();              
+              if (checkBoolValue == "0")
+              {
+                checkBoolValue = "false";
+              }
+              else if (checkBoolValue == "1")
+              {
+                checkBoolValue = "true";
+              }
               Cells[2].Value = checkBoolValue ;
             }
             else if (ViewModelElement.Choices != null && ViewModelElement.Choices.Count > 0)

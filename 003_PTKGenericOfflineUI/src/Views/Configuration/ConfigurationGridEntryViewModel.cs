@@ -606,8 +606,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
                  Decimal.TryParse(UnitScaling, NumberStyles.Any, CultureInfo.InvariantCulture, out scalingValue))
             {
                 recivedValue = recivedValue / scalingValue;
-                // ToString here uses the current culture, unlike the invariant parsing above.
-                return recivedValue.ToString();
+                return recivedValue.ToString(CultureInfo.InvariantCulture);
             }
             else
                 return Value;

@@ -588,6 +588,10 @@ namespace PTKGenericOfflineUI.views.Configuration
 				var currentNode = treeGridView.GetNodeForRow(rowIndex) as ConfigurationGridEntry;
 				if(currentNode != null)
 				{
+					// The editing control is shared by all text cells, so a key filter of the last
+					// numeric edit is removed before a text or enum edit as well.
+					e.Control.KeyPress -= new KeyPressEventHandler(TextboxNumeric_KeyPress);
+					e.Control.KeyPress -= new KeyPressEventHandler(TextboxSignedNumeric_KeyPress);
 					var dataType = currentNode.ViewModelElement.DataType;
 					if (dataType == null || dataType == typeof(string))
 					{
@@ -598,9 +602,6 @@ namespace PTKGenericOfflineUI.views.Configuration
 					{
 						return;
 					}
-
-					e.Control.KeyPress -= new KeyPressEventHandler(TextboxNumeric_KeyPress);
-					e.Control.KeyPress -= new KeyPressEventHandler(TextboxSignedNumeric_KeyPress);
 
 					if (dataType == typeof(UInt16) || dataType == typeof(UInt32) || dataType == typeof(UInt64) || dataType == typeof(Byte) ||
 						dataType == typeof(IECByteDataType) || dataType == typeof(IECWordDataType) || dataType == typeof(IECDwordDataType))
@@ -642,7 +643,7 @@ namespace PTKGenericOfflineUI.views.Configuration
 
 		private void StatusAreaPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
-			DtmUiViewModel dtmUiViewMOdel = viewModel.Parent.Parent.Parent as DtmUiViewModel;
+			DtmUiViewModel dtmUiViewMOdel = viewModel.Parent.Parent.Parent.Parent as DtmUiViewModel;
 			if (dtmUiViewMOdel != null)
 			{
 				var state = dtmUiViewMOdel.StatusArea.ConnectionState;
@@ -651,7 +652,7 @@ namespace PTKGenericOfflineUI.views.Configuration
 
 		private ConnectionState GetConnectionState()
 		{
-			DtmUiViewModel dtmUiViewMOdel = viewModel.Parent.Parent.Parent as DtmUiViewModel;
+			DtmUiViewModel dtmUiViewMOdel = viewModel.Parent.Parent.Parent.Parent as DtmUiViewModel;
 			if (dtmUiViewMOdel != null)
 			{
 				var state = dtmUiViewMOdel.StatusArea.ConnectionState;

@@ -187,7 +187,7 @@ namespace PTKGenericOfflineUI.Views.ProcessData
         {
             // The current row cannot be hidden.
             valueGrid.CurrentCell = null;
-            ViewModelElement.SelectedValuesFiltered = showAllValues.Checked;
+            ViewModelElement.SelectedValuesFiltered = !showAllValues.Checked;
         }
     }
 }

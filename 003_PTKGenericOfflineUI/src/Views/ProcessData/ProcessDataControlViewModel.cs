@@ -70,10 +70,10 @@ namespace PTKGenericOfflineUI.Views.ProcessData
                 foreach (var childModel in this.childModels)
                 {
                     // Selected rows are never touched and stay as they are. Only unselected rows
-                    // follow the flag, becoming visible when it is true.
+                    // follow the flag, becoming hidden when it is true.
                     if (!childModel.Selected)
                     {
-                        childModel.Visible = value;
+                        childModel.Visible = !value;
                     }
                 }
             }
