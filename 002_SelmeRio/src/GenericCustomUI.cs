@@ -749,6 +749,8 @@ namespace SelmeRio
                     ViewModel.StatusArea.ConnectionStateText = _dtmController.TranslateText(1);
                     ViewModel.StatusArea.DataSource = SydaRio.DtmManager.DtmUi.ViewModel.DataSource.Offline;
                     ViewModel.StatusArea.DataSourceText = _dtmController.TranslateText(8);
+                    ViewModel.StatusArea.CommunicationInProgress = false;
+                    ViewModel.StatusArea.CommunicationInProgressText = string.Empty;
                 }
 
             }

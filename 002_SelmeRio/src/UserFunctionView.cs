@@ -31,8 +31,8 @@ namespace SelmeRio
             
             controller = MyDtmController.GetRootController();
             
-            // Loads the panel named by the root controller. Returns null when the library has no
-            // matching concrete type, and the panel is then skipped.
+            // Loads the panel named by the root controller. Returns null when the library is missing
+            // or has no matching concrete type, and the panel is then skipped.
             object UserFunctionObject = LoadCustomUI(MyDtmController.GetRootController().AssemblytoLoad, MyDtmController.GetRootController().ClassNameInfo);
             if (UserFunctionObject != null)
             {
@@ -86,10 +86,10 @@ namespace SelmeRio
         private void Panel1_MouseWheel(object sender, MouseEventArgs e)
         {
             // Wheel delta is positive when scrolling up, so it is subtracted. Y is clamped to
-            // between 0 and the panel height.
+            // between 0 and the scrollable range (content height less the visible height).
             latestScrollPosition.Y -= e.Delta;
-            if (latestScrollPosition.Y > cPanel1.Height)
-                latestScrollPosition.Y = cPanel1.Height;
+            if (latestScrollPosition.Y > cPanel1.DisplayRectangle.Height - cPanel1.ClientSize.Height)
+                latestScrollPosition.Y = cPanel1.DisplayRectangle.Height - cPanel1.ClientSize.Height;
 
             if (latestScrollPosition.Y < 0)
                 latestScrollPosition.Y = 0;
@@ -103,7 +103,7 @@ namespace SelmeRio
 
         /// <summary>
         /// The sender carries the payload: a list of parameter records, or a value whose text is
-        /// "true" or "false". Anything else is ignored.
+        /// "true" or "false". Anything else is ignored, and so is everything without a custom screen.
         /// </summary>
         private void controller_CommunicationCompleted(object sender, EventArgs e)
         {
@@ -111,12 +111,12 @@ namespace SelmeRio
             if (pars != null)
             {
                 List<IParameter> dtmParameters = CreateParameters(pars);
-                partnerScreen.SetDataToCustomScreen(dtmParameters);
+                partnerScreen?.SetDataToCustomScreen(dtmParameters);
             }
             else if (sender.ToString().Equals("true", StringComparison.InvariantCultureIgnoreCase)
                             || (sender.ToString().Equals("false", StringComparison.InvariantCultureIgnoreCase)))
             {
-                partnerScreen.SetDataToCustomScreen(sender);
+                partnerScreen?.SetDataToCustomScreen(sender);
             }
         }
 
@@ -166,14 +166,17 @@ namespace SelmeRio
         private string GetAttributeAtIndex(string str, int startIndex)
         {
             // For "Id='42'" with startIndex just past Id, the first quote starts the value and the
-            // next quote ends it, giving 42. If no quote follows, Substring throws, and the caller
-            // catches that.
+            // next quote ends it, giving 42. If no quote follows, there is no value. If only the
+            // closing quote is missing, Substring throws, and the caller catches that.
             int startParamIdIndex = str.IndexOf("'", startIndex);
+            if (startParamIdIndex < 0)
+            {
+                return string.Empty;
+            }
             int endParamIdIndex = str.IndexOf("'", startParamIdIndex + 1);
             string retStr = str.Substring((startParamIdIndex + 1), (endParamIdIndex - (startParamIdIndex + 1)));
-            // Trim returns a new string and the result is not stored, so surrounding spaces are
-            // kept.
-            retStr.Trim();
+            // Surrounding spaces are not part of the value.
+            retStr = retStr.Trim();
             return retStr;
         } 
 
@@ -191,8 +194,9 @@ namespace SelmeRio
             String assemblyTypeName = String.Empty;
             Assembly loadedAssembly = null;
 
-            // Reuses an already loaded assembly whose Location equals assemblyPath. Location can
-            // throw for some assemblies, so those are treated as not matching.
+            // Reuses an already loaded assembly whose Location equals assemblyPath or the library's
+            // path in the CustomFunction folder. Location can throw for some assemblies, so those
+            // are treated as not matching.
             Assembly[] loadedAssemblies = AppDomain.CurrentDomain.GetAssemblies();
             foreach (Assembly assembly in loadedAssemblies)
             {
@@ -204,7 +208,7 @@ namespace SelmeRio
                 {
                     assemblyTypeName = String.Empty;
                 }
-                if (assemblyTypeName ==  assemblyPath )
+                if (assemblyTypeName ==  assemblyPath || string.Equals(assemblyTypeName, filePath, StringComparison.OrdinalIgnoreCase))
                 {
                     loadedAssembly = assembly;
                     break;
@@ -213,10 +217,26 @@ namespace SelmeRio
             if (loadedAssembly == null)
             {
                 // Otherwise the library is loaded from the CustomFunction folder beside this
-                // assembly.
-                loadedAssembly = Assembly.LoadFrom(filePath);
+                // assembly; a library that is missing or cannot be loaded gives null.
+                try
+                {
+                    loadedAssembly = Assembly.LoadFrom(filePath);
+                }
+                catch (Exception)
+                {
+                    return null;
+                }
             }
-            foreach (Type type in loadedAssembly.GetTypes())
+            Type[] types;
+            try
+            {
+                types = loadedAssembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException)
+            {
+                return null;
+            }
+            foreach (Type type in types)
             {
                 // Only an exact, case-sensitive full-name match on a non-abstract type is created,
                 // using its parameterless constructor.
@@ -254,7 +274,7 @@ namespace SelmeRio
                 var checkState = dtmUiViewModel.StatusArea.ConnectionState;
                 if (checkState == ConnectionState.Connected)
                 {
-                    partnerScreen.ConnectionStatusChanged(true);
+                    partnerScreen?.ConnectionStatusChanged(true);
                 }
                 // On disconnect the status goes to the online controller first, then to this
                 // view's own controller, and the screen is then marked as unloaded.
@@ -282,7 +302,7 @@ namespace SelmeRio
                             this.controller.ViewModel.StatusArea.DeviceDiagnosisState = DeviceDiagnosisState.Unknown;
                             this.controller.ViewModel.StatusArea.DeviceDiagnosisStateText =
                                 this.controller.TranslateText((int)DtmUiDeviceDiagnosisStateText.Unknown);
-                            partnerScreen.ConnectionStatusChanged(false);
+                            partnerScreen?.ConnectionStatusChanged(false);
                             controller.SetScreenUnloadStatus(true);
                         }
                     }

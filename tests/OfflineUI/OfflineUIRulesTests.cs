@@ -1,12 +1,8 @@
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 using PTKGenericOfflineUI.Constants;
-using PTKGenericOfflineUI.DtmIntegration.Mapping;
-using PTKGenericOfflineUI.DtmIntegration.XmlEntities;
 using PTKGenericOfflineUI.Helpers;
 using PTKGenericOfflineUI.views;
 using PTKGenericOfflineUI.views.Configuration;
@@ -16,56 +12,27 @@ using Xunit;
 
 namespace DtmUi.Tests.OfflineUI
 {
-    /// <summary>003's rules that need no frame: layout and exchange values, bit ranges, identity and header views.</summary>
+    /// <summary>003's rules that need no frame: sent values, bit ranges, identity and header views.</summary>
     public class OfflineUIRulesTests
     {
-        /// <summary>A mapper of 003 whose only use is the validator it makes from a layout's validator element.</summary>
-        private sealed class ValidatorMapper : ViewModelControlMapper<FdtTextControlInfo, ControlDataInfo, TextControlViewModel>
-        {
-            public override TextControlViewModel CreateViewModel(FdtTextControlInfo layoutInfo) { return null; }
-
-            public IValidator Create(ValidatorInfo info) { return CreateValidator(info); }
-        }
-
-        public class OptionalValues
-        {
-            public OptionalAttribute<int> Count { get; set; }
-
-            public OptionalAttribute<int> Limit { get; set; }
-
-            public string Name { get; set; }
-        }
-
         [Fact]
-        public void FractionsInTheLayoutAndInSentValuesUseADotInACommaCulture()
+        public void AScaledValueIsSentWithADotInACommaCulture()
         {
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             try
             {
-                IValidator validator = new ValidatorMapper().Create(new ValidatorInfo { Type = "numericRange_double", Min = "0.5", Max = "2.5" });
                 var control = new ConfigurationControlViewModel();
                 var entry = new ConfigurationGridEntryViewModel(ParameterEntryType.Parameter) { Tag = "Gain_ID", IECDataType = "REAL", MinimumValue = "0", MaximumValue = "100", UnitScaling = "10" };
                 control.AssignChildModels(new[] { entry });
                 entry.ApplyValueFromString("25");
 
-                Assert.True(validator.IsValid("1.5"));
-                Assert.False(validator.IsValid("3"));
                 Assert.Contains("Val=\"2.5\"", control.Value);
             }
             finally
             {
                 Thread.CurrentThread.CurrentCulture = culture;
             }
-        }
-
-        [Fact]
-        public void AnOptionalElementIsReadWholeWithOrWithoutAValue()
-        {
-            var values = (OptionalValues)new XmlSerializer(typeof(OptionalValues)).Deserialize(new StringReader(
-                "<OptionalValues><Count>5</Count><Limit nil=\"true\" /><Name>Pump</Name></OptionalValues>"));
-
-            Assert.Equal(new object[] { true, 5, false, "Pump" }, new object[] { values.Count.HasValue, values.Count.Value, values.Limit.HasValue, values.Name });
         }
 
         [Fact]

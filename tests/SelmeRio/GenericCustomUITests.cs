@@ -97,6 +97,14 @@ namespace DtmUi.Tests.SelmeRio
         }
 
         [Fact]
+        public void TheHeaderFollowsTheIdentityWithOneHandler()
+        {
+            var notify = (Delegate)typeof(GenericCustomUI).GetField("NotifyIdentificationArea", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(_ui);
+
+            Assert.Single(notify.GetInvocationList());
+        }
+
+        [Fact]
         public void StatusBarFollowsTheDtmInfoAndTheCustomScreenHearsOfTheConnection()
         {
             var statusTexts = new Func<List<string>>(() => All<Label>(All<PTKStatusArea>(_ui).Single()).Select(l => l.Text).ToList());
@@ -204,6 +212,33 @@ namespace DtmUi.Tests.SelmeRio
 
             Assert.NotSame(area, _ui.ViewModel.ApplicationArea);
             Assert.Equal("0", _ui.ViewModel.ApplicationArea.CurrentViewId);
+        }
+
+        [Fact]
+        public void AViewWithoutItsCustomScreenTakesRepliesAndConnectionChanges()
+        {
+            var log = new System.IO.StringWriter();
+            var listener = new System.Diagnostics.TextWriterTraceListener(log);
+            var dtm = new StandInDtm("SelmeRio.GenericCustomUI");
+            dtm.SetItem("FunctionInformation::4711", string.Format("<Assembly path=\"{0}\" class=\"DtmUi.Tests.SelmeRio.NoScreen\"/>", typeof(FakeScreen).Assembly.Location));
+            System.Diagnostics.Trace.Listeners.Add(listener);
+            using (var form = new Form())
+            {
+                var ui = new GenericCustomUI { Dock = DockStyle.Fill };
+                form.Controls.Add(ui);
+                Assert.True(((IDtmActiveXControl)ui).Init(Guid.NewGuid().ToString(), string.Format(FunctionCall, dtm.FunctionId), dtm));
+                form.Show();
+
+                dtm.NotifyUI(100, "ItemKeyCustomDataSendReadRequest::Device::P_Unit_ID");
+                dtm.NotifyUI(1, "<DTMInfo state=\"Configured\" isCommunicating=\"false\"/>");
+                Pump();
+
+                Assert.Empty(All<FakeScreen>(ui));
+                Assert.Equal(ConnectionState.Disconnected, ui.ViewModel.StatusArea.ConnectionState);
+            }
+            System.Diagnostics.Trace.Listeners.Remove(listener);
+
+            Assert.DoesNotContain("NullReferenceException", log.ToString());
         }
 
         [Fact]

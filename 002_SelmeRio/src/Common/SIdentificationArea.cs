@@ -130,7 +130,11 @@ namespace SelmeRio.Common
             {
                 var gC = ((SIdentificationArea)sender).Parent as GenericCustomUI;
                 if (gC != null)
+                {
+                    // Re-adding to the same parent keeps one subscription.
+                    gC.NotifyIdentificationArea -= new EventHandler(parent_NotifyIdentificationArea);
                     gC.NotifyIdentificationArea += new EventHandler(parent_NotifyIdentificationArea);
+                }
             }
         }
 
@@ -139,6 +143,8 @@ namespace SelmeRio.Common
             var gCUI = sender as GenericCustomUI;
             if (gCUI != null)
             {
+                // Kept to one subscription however often the parent notifies.
+                gCUI.NotifyIdentificationArea -= new EventHandler(parent_NotifyIdentificationArea);
                 gCUI.NotifyIdentificationArea += new EventHandler(parent_NotifyIdentificationArea);
 
                 var path = new System.IO.FileInfo(gCUI.ProfilePath).DirectoryName;

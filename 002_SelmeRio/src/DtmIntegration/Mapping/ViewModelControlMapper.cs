@@ -74,8 +74,9 @@ namespace SelmeRio.DtmIntegration.Mapping
             }
             else if (validatorInfo.Type == "numericRange_double")
             {
-                var minimum = Convert.ToDouble(validatorInfo.Min);
-                var maximum = Convert.ToDouble(validatorInfo.Max);
+                // The layout XML writes fractions with a dot whatever the current culture.
+                var minimum = Convert.ToDouble(validatorInfo.Min, System.Globalization.CultureInfo.InvariantCulture);
+                var maximum = Convert.ToDouble(validatorInfo.Max, System.Globalization.CultureInfo.InvariantCulture);
                 validator = new ValidatorNumericRangeDouble(minimum, maximum);
             }
 

@@ -24,16 +24,17 @@ namespace SelmeRio.DtmIntegration.XmlEntities
         void IXmlSerializable.ReadXml(XmlReader reader)
         {
             // Only an attribute named exactly "nil" with the value "true" marks the value absent;
-            // Value then keeps its default.
+            // Value then keeps its default. Either way the whole element is consumed.
             if (reader.GetAttribute("nil") == "true")
             {
                 this.HasValue = false;
+                reader.Skip();
                 return;
             }
 
-            // The reader's current value is converted with the current culture, and a failed
+            // The element's text is converted with the current culture, and a failed
             // conversion throws out of deserialization.
-            this.Value = (TBaseType)Convert.ChangeType(reader.Value, typeof(TBaseType));
+            this.Value = (TBaseType)Convert.ChangeType(reader.ReadElementContentAsString(), typeof(TBaseType));
             this.HasValue = true;
         }
 
