@@ -37,11 +37,11 @@ namespace FrameStandIn
                 return;
             }
 
-            string folder = DependencyLoader.GetRepositoryFolderPath();
-            Directory.CreateDirectory(folder);
             foreach (string uri in description.Descendants("conditionalBehavior").Select(b => (string)b.Attribute("URI")).Distinct())
             {
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", uri), Path.Combine(folder, uri), true);
+                string logicFile = DependencyLoader.GetLogicFilePath(uri);
+                Directory.CreateDirectory(Path.GetDirectoryName(logicFile));
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", uri), logicFile, true);
             }
 
             bool loaded;

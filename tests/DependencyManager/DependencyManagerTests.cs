@@ -51,7 +51,8 @@ namespace DtmUi.Tests.DependencyManager
 
         static PTKDependencyManager.PTKDependencyManager Load(DeviceModel device, string model, string logic, out bool loaded)
         {
-            string folder = DependencyLoader.GetRepositoryFolderPath();
+            // The repository keeps a logic file in the folder of its version ("Logic" for Pump_Logic.cs).
+            string folder = Path.Combine(DependencyLoader.GetRepositoryFolderPath(), "Logic");
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "Pump_Logic.cs"), logic);
             var manager = new PTKDependencyManager.PTKDependencyManager();
@@ -64,6 +65,14 @@ namespace DtmUi.Tests.DependencyManager
         {
             bool loaded;
             Load(new DeviceModel(), Model, Logic, out loaded);
+            Assert.True(loaded);
+        }
+
+        [Fact]
+        public void LogicThatCompilesWithAWarningLoads()
+        {
+            bool loaded;
+            Load(new DeviceModel(), Model, Logic.Replace("return range > 2;", "int unused = 0; return range > 2;"), out loaded);
             Assert.True(loaded);
         }
 

@@ -550,15 +550,16 @@ namespace PTKDependencyManager
         {
             object retVal;
 
-            // Matching is by substring of the type name, and the first match wins, so the order of
-            // these tests decides which branch a name falls into.
+            // Matching is by substring of the type name (Byte by prefix, so that SByte is not taken
+            // for it), and the first match wins, so the order of these tests decides which branch a
+            // name falls into.
             if (outType.Name.Contains(Resource.UInt16))
                 retVal = new UInt16[0];
             else if (outType.Name.Contains(Resource.UInt32))
                 retVal = new UInt32[0];
             else if (outType.Name.Contains(Resource.UInt64))
                 retVal = new UInt64[0];
-            else if (outType.Name.Contains(Resource.Byte))
+            else if (outType.Name.StartsWith(Resource.Byte))
                 retVal = new Byte[0];
             else if (outType.Name.Contains(Resource.Char))
                 retVal = new Char[0];
@@ -623,7 +624,7 @@ namespace PTKDependencyManager
                     genericValues[i] = Convert.ToUInt64(initialValues[i]);
                 retVal = genericValues;
             }
-            else if (inType.Name.Contains(Resource.Byte))
+            else if (inType.Name.StartsWith(Resource.Byte))
             {
                 var genericValues = new Byte[arrayLength];
                 for (int i = 0; i < genericValues.Length; i++)

@@ -31,9 +31,9 @@ namespace PTKDependencyManager
             }
 
             CompilerResults objResult = csCompiler.CompileAssemblyFromFile(compilerParameters, logicFiles);
-            // Any compiler error, warnings included, yields null instead of an assembly; the error
+            // Any compiler error yields null instead of an assembly (warnings do not); the error
             // list is discarded.
-            return objResult.Errors.Count == 0 ? objResult.CompiledAssembly : null;
+            return !objResult.Errors.HasErrors ? objResult.CompiledAssembly : null;
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace PTKDependencyManager
                     foreach (string fileNameWithPath2 in fileNameWithPath1)
                     {
                         //Check if the given logcfile exist in that path.
-                        if (fileNameWithPath2.Contains(targetFileName))
+                        if (Path.GetFileName(fileNameWithPath2) == targetFileName)
                         {
                             fileNameWithPath = fileNameWithPath2.ToString(); return fileNameWithPath;
                         }
@@ -93,11 +93,10 @@ namespace PTKDependencyManager
             // Substring throws ArgumentOutOfRangeException.
             string logicPath = logicFileName.Substring(0, logicFileName.LastIndexOf('_'));
             // Reads the text between the last '_' and the last '.', e.g. "Rules_2.1.cs" gives
-            // "2.1". The result is not used. A name without '_' or '.' makes Substring throw.
+            // "2.1". A name without '_' or '.' makes Substring throw.
             string dtmversion = logicFileName.Substring(logicFileName.LastIndexOf('_') + 1, logicFileName.LastIndexOf('.') - (logicFileName.LastIndexOf('_') + 1));
-            // Joins the name directly to the repository root; the version folders below it are not
-            // searched here.
-            var logicfilepath = Path.Combine(folderName, logicFileName);
+            // The repository keeps each file in the folder of its version, e.g. "2.1/Rules_2.1.cs".
+            var logicfilepath = Path.Combine(folderName, dtmversion, logicFileName);
             return logicfilepath;
         }
     } //End of DependencyLoader.
