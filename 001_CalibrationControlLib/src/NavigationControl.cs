@@ -1726,6 +1726,7 @@ namespace CalibrationControlLib
                         // result.
                         globalDataProvider.globalData.CalibrationProcedure.SetSegmentResult(results[0].ParameterCurrentValue);
                         globalDataProvider.globalData.CalibrationProcedure.ChangeCalibResult(Resources.Msg_Calib_Result_Success, true);
+                        commandState = CommandState.NoCommandInProgress;
                     }
                     else
                         commandState = CommandState.NoCommandInProgress;
