@@ -783,13 +783,14 @@ namespace PTKGenericOfflineUI
 
                 }
 
-                // Any exception above skips ResumeLayout but still reaches the reset of
-                // isBeingInitialized below.
+                // Any exception above resumes the layout in the catch block and still reaches the
+                // reset of isBeingInitialized below.
                 ResumeLayout();
             }
             catch (Exception ex1)
             {
                 Trace.WriteLine(ex1.Message);
+                ResumeLayout();
             }
 
             isBeingInitialized = false;

@@ -54,8 +54,11 @@ namespace PTKGenericOfflineUI.Helpers
                     bool isEnteredValueConversionSuccessful;
                     T typedValue = DataConversionHelper.Convert<T>(parameterValue, this.viewModel.UnitScaling, out isEnteredValueConversionSuccessful);
 
-                    if ((this.viewModel.DataType == typeof(double) || this.viewModel.DataType == typeof(float)) ? !double.TryParse(typedValue.ToString(), out _) : !long.TryParse(typedValue.ToString(), out _))
+                    if ((this.viewModel.DataType == typeof(double) || this.viewModel.DataType == typeof(float)) ? !double.TryParse(typedValue.ToString(), out _) : this.viewModel.DataType == typeof(ulong) ? !ulong.TryParse(typedValue.ToString(), out _) : !long.TryParse(typedValue.ToString(), out _))
+                    {
+                        this.errorText = "Not a valid number!";
                         return false;
+                    }
 
                     if (!isEnteredValueConversionSuccessful)
                     {

@@ -28,6 +28,8 @@ namespace PTKGenericOfflineUI.common
                 PTKGenericOfflineUI puk = (sender as SIdentificationArea).Parent as PTKGenericOfflineUI;
                 if(puk !=null)
                 {
+                    // Re-adding to the same parent keeps one subscription.
+                    puk.NotifyIdentificationArea -= parent_NotifyIdentificationArea;
                     puk.NotifyIdentificationArea += parent_NotifyIdentificationArea;
                 }
             }

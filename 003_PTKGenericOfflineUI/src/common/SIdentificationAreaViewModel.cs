@@ -28,22 +28,21 @@ namespace PTKGenericOfflineUI.common
                 // previous path.
                 SetProperty(ref identityValue, value,
                                         PropertyNames.IDENTITY_VALUE);
-                // Every assignment re-parses the value as XML, so the value must be a well-formed
-                // Identity document.
+                // Every assignment re-parses the value as XML, so the value must be well-formed XML.
                 SetCompanyImagePath();
             }
         }
 
         /// <summary>
-        /// Reads the CompanyLogo attribute from /Identity/DeviceInfo. If the attribute is absent,
-        /// the previously set path is kept, not cleared.
+        /// Reads the CompanyLogo attribute from /Identity/DeviceInfo. If the element or the attribute
+        /// is absent, the previously set path is kept, not cleared.
         /// </summary>
         private void SetCompanyImagePath()
         {
             var xmlDoc = new XmlDocument();
             xmlDoc.LoadXml(IdentityValue);
             XmlNode node = xmlDoc.SelectSingleNode("/Identity/DeviceInfo");
-            if (node.Attributes["CompanyLogo"] != null)
+            if (node != null && node.Attributes["CompanyLogo"] != null)
             {
                 CompanyImagePath = node.Attributes["CompanyLogo"].Value;
             }

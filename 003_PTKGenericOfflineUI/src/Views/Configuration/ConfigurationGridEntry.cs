@@ -83,8 +83,8 @@ namespace PTKGenericOfflineUI.Views.Configuration
 
     /// <summary>
     /// Detaches every grid and view model handler so the shared grid stops calling into a row that
-    /// is gone. Must run before ViewModelElement is cleared, because it dereferences
-    /// ViewModelElement without a null check.
+    /// is gone. Must run before ViewModelElement is cleared; a row without one (an IP filter
+    /// address) has only its grid handlers to detach.
     /// </summary>
     public void ReleaseConfigurationGridEntryElements()
     {
@@ -96,7 +96,10 @@ namespace PTKGenericOfflineUI.Views.Configuration
       ParentTreeGrid.CellValidating -= ParentTreeGrid_CellValidating;
       ParentTreeGrid.CellValidated -= ParentTreeGrid_CellValidated;
       ParentTreeGrid.CellEndEdit -= ParentTreeGrid_CellEndEdit;
-      ViewModelElement.PropertyChanged -= HandleViewModelElementPropertyChanged;
+      if (ViewModelElement != null)
+      {
+        ViewModelElement.PropertyChanged -= HandleViewModelElementPropertyChanged;
+      }
       ParentTreeGrid.CellContentClick -= ParentTreeGrid_CellContentClick;
 
     }
@@ -813,6 +816,8 @@ namespace PTKGenericOfflineUI.Views.Configuration
     /// </summary>
     private void RemoveButton_Click(object sender, EventArgs e)
     {     
+      // The removed row stops listening to the grid.
+      ((ConfigurationGridEntry)this.Nodes[Nodes.Count - 1]).ReleaseConfigurationGridEntryElements();
       this.Nodes.RemoveAt(Nodes.Count - 1);      
       if (this.Nodes.Count == 0)
       {       

@@ -479,7 +479,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
             //fe80::d379:b7be:b2e5:a439%15   --Valid
             // FD0A:C6C1:4785:21a8:94e:4ea8:46ff:AC40 --Valid
 
-            string hostnameIdentifierPattern = "^[a-zA-Z][a-zA-Z0-9]{0,63}";
+            string hostnameIdentifierPattern = @"^[a-zA-Z][a-zA-Z0-9-]{0,63}(\.[a-zA-Z0-9-]{1,63})*$";
             IPAddress ipAddress;
             // Accepts any literal that IPAddress.TryParse understands, including IPv6 with a zone
             // suffix.
@@ -487,8 +487,8 @@ namespace PTKGenericOfflineUI.Views.Configuration
             {
                 return true;
             }
-            // The pattern is anchored only at the start, so any value that begins with a letter
-            // matches, whatever follows.
+            // A host name begins with a letter and is made of dot-separated labels of letters,
+            // digits and hyphens.
             if (Regex.IsMatch(value, hostnameIdentifierPattern))
             {
                 return true;
@@ -524,8 +524,12 @@ namespace PTKGenericOfflineUI.Views.Configuration
                 return null;
                 }
             string[] separatedStrings = tempChoicesBuffer.Split(new char[2] { '{', '}' }, StringSplitOptions.RemoveEmptyEntries);
+            // Input with fewer than two braced groups holds no labels and tags to pair.
+            if (separatedStrings.Length < 2)
+                {
+                return null;
+                }
             string visibleChoices = separatedStrings[0];
-            // Input with only one braced group throws at this index.
             string actualChoices = separatedStrings[1];
             string[] visibleChoicesArray = visibleChoices.Split(new char[1] { ':' }, StringSplitOptions.RemoveEmptyEntries);
             string[] actualChoicesArray = actualChoices.Split(new char[1] { ':' }, StringSplitOptions.RemoveEmptyEntries);
@@ -564,7 +568,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
                         writer.WriteAttributeString("Id", Tag);
                         // Single-bit values are written as "1" only for a case-insensitive "true".
                         // Any other text becomes "0".
-                        if (BitLength == 1 && ((choices == null) || (choices.Count == 1))) //single bit parameters( boolean only) are always written as 0 or 1. So need to map true, false accordingly
+                        if (BitLength == 1 && ((choices == null) || (choices.Count == 0))) //single bit parameters( boolean only) are always written as 0 or 1. So need to map true, false accordingly
                         {
                             string value = "0";
                             if (String.Equals(Value, "true", StringComparison.InvariantCultureIgnoreCase))

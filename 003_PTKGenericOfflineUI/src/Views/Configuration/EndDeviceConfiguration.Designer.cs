@@ -338,11 +338,11 @@ namespace PTKGenericOfflineUI.views.Configuration
 
 			viewModel.DefaultValue = defaultValue;
 
-			if (string.Compare("BOOL", node.Attributes["Type"].Value, StringComparison.OrdinalIgnoreCase) == 0)
+			if (node.Attributes["Type"] != null && string.Compare("BOOL", node.Attributes["Type"].Value, StringComparison.OrdinalIgnoreCase) == 0)
 			{
 				viewModel.SetChoices("{Disabled::Enabled}{0::1}", null);
 
-				string value = node.Attributes["Val"].Value.Trim();
+				string value = node.Attributes["Val"] != null ? node.Attributes["Val"].Value.Trim() : string.Empty;
 				if (!string.IsNullOrEmpty(value))
 				{
 					if (value == "0" || value == "1")
