@@ -21,8 +21,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
             // A default view model is attached at once so ViewModelElement is set and buttons are
             // laid out before a real one is attached.
-            var viewModelElement = new ActionAreaViewModel();
-            AttachViewModelElement(viewModelElement);
+            AttachViewModelElement(new ActionAreaViewModel());
 
             this.HelpRequested += HandleHelpRequested;
         }
@@ -67,7 +66,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         {
             if (this.ViewModelElement != null)
             {
-                ((ViewModelElement)this.ViewModelElement).PropertyChanged -= HandlePropertyChanged;
+                this.ViewModelElement.PropertyChanged -= HandlePropertyChanged;
                 this.ViewModelElement = null;
             }
         }
@@ -81,14 +80,14 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
             // Unsubscribes from the previous view model so its changes no longer rebuild this
             // area.
-            this. ReleaseViewModelElement();
+            this.ReleaseViewModelElement();
 
             this.ViewModelElement = viewModelElement;
             // A null property name forces a full layout for the new view model before listening
             // for changes.
             this.UpdateProperty( null );
-            ((ViewModelElement)viewModelElement).PropertyChanged += HandlePropertyChanged;
-            var dtmUiViewModel = ((ViewModelElement)viewModelElement).Parent as DtmUiViewModel;
+            viewModelElement.PropertyChanged += HandlePropertyChanged;
+            var dtmUiViewModel = viewModelElement.Parent as DtmUiViewModel;
             this.HelpProvider = dtmUiViewModel != null ? dtmUiViewModel.HelpProvider : null;
         }
 

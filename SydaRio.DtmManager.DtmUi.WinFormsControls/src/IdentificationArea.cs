@@ -27,8 +27,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             // after construction and the labels are bound from the start.
             InitializeComponent();
 
-            var viewModelElement = new IdentificationAreaViewModel();
-            AttachViewModelElement(viewModelElement);
+            AttachViewModelElement(new IdentificationAreaViewModel());
         }
 
         /// <summary>

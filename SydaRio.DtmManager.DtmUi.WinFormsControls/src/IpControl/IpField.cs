@@ -218,8 +218,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
 
         private static bool IsSpecialKeyForNextField(KeyEventArgs e)
         {
-            bool isSpecialKey = (e.KeyCode == Keys.OemPeriod || e.KeyCode == Keys.Decimal || e.KeyCode == Keys.Space);
-            return isSpecialKey;
+            return e.KeyCode == Keys.OemPeriod || e.KeyCode == Keys.Decimal || e.KeyCode == Keys.Space;
         }
 
         /// <summary>
