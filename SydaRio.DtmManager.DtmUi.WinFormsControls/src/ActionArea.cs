@@ -174,7 +174,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             {
                 // Tab indices of standard buttons start after the custom buttons (1 up to their
                 // count); help, if shown, takes the last index.
-                int numberOfButtons = NumberOfButtons - this.ViewModelElement.StandardButtons.Count - (this.ViewModelElement.ShowHelpButton ? 1 : 0) + 1;
+                int firstTabIndex = NumberOfButtons - this.ViewModelElement.StandardButtons.Count - (this.ViewModelElement.ShowHelpButton ? 1 : 0) + 1;
                 for (int i = this.ViewModelElement.StandardButtons.Count - 1; i >= 0; i--)
                 {
                     var standardButton = this.ViewModelElement.StandardButtons[i];
@@ -184,7 +184,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                     uiButton.Left = right - uiButton.Width;
                     uiButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
                     uiButton.IsCustomButton = false;
-                    uiButton.TabIndex = i + numberOfButtons;
+                    uiButton.TabIndex = i + firstTabIndex;
 
                     uiButton.AttachViewModelElement( standardButton );
                     Controls.Add( uiButton );

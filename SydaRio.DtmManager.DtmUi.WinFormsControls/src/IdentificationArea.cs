@@ -90,7 +90,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         {
             get
             {
-                return GetDtmSepcificAreaControl();
+                return GetDtmSpecificAreaControl();
             }
             set
             {
@@ -146,7 +146,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         /// Returns the hosted control only when the host panel exists and holds exactly one child;
         /// otherwise null.
         /// </summary>
-        private Control GetDtmSepcificAreaControl()
+        private Control GetDtmSpecificAreaControl()
         {
             if (!Controls.ContainsKey(DtmSpecificAreaHostId))
             {
@@ -231,7 +231,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             }
 
             var host = GetOrCreateDtmSpecificAreaHost();
-            // Keeps the single-child rule that GetDtmSepcificAreaControl relies on; the cleared
+            // Keeps the single-child rule that GetDtmSpecificAreaControl relies on; the cleared
             // control is not disposed here.
             host.Controls.Clear();
 

@@ -112,22 +112,22 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
             switch (e.KeyCode)
             {
                 case Keys.Home:
-                    this.OnFocusTransfered(FocusTransferredDirection.Home, TextSelection.None);
+                    this.OnFocusTransferred(FocusTransferredDirection.Home, TextSelection.None);
                     break;
 
                 case Keys.End:
-                    this.OnFocusTransfered(FocusTransferredDirection.End, TextSelection.None);
+                    this.OnFocusTransferred(FocusTransferredDirection.End, TextSelection.None);
                     break;
 
                 case Keys.Back:
                     // True only when the caret sits at the start with nothing selected; Backspace
                     // there moves to the previous field instead of deleting.
-                    bool bothFieldDataSelected = this.SelectionLength == 0 && this.SelectionStart == 0;
+                    bool caretAtStart = this.SelectionLength == 0 && this.SelectionStart == 0;
                     if (!this.ReadOnly)
                     {
-                        if (bothFieldDataSelected)
+                        if (caretAtStart)
                         {
-                            this.OnFocusTransfered(FocusTransferredDirection.Backward, TextSelection.None);
+                            this.OnFocusTransferred(FocusTransferredDirection.Backward, TextSelection.None);
                         }
                     }
                     break;
@@ -137,7 +137,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
             // filter could suppress them.
             if (ShallCursorGoToNextField(e))
             {
-                this.OnFocusTransfered(FocusTransferredDirection.Forward, e.Control ? TextSelection.All : TextSelection.None);
+                this.OnFocusTransferred(FocusTransferredDirection.Forward, e.Control ? TextSelection.All : TextSelection.None);
                 return;
             }
 
@@ -147,7 +147,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
             {
                 if (!followsThirdDigitMove)
                 {
-                    this.OnFocusTransfered(FocusTransferredDirection.Forward, TextSelection.All);
+                    this.OnFocusTransferred(FocusTransferredDirection.Forward, TextSelection.All);
                 }
                 e.SuppressKeyPress = true;
                 return;
@@ -155,7 +155,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
 
             if (ShallCursorGoToPreviousField(e))
             {
-                this.OnFocusTransfered(FocusTransferredDirection.Backward, e.Control ? TextSelection.All : TextSelection.None);
+                this.OnFocusTransferred(FocusTransferredDirection.Backward, e.Control ? TextSelection.All : TextSelection.None);
                 return;
             }
 
@@ -200,7 +200,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
             // programmatic Text changes do not move focus.
             if ((this.TextLength == this.MaxLength) && this.Focused && (this.SelectionStart == this.TextLength))
             {
-                this.OnFocusTransfered(FocusTransferredDirection.Forward, TextSelection.All);
+                this.OnFocusTransferred(FocusTransferredDirection.Forward, TextSelection.All);
                 _movedOnThirdDigit = true;
             }
         }
@@ -225,7 +225,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
         /// Copies the event to a local so a handler removed meanwhile cannot cause a null
         /// invocation.
         /// </summary>
-        private void OnFocusTransfered(FocusTransferredDirection direction, TextSelection selection)
+        private void OnFocusTransferred(FocusTransferredDirection direction, TextSelection selection)
         {
             var handler = this.FocusTransferred;
             if (handler != null)
