@@ -5,7 +5,7 @@ using Icons = SydaRio.DtmManager.DtmUi.Resources.Icons.ActionAreaIcons;
 namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 {
     /// <summary>
-    /// Control that displays the action area according to the configration of its view model.
+    /// Control that displays the action area according to the configuration of its view model.
     /// </summary>
     public partial class ActionArea : UserControl, IDtmUiArea<ActionAreaViewModel>
     {

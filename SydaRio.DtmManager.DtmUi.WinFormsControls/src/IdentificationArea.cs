@@ -128,7 +128,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         }
 
         /// <summary>
-        /// Releases the currently attatched view model element.
+        /// Releases the currently attached view model element.
         /// </summary>
         public void ReleaseViewModelElement()
         {

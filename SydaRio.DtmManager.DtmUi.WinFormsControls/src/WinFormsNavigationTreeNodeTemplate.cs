@@ -4,10 +4,10 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 {
     /// <summary>
     /// WinForms specific navigation tree node template.
-    /// If you implement your own WinFormsNavigationTreeNode derived control use this class as the
+    /// If you implement your own NavigationTreeNode derived control use this class as the
     /// template type when creating your own template.
     /// </summary>
-    /// <typeparam name="TNode">The new WinFormsNavigationTreeNode derived type.</typeparam>
+    /// <typeparam name="TNode">The new NavigationTreeNode derived type.</typeparam>
     public class WinFormsNavigationTreeNodeTemplate<TNode> : IWinFormsNavigationTreeNodeTemplate
         where TNode : NavigationTreeNode, new()
     {
