@@ -5,7 +5,7 @@ using Icons = SydaRio.DtmManager.DtmUi.Resources.Icons.ActionAreaIcons;
 namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 {
     /// <summary>
-    /// Control that displays the action area according to the configration of its view model.
+    /// Control that displays the action area according to the configuration of its view model.
     /// </summary>
     public partial class ActionArea : UserControl, IDtmUiArea<ActionAreaViewModel>
     {
@@ -21,8 +21,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
             // A default view model is attached at once so ViewModelElement is set and buttons are
             // laid out before a real one is attached.
-            var viewModelElement = new ActionAreaViewModel();
-            AttachViewModelElement(viewModelElement);
+            AttachViewModelElement(new ActionAreaViewModel());
 
             this.HelpRequested += HandleHelpRequested;
         }
@@ -67,7 +66,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         {
             if (this.ViewModelElement != null)
             {
-                ((ViewModelElement)this.ViewModelElement).PropertyChanged -= HandlePropertyChanged;
+                this.ViewModelElement.PropertyChanged -= HandlePropertyChanged;
                 this.ViewModelElement = null;
             }
         }
@@ -81,14 +80,14 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
             // Unsubscribes from the previous view model so its changes no longer rebuild this
             // area.
-            this. ReleaseViewModelElement();
+            this.ReleaseViewModelElement();
 
             this.ViewModelElement = viewModelElement;
             // A null property name forces a full layout for the new view model before listening
             // for changes.
             this.UpdateProperty( null );
-            ((ViewModelElement)viewModelElement).PropertyChanged += HandlePropertyChanged;
-            var dtmUiViewModel = ((ViewModelElement)viewModelElement).Parent as DtmUiViewModel;
+            viewModelElement.PropertyChanged += HandlePropertyChanged;
+            var dtmUiViewModel = viewModelElement.Parent as DtmUiViewModel;
             this.HelpProvider = dtmUiViewModel != null ? dtmUiViewModel.HelpProvider : null;
         }
 
@@ -175,7 +174,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             {
                 // Tab indices of standard buttons start after the custom buttons (1 up to their
                 // count); help, if shown, takes the last index.
-                int numberOfButtons = NumberOfButtons - this.ViewModelElement.StandardButtons.Count - (this.ViewModelElement.ShowHelpButton ? 1 : 0) + 1;
+                int firstTabIndex = NumberOfButtons - this.ViewModelElement.StandardButtons.Count - (this.ViewModelElement.ShowHelpButton ? 1 : 0) + 1;
                 for (int i = this.ViewModelElement.StandardButtons.Count - 1; i >= 0; i--)
                 {
                     var standardButton = this.ViewModelElement.StandardButtons[i];
@@ -185,7 +184,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                     uiButton.Left = right - uiButton.Width;
                     uiButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
                     uiButton.IsCustomButton = false;
-                    uiButton.TabIndex = i + numberOfButtons;
+                    uiButton.TabIndex = i + firstTabIndex;
 
                     uiButton.AttachViewModelElement( standardButton );
                     Controls.Add( uiButton );

@@ -27,8 +27,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             // after construction and the labels are bound from the start.
             InitializeComponent();
 
-            var viewModelElement = new IdentificationAreaViewModel();
-            AttachViewModelElement(viewModelElement);
+            AttachViewModelElement(new IdentificationAreaViewModel());
         }
 
         /// <summary>
@@ -91,7 +90,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         {
             get
             {
-                return GetDtmSepcificAreaControl();
+                return GetDtmSpecificAreaControl();
             }
             set
             {
@@ -129,7 +128,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         }
 
         /// <summary>
-        /// Releases the currently attatched view model element.
+        /// Releases the currently attached view model element.
         /// </summary>
         public void ReleaseViewModelElement()
         {
@@ -147,7 +146,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         /// Returns the hosted control only when the host panel exists and holds exactly one child;
         /// otherwise null.
         /// </summary>
-        private Control GetDtmSepcificAreaControl()
+        private Control GetDtmSpecificAreaControl()
         {
             if (!Controls.ContainsKey(DtmSpecificAreaHostId))
             {
@@ -232,7 +231,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             }
 
             var host = GetOrCreateDtmSpecificAreaHost();
-            // Keeps the single-child rule that GetDtmSepcificAreaControl relies on; the cleared
+            // Keeps the single-child rule that GetDtmSpecificAreaControl relies on; the cleared
             // control is not disposed here.
             host.Controls.Clear();
 
