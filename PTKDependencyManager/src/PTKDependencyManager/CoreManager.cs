@@ -270,8 +270,7 @@ namespace PTKDependencyManager
                                     if (typeConverter != null && methodParameterType.FullName != null)
                                     {
                                     
-                                        Type myTestType = null;
-                                        myTestType = Type.GetType(methodParameterType.FullName);
+                                        Type myTestType = Type.GetType(methodParameterType.FullName);
                                         // Array-typed parameters are built from the
                                         // comma-separated stored value. Every other type goes
                                         // through its TypeConverter from the stored string.
@@ -302,9 +301,8 @@ namespace PTKDependencyManager
 
                             if (outvar != null)
                             {
-                                string invokeResult = outvar.ToString();
+                                string logicResult = outvar.ToString();
                                 // find the behavior method name in the dependency class
-                                var logicResult = invokeResult;
 
                                 // Any other result, including "False", leaves parametersToSet
                                 // unchanged for this behaviour.
@@ -477,11 +475,10 @@ namespace PTKDependencyManager
 
                     if (typeConverter != null)
                     {
-                        Type myTestType = null;
-                        myTestType = Type.GetType(methodParameterType.FullName);
+                        Type myTestType = Type.GetType(methodParameterType.FullName);
                         if (myTestType != null && myTestType.Name.Contains(Resource.SquareBraces))
                         {
-                            if (dataStore[parameter].Datatype.Equals("Array", StringComparison.InvariantCultureIgnoreCase) || dataStore[parameter].Datatype.ToString().ToLower().Contains("string"))
+                            if (dataStore[parameter].Datatype.Equals("Array", StringComparison.InvariantCultureIgnoreCase) || dataStore[parameter].Datatype.ToLower().Contains("string"))
                             {
                                 String[] initialValues = dataStore[parameter].Value.Split(Resource.Comma);
                                 object myArrayObject =
@@ -735,8 +732,7 @@ namespace PTKDependencyManager
                 parameterElement.Attributes.Append(xmlElementIdAttributeValue);
                 elementParameterInfo.AppendChild(parameterElement);
             }
-            string parametersToBeSetString = parametersToBeSet.OuterXml;
-            return parametersToBeSetString;
+            return parametersToBeSet.OuterXml;
         }
 
         //This function gets the chained In-Out params and helps the out of one conditional behaviour in trigger another

@@ -42,8 +42,6 @@ namespace PTKDependencyManager
         /// </summary>      
         public static string RecursiveDirectorySearch(string targetFileName)
         {
-            string fileNameWithPath = string.Empty;
-
             try
             {
                 //This will return all the condensed folder path in repository.
@@ -59,7 +57,7 @@ namespace PTKDependencyManager
                         //Check if the given logcfile exist in that path.
                         if (Path.GetFileName(fileNameWithPath2) == targetFileName)
                         {
-                            fileNameWithPath = fileNameWithPath2.ToString(); return fileNameWithPath;
+                            return fileNameWithPath2;
                         }
                     }
                 }
