@@ -84,12 +84,12 @@ namespace PTKDependencyManager
                         listOfResourceIdentifiers.Add(resourceIdentifier);
                 }
 
-                var dependencyManager = new DependencyLoader();
+                var dependencyLoader = new DependencyLoader();
 
                 // call the loader to load the dependency classes for the found resource Identifiers
                 string[] arrayResourceIdentifiers = listOfResourceIdentifiers.ToArray();
                 // A null assembly leaves ExecuteDependency doing nothing on later calls.
-                compiledAssembly = dependencyManager.PrepareAssembly(arrayResourceIdentifiers);
+                compiledAssembly = dependencyLoader.PrepareAssembly(arrayResourceIdentifiers);
 
                 // if the dependency class logic is loaded and ready to be used for the above resource ids, return true 
                 if (compiledAssembly != null)
@@ -222,7 +222,7 @@ namespace PTKDependencyManager
             // logic which is related to ONLY a specific nodeId. The following logic will have to be modified
             // if this requirement is no longer pertinent
             // Currently we are charping the version number of the logic resources. This is done since the dependency class instances are stored with the behavior name not with the version number.
-            string modifiedResourceSting = currentResource.Substring(0, currentResource.Length - 3);
+            string modifiedResourceString = currentResource.Substring(0, currentResource.Length - 3);
 
             if (compiledAssembly != null)
             {
@@ -232,7 +232,7 @@ namespace PTKDependencyManager
                 // "DDXML_V4._2.PumpLogic". An identifier shorter than three characters makes
                 // Substring throw. A name with no matching type makes GetType return null, and
                 // CreateInstance then throws.
-                Type myType = compiledAssembly.GetType(("DDXML_V4._2." + modifiedResourceSting));
+                Type myType = compiledAssembly.GetType("DDXML_V4._2." + modifiedResourceString);
                 object myInstance = Activator.CreateInstance(myType);
                 MethodInfo[] classMethods = myType.GetMethods();
 
@@ -293,31 +293,31 @@ namespace PTKDependencyManager
                                 }
                             #endregion
 
-                            Type parameterType = method.ReturnType;
+                            Type triggerReturnType = method.ReturnType;
                             // The trigger's return value is converted to its declared return type.
                             // The behaviour method runs only when its text equals "True", ignoring
                             // case.
-                            object outvar = Convert.ChangeType(method.Invoke(myInstance, triggerInputs), parameterType);
+                            object triggerResult = Convert.ChangeType(method.Invoke(myInstance, triggerInputs), triggerReturnType);
 
-                            if (outvar != null)
+                            if (triggerResult != null)
                             {
-                                string logicResult = outvar.ToString();
+                                string logicResult = triggerResult.ToString();
                                 // find the behavior method name in the dependency class
 
                                 // Any other result, including "False", leaves parametersToSet
                                 // unchanged for this behaviour.
                                 if (logicResult.Equals(bool.TrueString, StringComparison.InvariantCultureIgnoreCase))
                                 {
-                                    foreach (MethodInfo method1 in classMethods)
+                                    foreach (MethodInfo behaviourMethod in classMethods)
                                     {
-                                        if (method1.Name.Equals(conditionalBehaviours[key].BehaviourMethod))
+                                        if (behaviourMethod.Name.Equals(conditionalBehaviours[key].BehaviourMethod))
                                         {
-                                            ParameterInfo[] methodParameters1 = method1.GetParameters();
+                                            ParameterInfo[] behaviourParameters = behaviourMethod.GetParameters();
 
                                             //Prepare the object array with correct object type.
-                                            PrepareObjectArray(inputs, key, methodParameters1);
-                                            Type parameterType1 = method1.ReturnType;
-                                            object output = Convert.ChangeType(method1.Invoke(myInstance, inputs), parameterType1);
+                                            PrepareObjectArray(inputs, key, behaviourParameters);
+                                            Type behaviourReturnType = behaviourMethod.ReturnType;
+                                            object output = Convert.ChangeType(behaviourMethod.Invoke(myInstance, inputs), behaviourReturnType);
 
                                             //Create the semi-colon seperated array of parameter key and out value of the in-parameter
                                             if (output != null)
@@ -343,14 +343,14 @@ namespace PTKDependencyManager
                                                     // GenerateParameterUpdates and the chaining code
                                                     // split on ';' and ':' and depend on this layout.
                                                     parametersToSet +=
-                                                        method1.Name +
+                                                        behaviourMethod.Name +
                                                         "." +
                                                         conditionalBehaviours[key].OutPara[(x -
                                                                                               conditionalBehaviours[key].InPara
                                                                                                                         .Count)] +
                                                         ":" + finalResult + ";";
                                                     //Update the datastore with the new outparameter to be used in further dependency execution
-                                                    UpdateDataStore(key, finalResult, x, methodParameters1);
+                                                    UpdateDataStore(key, finalResult, x, behaviourParameters);
 
                                                 }
                                             }
@@ -719,17 +719,17 @@ namespace PTKDependencyManager
             {
                 // The split happens only at the first ':', so values that contain ':' stay whole.
                 // For example "Calc.P1:1:2" gives id "Calc.P1" and val "1:2". An entry with no ':'
-                // makes parade[1] throw.
-                string[] parade = parameter.Split(new[] { ':' }, 2);
-                string paraValue = parade[1];
-                string paraCompression = parade[0];
+                // makes idAndValue[1] throw.
+                string[] idAndValue = parameter.Split(new[] { ':' }, 2);
+                string paraValue = idAndValue[1];
+                string paraId = idAndValue[0];
                 XmlElement parameterElement = parametersToBeSet.CreateElement(Resource.parameterIndicator);
-                XmlAttribute xmlElementIdAttributeParameter = parametersToBeSet.CreateAttribute("id");
-                xmlElementIdAttributeParameter.Value = paraCompression;
-                XmlAttribute xmlElementIdAttributeValue = parametersToBeSet.CreateAttribute("val");
-                xmlElementIdAttributeValue.Value = paraValue;
-                parameterElement.Attributes.Append(xmlElementIdAttributeParameter);
-                parameterElement.Attributes.Append(xmlElementIdAttributeValue);
+                XmlAttribute idAttribute = parametersToBeSet.CreateAttribute("id");
+                idAttribute.Value = paraId;
+                XmlAttribute valueAttribute = parametersToBeSet.CreateAttribute("val");
+                valueAttribute.Value = paraValue;
+                parameterElement.Attributes.Append(idAttribute);
+                parameterElement.Attributes.Append(valueAttribute);
                 elementParameterInfo.AppendChild(parameterElement);
             }
             return parametersToBeSet.OuterXml;
@@ -956,17 +956,17 @@ namespace PTKDependencyManager
 
                 foreach (XmlNode condBehaviorNode in conditionalBehaviourList)
                 {
-                    var conditionalBehaviours = new ConditionalBehaviour();
+                    var conditionalBehaviour = new ConditionalBehaviour();
                     if (condBehaviorNode.Attributes != null && condBehaviorNode.Attributes.Count > 0)
                     {
                         // A behaviour without a uniqueID or URI is skipped. A missing attribute
                         // returns null here and throws, which ends parsing.
                         if (string.IsNullOrEmpty(condBehaviorNode.Attributes["uniqueID"].Value))
                             continue;
-                        conditionalBehaviours.ConditionalTagId = condBehaviorNode.Attributes["uniqueID"].Value;
+                        conditionalBehaviour.ConditionalTagId = condBehaviorNode.Attributes["uniqueID"].Value;
                         if (string.IsNullOrEmpty(condBehaviorNode.Attributes["URI"].Value))
                             continue;
-                        conditionalBehaviours.ResourceIdentifier =
+                        conditionalBehaviour.ResourceIdentifier =
                             condBehaviorNode.Attributes["URI"].Value;
                     }
                     if (condBehaviorNode.HasChildNodes)
@@ -983,9 +983,9 @@ namespace PTKDependencyManager
                                         // Behavior that follows it.
                                         if (string.IsNullOrEmpty(node.Attributes["method"].Value))
                                             break;
-                                        conditionalBehaviours.TriggerMethod =
+                                        conditionalBehaviour.TriggerMethod =
                                             node.Attributes["method"].Value;
-                                        conditionalBehaviours.TriggerExists = true;
+                                        conditionalBehaviour.TriggerExists = true;
                                         if (node.HasChildNodes)
                                             foreach (XmlNode paraNode in node)
                                             {
@@ -994,7 +994,7 @@ namespace PTKDependencyManager
                                                 if (paraNode.Attributes != null &&
                                                     paraNode.Attributes["uniqueIDRef"].Value !=
                                                     string.Empty)
-                                                    conditionalBehaviours.TriggerParameters.Add(
+                                                    conditionalBehaviour.TriggerParameters.Add(
                                                         paraNode.Attributes["uniqueIDRef"].Value);
                                                 else
                                                     break;
@@ -1002,7 +1002,7 @@ namespace PTKDependencyManager
                                     }
                                     if ((node.Name).Equals("Behavior") && !string.IsNullOrEmpty(node.Attributes["method"].Value))
                                     {
-                                        conditionalBehaviours.BehaviourMethod = node.Attributes["method"].Value;
+                                        conditionalBehaviour.BehaviourMethod = node.Attributes["method"].Value;
                                         // The first pass records the call order of all parameters
                                         // without duplicates. PrepareObjectArray relies on this
                                         // order.
@@ -1013,9 +1013,9 @@ namespace PTKDependencyManager
                                                     if (childNode.Attributes != null &&
                                                         childNode.Attributes["uniqueIDRef"].Value !=
                                                         string.Empty &&
-                                                        !(conditionalBehaviours.BehaviourParaSequence.Contains(
+                                                        !(conditionalBehaviour.BehaviourParaSequence.Contains(
                                                             childNode.Attributes["uniqueIDRef"].Value)))
-                                                        conditionalBehaviours.BehaviourParaSequence.Add(
+                                                        conditionalBehaviour.BehaviourParaSequence.Add(
                                                             childNode.Attributes["uniqueIDRef"].Value);
                                         }
                                         foreach (XmlNode paraNode in node)
@@ -1036,15 +1036,15 @@ namespace PTKDependencyManager
                                                                 string paraType =
                                                                     paraNode.Attributes["type"].Value;
                                                                 if (paraType.Equals("in"))
-                                                                    conditionalBehaviours.InPara.Add(paraName);
+                                                                    conditionalBehaviour.InPara.Add(paraName);
                                                                 if (paraType.Equals("out"))
-                                                                    conditionalBehaviours.OutPara.Add(paraName);
+                                                                    conditionalBehaviour.OutPara.Add(paraName);
                                                             }
                                                             // A parameter without a type attribute counts as an
                                                             // in-parameter. Types other than "in" or "out" are
                                                             // ignored.
                                                             if (paraNode.Attributes["type"] == null)
-                                                                conditionalBehaviours.InPara.Add(paraName);
+                                                                conditionalBehaviour.InPara.Add(paraName);
                                                         }
                                                         else
                                                             break;
@@ -1056,10 +1056,10 @@ namespace PTKDependencyManager
                     }
                     // A behaviour is kept only when it has a method and at least one in- or
                     // out-parameter.
-                    if (conditionalBehaviours.BehaviourMethod != null)
+                    if (conditionalBehaviour.BehaviourMethod != null)
                     {
-                        if ((conditionalBehaviours.InPara.Count != 0) || (conditionalBehaviours.OutPara.Count != 0))
-                            this.conditionalBehaviours.Add(conditionalBehaviours.ConditionalTagId, conditionalBehaviours);
+                        if ((conditionalBehaviour.InPara.Count != 0) || (conditionalBehaviour.OutPara.Count != 0))
+                            conditionalBehaviours.Add(conditionalBehaviour.ConditionalTagId, conditionalBehaviour);
                     }
                 }
             }

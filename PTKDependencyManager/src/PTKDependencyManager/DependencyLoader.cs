@@ -45,19 +45,19 @@ namespace PTKDependencyManager
             try
             {
                 //This will return all the condensed folder path in repository.
-                string[] fileList = System.IO.Directory.GetDirectories(GetRepositoryFolderPath());
+                string[] versionFolders = Directory.GetDirectories(GetRepositoryFolderPath());
 
-                foreach (string filename in fileList)
+                foreach (string versionFolder in versionFolders)
                 {
                     //This will return all the xmlfile present inside the repository.
-                    string[] fileNameWithPath1 = System.IO.Directory.GetFiles(filename, "*.xml", System.IO.SearchOption.AllDirectories);
+                    string[] files = Directory.GetFiles(versionFolder, "*.xml", SearchOption.AllDirectories);
 
-                    foreach (string fileNameWithPath2 in fileNameWithPath1)
+                    foreach (string file in files)
                     {
                         //Check if the given logcfile exist in that path.
-                        if (Path.GetFileName(fileNameWithPath2) == targetFileName)
+                        if (Path.GetFileName(file) == targetFileName)
                         {
-                            return fileNameWithPath2;
+                            return file;
                         }
                     }
                 }
