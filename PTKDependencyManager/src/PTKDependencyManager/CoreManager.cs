@@ -193,8 +193,7 @@ namespace PTKDependencyManager
 
         /// <summary>
         /// Contains functionality to execute conditional behaviours which are mapped to the conditional id's.
-        /// If an empty string is passed, all the conditional behaviours are executed irrespective of their trigger options.
-        /// The trigger works only for the invokations through ParametersChanged method.
+        /// If an empty string is passed, all the conditional behaviours are executed.
         /// The result of the execution is sent to the hosting device.
         /// The data-flow is the same as in the ParameterChanged method.
         /// </summary>
@@ -851,7 +850,7 @@ namespace PTKDependencyManager
             callBack.BeginTransaction(out beginTransaction);
             if (beginTransaction)
             {
-                // A null or empty id runs every behaviour, ignoring triggers. Each behaviour gets
+                // A null or empty id runs every behaviour. Each behaviour gets
                 // its own fetch, execution, chaining and SetParameters round.
                 if (string.IsNullOrEmpty(conditionalBehaviourId))
                 {
