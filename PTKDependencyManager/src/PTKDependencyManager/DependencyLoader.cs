@@ -42,24 +42,22 @@ namespace PTKDependencyManager
         /// </summary>      
         public static string RecursiveDirectorySearch(string targetFileName)
         {
-            string fileNameWithPath = string.Empty;
-
             try
             {
                 //This will return all the condensed folder path in repository.
-                string[] fileList = System.IO.Directory.GetDirectories(GetRepositoryFolderPath());
+                string[] versionFolders = Directory.GetDirectories(GetRepositoryFolderPath());
 
-                foreach (string filename in fileList)
+                foreach (string versionFolder in versionFolders)
                 {
                     //This will return all the xmlfile present inside the repository.
-                    string[] fileNameWithPath1 = System.IO.Directory.GetFiles(filename, "*.xml", System.IO.SearchOption.AllDirectories);
+                    string[] files = Directory.GetFiles(versionFolder, "*.xml", SearchOption.AllDirectories);
 
-                    foreach (string fileNameWithPath2 in fileNameWithPath1)
+                    foreach (string file in files)
                     {
                         //Check if the given logcfile exist in that path.
-                        if (Path.GetFileName(fileNameWithPath2) == targetFileName)
+                        if (Path.GetFileName(file) == targetFileName)
                         {
-                            fileNameWithPath = fileNameWithPath2.ToString(); return fileNameWithPath;
+                            return file;
                         }
                     }
                 }
