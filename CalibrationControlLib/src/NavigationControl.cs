@@ -136,11 +136,11 @@ namespace CalibrationControlLib
         /// </summary>
         private void InitializeEventHandlers()
         {
-            StartButton.Click += (ButtonClicked);
-            ApplyButton.Click += (ButtonClicked);
-            HomeButton.Click += (ButtonClicked);
-            cancelButton.Click += (ButtonClicked);
-            transferButton.Click += (ButtonClicked);
+            StartButton.Click += ButtonClicked;
+            ApplyButton.Click += ButtonClicked;
+            HomeButton.Click += ButtonClicked;
+            cancelButton.Click += ButtonClicked;
+            transferButton.Click += ButtonClicked;
         }
 
         /// <summary>
@@ -157,9 +157,7 @@ namespace CalibrationControlLib
                 //Check the current calibration state 
                 //This is done to have a clear state management
 
-                CalibrationStates currentstate = globalDataProvider.globalData.CurrentCalibrationState;
-
-                switch (currentstate)
+                switch (globalDataProvider.globalData.CurrentCalibrationState)
                 {
 
                     // When calibration is disabled the Apply button shows Retry. Clicking it only
@@ -1062,7 +1060,7 @@ namespace CalibrationControlLib
         /// </summary>
         private void SendSingleCommand()
         {
-            CustomScreenInterface.IParameter commandIdParameter = globalDataProvider.globalData.Collection.GetParameterFromID(Resources.CommandParameterID);
+            IParameter commandIdParameter = globalDataProvider.globalData.Collection.GetParameterFromID(Resources.CommandParameterID);
 
             switch (globalDataProvider.globalData.CurrentCalibrationState)
             {
@@ -1253,7 +1251,7 @@ namespace CalibrationControlLib
                         {
                             // Unlike the send path, this lookup has no null check. The parameter
                             // was found when the first command was sent.
-                            CustomScreenInterface.IParameter commandIdParameter = globalDataProvider.globalData.Collection.GetParameterFromID(Resources.CommandParameterID);
+                            IParameter commandIdParameter = globalDataProvider.globalData.Collection.GetParameterFromID(Resources.CommandParameterID);
                             commandIdParameter.ParameterCurrentValue = globalDataProvider.globalData.DataProvider.CommandDataProvider(CommandEnumeration.StoreCalibrationCommand);
                             // commandState moves to the store step before that command is sent, so
                             // its result is routed to the next case.
@@ -1823,7 +1821,7 @@ namespace CalibrationControlLib
         private void PerformTheoriticalCalibration()
         {
             // Search the parameter list for Command ID
-            CustomScreenInterface.IParameter commandIdParameter = globalDataProvider.globalData.Collection.GetParameterFromID(Resources.CommandParameterID);
+            IParameter commandIdParameter = globalDataProvider.globalData.Collection.GetParameterFromID(Resources.CommandParameterID);
 
 
             if (commandIdParameter != null)
@@ -2001,9 +1999,7 @@ namespace CalibrationControlLib
         {
             try
             {
-                List<string> ParamList;
-
-                ParamList = new List<string>();
+                List<string> ParamList = new List<string>();
                 ParamList.Add("P_UserCalibrationZero_ID");
                 ParamList.Add("P_UserSpanCoeff1_ID");
                 ParamList.Add("P_UserSpanCoeff2_ID");
@@ -2049,8 +2045,7 @@ namespace CalibrationControlLib
             //This check is to avoid the control dispose in a different thread instead of the control thread
             if (disposing && this.InvokeRequired)
             {
-                DisposeInvoker disposemethodinvoker = new DisposeInvoker(this.Dispose);
-                this.Invoke(disposemethodinvoker, true);
+                this.Invoke(new DisposeInvoker(this.Dispose), true);
             }
 
             else
