@@ -474,7 +474,7 @@ namespace CalibrationControlLib
             }
             else if (sender == transferButton)
             {
-                InitiateTransferToFRDCommand();
+                InitiateTransferToFDRCommand();
             }
         }
 
@@ -1286,7 +1286,7 @@ namespace CalibrationControlLib
                             globalDataProvider.globalData.MainScreen.UserFunction.ShowConfirmationDialog(PrivateDialogMessageType.Information, Resources.Title_Theoritical_Calibration_Result, Resources.Msg_Theoritical_Calibration_Success, PrivateDialogMessageButtons.OK, PrivateDialogMessageDefault.Button1, out RBack);
                             // The break keeps the success path from reaching the failure dialog
                             // below. The following braces are an ordinary block, not an else.
-                            InitiateTransferToFRDCommand();
+                            InitiateTransferToFDRCommand();
                             break;
                         }
 
@@ -1336,7 +1336,7 @@ namespace CalibrationControlLib
                         {
                             int RBack=0;
                             globalDataProvider.globalData.MainScreen.UserFunction.ShowConfirmationDialog(PrivateDialogMessageType.Information, Resources.Title_Span_Adjustment_Result, Resources.Msg_Span_Adjustment_Success, PrivateDialogMessageButtons.OK, PrivateDialogMessageDefault.Button1, out RBack);
-                            InitiateTransferToFRDCommand();
+                            InitiateTransferToFDRCommand();
                         }
                         else
                         {
@@ -1564,7 +1564,7 @@ namespace CalibrationControlLib
                         int RBack=0;
 
                         globalDataProvider.globalData.MainScreen.UserFunction.ShowConfirmationDialog(PrivateDialogMessageType.Information, Resources.Title_Physical_Calibration_Result, Resources.Msg_Physical_Calibration_Success, PrivateDialogMessageButtons.OK, PrivateDialogMessageDefault.Button1, out RBack);
-                        InitiateTransferToFRDCommand();
+                        InitiateTransferToFDRCommand();
                     }
                     else
                     {
@@ -1614,7 +1614,7 @@ namespace CalibrationControlLib
                     {
                         int RBack=0;
                         globalDataProvider.globalData.MainScreen.UserFunction.ShowConfirmationDialog(PrivateDialogMessageType.Information, Resources.Title_Zero_Adjustment_Result, Resources.Msg_Zero_Adjustment_Success, PrivateDialogMessageButtons.OK, PrivateDialogMessageDefault.Button1, out RBack);
-                        InitiateTransferToFRDCommand();
+                        InitiateTransferToFDRCommand();
                     }
                     else
                     {
@@ -1646,7 +1646,7 @@ namespace CalibrationControlLib
         /// defaults to its second button, so pressing Enter declines. Only an explicit Yes raises
         /// IsDTMFunctionExecutionInProgress and starts the parameter read-back.
         /// </summary>
-        private void InitiateTransferToFRDCommand()
+        private void InitiateTransferToFDRCommand()
         {
             int RBack = 0;
             globalDataProvider.globalData.MainScreen.UserFunction.ShowConfirmationDialog(PrivateDialogMessageType.Information, Resources.Title_Save, Resources.Msg_Save, PrivateDialogMessageButtons.YesNo, PrivateDialogMessageDefault.Button2, out RBack);
@@ -1986,7 +1986,7 @@ namespace CalibrationControlLib
             }
         }
 
-        private void DisplayDebugInfo(String p)
+        private void DisplayDebugInfo(String message)
         {
         }
 
