@@ -422,8 +422,8 @@ namespace CalibrationControlLib
                         break;
 
                     // Zero adjustment needs no Apply step. Start moves straight to
-                    // ZeroAdjustmentWithStartClicked, and its state function sends the command for
-                    // that state.
+                    // ZeroAdjustmentWithStartClicked, whose state function shows Next; no command
+                    // is sent before Next is clicked.
                     case CalibrationStates.InitialStateWithZeroAdjustmentSelection:
                         globalDataProvider.globalData.CurrentCalibrationState = CalibrationStates.ZeroAdjustmentWithStartClicked;
                         break;
