@@ -136,11 +136,11 @@ namespace CalibrationControlLib
         /// </summary>
         private void InitializeEventHandlers()
         {
-            StartButton.Click += (ButtonClicked);
-            ApplyButton.Click += (ButtonClicked);
-            HomeButton.Click += (ButtonClicked);
-            cancelButton.Click += (ButtonClicked);
-            transferButton.Click += (ButtonClicked);
+            StartButton.Click += ButtonClicked;
+            ApplyButton.Click += ButtonClicked;
+            HomeButton.Click += ButtonClicked;
+            cancelButton.Click += ButtonClicked;
+            transferButton.Click += ButtonClicked;
         }
 
         /// <summary>
@@ -157,9 +157,7 @@ namespace CalibrationControlLib
                 //Check the current calibration state 
                 //This is done to have a clear state management
 
-                CalibrationStates currentstate = globalDataProvider.globalData.CurrentCalibrationState;
-
-                switch (currentstate)
+                switch (globalDataProvider.globalData.CurrentCalibrationState)
                 {
 
                     // When calibration is disabled the Apply button shows Retry. Clicking it only
@@ -424,8 +422,8 @@ namespace CalibrationControlLib
                         break;
 
                     // Zero adjustment needs no Apply step. Start moves straight to
-                    // ZeroAdjustmentWithStartClicked, and its state function sends the command for
-                    // that state.
+                    // ZeroAdjustmentWithStartClicked, whose state function shows Next; no command
+                    // is sent before Next is clicked.
                     case CalibrationStates.InitialStateWithZeroAdjustmentSelection:
                         globalDataProvider.globalData.CurrentCalibrationState = CalibrationStates.ZeroAdjustmentWithStartClicked;
                         break;
@@ -476,7 +474,7 @@ namespace CalibrationControlLib
             }
             else if (sender == transferButton)
             {
-                InitiateTransferToFRDCommand();
+                InitiateTransferToFDRCommand();
             }
         }
 
@@ -1062,7 +1060,7 @@ namespace CalibrationControlLib
         /// </summary>
         private void SendSingleCommand()
         {
-            CustomScreenInterface.IParameter commandIdParameter = globalDataProvider.globalData.Collection.GetParameterFromID(Resources.CommandParameterID);
+            IParameter commandIdParameter = globalDataProvider.globalData.Collection.GetParameterFromID(Resources.CommandParameterID);
 
             switch (globalDataProvider.globalData.CurrentCalibrationState)
             {
@@ -1253,7 +1251,7 @@ namespace CalibrationControlLib
                         {
                             // Unlike the send path, this lookup has no null check. The parameter
                             // was found when the first command was sent.
-                            CustomScreenInterface.IParameter commandIdParameter = globalDataProvider.globalData.Collection.GetParameterFromID(Resources.CommandParameterID);
+                            IParameter commandIdParameter = globalDataProvider.globalData.Collection.GetParameterFromID(Resources.CommandParameterID);
                             commandIdParameter.ParameterCurrentValue = globalDataProvider.globalData.DataProvider.CommandDataProvider(CommandEnumeration.StoreCalibrationCommand);
                             // commandState moves to the store step before that command is sent, so
                             // its result is routed to the next case.
@@ -1288,7 +1286,7 @@ namespace CalibrationControlLib
                             globalDataProvider.globalData.MainScreen.UserFunction.ShowConfirmationDialog(PrivateDialogMessageType.Information, Resources.Title_Theoritical_Calibration_Result, Resources.Msg_Theoritical_Calibration_Success, PrivateDialogMessageButtons.OK, PrivateDialogMessageDefault.Button1, out RBack);
                             // The break keeps the success path from reaching the failure dialog
                             // below. The following braces are an ordinary block, not an else.
-                            InitiateTransferToFRDCommand();
+                            InitiateTransferToFDRCommand();
                             break;
                         }
 
@@ -1338,7 +1336,7 @@ namespace CalibrationControlLib
                         {
                             int RBack=0;
                             globalDataProvider.globalData.MainScreen.UserFunction.ShowConfirmationDialog(PrivateDialogMessageType.Information, Resources.Title_Span_Adjustment_Result, Resources.Msg_Span_Adjustment_Success, PrivateDialogMessageButtons.OK, PrivateDialogMessageDefault.Button1, out RBack);
-                            InitiateTransferToFRDCommand();
+                            InitiateTransferToFDRCommand();
                         }
                         else
                         {
@@ -1566,7 +1564,7 @@ namespace CalibrationControlLib
                         int RBack=0;
 
                         globalDataProvider.globalData.MainScreen.UserFunction.ShowConfirmationDialog(PrivateDialogMessageType.Information, Resources.Title_Physical_Calibration_Result, Resources.Msg_Physical_Calibration_Success, PrivateDialogMessageButtons.OK, PrivateDialogMessageDefault.Button1, out RBack);
-                        InitiateTransferToFRDCommand();
+                        InitiateTransferToFDRCommand();
                     }
                     else
                     {
@@ -1616,7 +1614,7 @@ namespace CalibrationControlLib
                     {
                         int RBack=0;
                         globalDataProvider.globalData.MainScreen.UserFunction.ShowConfirmationDialog(PrivateDialogMessageType.Information, Resources.Title_Zero_Adjustment_Result, Resources.Msg_Zero_Adjustment_Success, PrivateDialogMessageButtons.OK, PrivateDialogMessageDefault.Button1, out RBack);
-                        InitiateTransferToFRDCommand();
+                        InitiateTransferToFDRCommand();
                     }
                     else
                     {
@@ -1648,7 +1646,7 @@ namespace CalibrationControlLib
         /// defaults to its second button, so pressing Enter declines. Only an explicit Yes raises
         /// IsDTMFunctionExecutionInProgress and starts the parameter read-back.
         /// </summary>
-        private void InitiateTransferToFRDCommand()
+        private void InitiateTransferToFDRCommand()
         {
             int RBack = 0;
             globalDataProvider.globalData.MainScreen.UserFunction.ShowConfirmationDialog(PrivateDialogMessageType.Information, Resources.Title_Save, Resources.Msg_Save, PrivateDialogMessageButtons.YesNo, PrivateDialogMessageDefault.Button2, out RBack);
@@ -1823,7 +1821,7 @@ namespace CalibrationControlLib
         private void PerformTheoriticalCalibration()
         {
             // Search the parameter list for Command ID
-            CustomScreenInterface.IParameter commandIdParameter = globalDataProvider.globalData.Collection.GetParameterFromID(Resources.CommandParameterID);
+            IParameter commandIdParameter = globalDataProvider.globalData.Collection.GetParameterFromID(Resources.CommandParameterID);
 
 
             if (commandIdParameter != null)
@@ -1988,7 +1986,7 @@ namespace CalibrationControlLib
             }
         }
 
-        private void DisplayDebugInfo(String p)
+        private void DisplayDebugInfo(String message)
         {
         }
 
@@ -2001,9 +1999,7 @@ namespace CalibrationControlLib
         {
             try
             {
-                List<string> ParamList;
-
-                ParamList = new List<string>();
+                List<string> ParamList = new List<string>();
                 ParamList.Add("P_UserCalibrationZero_ID");
                 ParamList.Add("P_UserSpanCoeff1_ID");
                 ParamList.Add("P_UserSpanCoeff2_ID");
@@ -2049,8 +2045,7 @@ namespace CalibrationControlLib
             //This check is to avoid the control dispose in a different thread instead of the control thread
             if (disposing && this.InvokeRequired)
             {
-                DisposeInvoker disposemethodinvoker = new DisposeInvoker(this.Dispose);
-                this.Invoke(disposemethodinvoker, true);
+                this.Invoke(new DisposeInvoker(this.Dispose), true);
             }
 
             else
