@@ -231,13 +231,13 @@ namespace SelmeRio
             xmlDocument.LoadXml(IdentityXml);
             if (xmlDocument.DocumentElement != null)
             {
-                XmlNode controlNodePath = xmlDocument.SelectSingleNode("ViewData/ControlData");
-                if (controlNodePath != null)
+                XmlNode controlDataNode = xmlDocument.SelectSingleNode("ViewData/ControlData");
+                if (controlDataNode != null)
                 {
                     // The control's "value" attribute itself holds a second XML document with the
                     // identity data, so it is parsed separately. Each indexed attribute below must
                     // be present, or reading .Value throws.
-                    string textControlValue = controlNodePath.Attributes["value"].Value;
+                    string textControlValue = controlDataNode.Attributes["value"].Value;
                     XmlDocument xmlDocID = new XmlDocument();
                     xmlDocID.XmlResolver = null;
                     xmlDocID.LoadXml(textControlValue);
@@ -275,17 +275,17 @@ namespace SelmeRio
             if (ViewModel.ApplicationArea.ApplicationViews.Count > 0)
             {
                 ApplicationViewBaseViewModel mainView = ViewModel.ApplicationArea.ApplicationViews[0];
-                ControlViewModel[] identityControl = mainView.FindControlsByTag("TAG_Identity");
-                if (identityControl != null)
+                ControlViewModel[] identityControls = mainView.FindControlsByTag("TAG_Identity");
+                if (identityControls != null)
                 {
-                    if (identityControl.Length > 0)
+                    if (identityControls.Length > 0)
                     {
-                        ControlViewModel variable = identityControl[0];
-                        if (variable != null)
+                        ControlViewModel identityControl = identityControls[0];
+                        if (identityControl != null)
                         {
                             XmlDocument xmlDocID = new XmlDocument();
                             xmlDocID.XmlResolver = null;
-                            xmlDocID.LoadXml(variable.ToString());
+                            xmlDocID.LoadXml(identityControl.ToString());
                             XmlNode deviceIDNode = xmlDocID.SelectSingleNode("/Identity/DeviceInfo");
                             SmallImage = deviceIDNode.Attributes["ImageLarge"].Value;
                             CompanyImage = deviceIDNode.Attributes["CompanyLogo"].Value;

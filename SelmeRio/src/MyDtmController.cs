@@ -165,14 +165,14 @@ namespace SelmeRio
             // Cancel is sent even when the DTM does not expose IDTMBaseServices; only the close
             // request depends on that interface.
             SetItemToDtm(ItemkeyCancel, string.Empty);
-            var dtmMgmtr = this.Dtm as Interop.dtmMANAGERSatellite_01.IDTMBaseServices;
-            if (!ReferenceEquals(null, dtmMgmtr))
+            var dtmBaseServices = this.Dtm as Interop.dtmMANAGERSatellite_01.IDTMBaseServices;
+            if (!ReferenceEquals(null, dtmBaseServices))
             {
                 try
                 {
                     // A failing close request is logged and swallowed, so cancelling never throws
                     // to the UI.
-                    dtmMgmtr.CloseRequest(this.InvokeId);
+                    dtmBaseServices.CloseRequest(this.InvokeId);
                 }
                 catch (Exception ex)
                 {
@@ -188,12 +188,12 @@ namespace SelmeRio
         public void OnOk()
         {
             this.SetItemToDtm(ItemkeyApply, string.Empty);
-            var dtmMgmtr = this.Dtm as Interop.dtmMANAGERSatellite_01.IDTMBaseServices;
-            if (!ReferenceEquals(null, dtmMgmtr))
+            var dtmBaseServices = this.Dtm as Interop.dtmMANAGERSatellite_01.IDTMBaseServices;
+            if (!ReferenceEquals(null, dtmBaseServices))
             {
                 try
                 {
-                    dtmMgmtr.CloseRequest(this.InvokeId);
+                    dtmBaseServices.CloseRequest(this.InvokeId);
                 }
                 catch (Exception ex)
                 {
@@ -429,8 +429,8 @@ namespace SelmeRio
         {
             // This hard-coding {TAG_USERFUNCTION} has to be done as the Identifier of UserFunctionView seems not to be working.
            
-            string userFunc = string.Format("{0}{1}", ItemKeySetValue, "TAG_USERFUNCTION");
-            this.SetItemToDtm(userFunc, buffer);
+            string itemKey = string.Format("{0}{1}", ItemKeySetValue, "TAG_USERFUNCTION");
+            this.SetItemToDtm(itemKey, buffer);
         }
 
         /// <summary>
@@ -439,9 +439,9 @@ namespace SelmeRio
         /// </summary>
         public bool WriteItemToDTM(string value)
         {
-            string userFunc = string.Format("{0}{1}", "SetValueOnline::", "TAG_USERFUNCTION");
+            string itemKey = string.Format("{0}{1}", "SetValueOnline::", "TAG_USERFUNCTION");
 
-            if (string.IsNullOrEmpty(userFunc))
+            if (string.IsNullOrEmpty(itemKey))
             {
                 throw new ArgumentNullException("itemKey");
             }
@@ -459,7 +459,7 @@ namespace SelmeRio
 
             try
             {
-                return dtmBaseServices.SetItem(userFunc, value);
+                return dtmBaseServices.SetItem(itemKey, value);
             }
             catch (Exception)
             {

@@ -33,17 +33,17 @@ namespace SelmeRio
             
             // Loads the panel named by the root controller. Returns null when the library is missing
             // or has no matching concrete type, and the panel is then skipped.
-            object UserFunctionObject = LoadCustomUI(MyDtmController.GetRootController().AssemblytoLoad, MyDtmController.GetRootController().ClassNameInfo);
-            if (UserFunctionObject != null)
+            object customScreen = LoadCustomUI(MyDtmController.GetRootController().AssemblytoLoad, MyDtmController.GetRootController().ClassNameInfo);
+            if (customScreen != null)
             {
-                (UserFunctionObject as Control).Visible = true;
-                (UserFunctionObject as Control).Enabled = true;
-                (UserFunctionObject as Control).MouseMove += new MouseEventHandler(UserFunctionView_MouseMove);
+                (customScreen as Control).Visible = true;
+                (customScreen as Control).Enabled = true;
+                (customScreen as Control).MouseMove += new MouseEventHandler(UserFunctionView_MouseMove);
                 // The loaded type must implement ICustomScreen. If it does not, partnerScreen is
                 // null and the next line throws.
-                partnerScreen = UserFunctionObject as ICustomScreen;
+                partnerScreen = customScreen as ICustomScreen;
                 partnerScreen.UserFunction = this;
-                cPanel1.Controls.Add(UserFunctionObject as Control);
+                cPanel1.Controls.Add(customScreen as Control);
             }
 
             this.Dock = DockStyle.Fill;
@@ -130,33 +130,33 @@ namespace SelmeRio
             return dtmParameters;
         }
 
-        private IParameter GetParameterValue(string strGridXml)
+        private IParameter GetParameterValue(string parameterXml)
         {
             try
             {
                 // Parses one single-quoted parameter record by text search, not by an XML parser.
                 // Any failure, such as a missing quote, gives an empty Parameter instead.
-                IParameter obj = new Parameter();
-                string strAttribute = " ";
+                IParameter parameter = new Parameter();
+                string separator = " ";
                 // Each lookup finds a space followed by the attribute name, so " Val" also matches
                 // the start of " ValidX"; the first match in the string wins. If a name is
                 // missing, IndexOf gives -1 and the search starts just before the name length.
-                obj.ParameterAccess = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Access") + "Access".Length);
-                obj.ParameterAllowedValues = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "AllowedVals") + "AllowedVals".Length);
-                obj.ParameterChoices = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Choices") + "Choices".Length);
-                obj.ParameterCurrentValue = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Val") + "Val".Length);
-                obj.ParameterDefaultDataType = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Type") + "Type".Length);
-                obj.ParameterDefaultValue = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "DefVal") + "DefVal".Length);
-                obj.ParameterDescription = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Desc") + "Desc".Length);
-                obj.ParameterHighLimit = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Max") + "Max".Length);
-                obj.ParameterID = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Id") + "Id".Length);
-                obj.ParameterIsModified = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Modified") + "Modified".Length);
-                obj.ParameterLabel = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Label") + "Label".Length);
-                obj.ParameterLowLimit = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "Min") + "Min".Length);
-                obj.ParameterUnitScaling = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "UnitScaling") + "UnitScaling".Length);
-                obj.IsEditable = GetAttributeAtIndex(strGridXml, strGridXml.IndexOf(strAttribute + "IsEditable") + "IsEditable".Length);
+                parameter.ParameterAccess = GetAttributeAtIndex(parameterXml, parameterXml.IndexOf(separator + "Access") + "Access".Length);
+                parameter.ParameterAllowedValues = GetAttributeAtIndex(parameterXml, parameterXml.IndexOf(separator + "AllowedVals") + "AllowedVals".Length);
+                parameter.ParameterChoices = GetAttributeAtIndex(parameterXml, parameterXml.IndexOf(separator + "Choices") + "Choices".Length);
+                parameter.ParameterCurrentValue = GetAttributeAtIndex(parameterXml, parameterXml.IndexOf(separator + "Val") + "Val".Length);
+                parameter.ParameterDefaultDataType = GetAttributeAtIndex(parameterXml, parameterXml.IndexOf(separator + "Type") + "Type".Length);
+                parameter.ParameterDefaultValue = GetAttributeAtIndex(parameterXml, parameterXml.IndexOf(separator + "DefVal") + "DefVal".Length);
+                parameter.ParameterDescription = GetAttributeAtIndex(parameterXml, parameterXml.IndexOf(separator + "Desc") + "Desc".Length);
+                parameter.ParameterHighLimit = GetAttributeAtIndex(parameterXml, parameterXml.IndexOf(separator + "Max") + "Max".Length);
+                parameter.ParameterID = GetAttributeAtIndex(parameterXml, parameterXml.IndexOf(separator + "Id") + "Id".Length);
+                parameter.ParameterIsModified = GetAttributeAtIndex(parameterXml, parameterXml.IndexOf(separator + "Modified") + "Modified".Length);
+                parameter.ParameterLabel = GetAttributeAtIndex(parameterXml, parameterXml.IndexOf(separator + "Label") + "Label".Length);
+                parameter.ParameterLowLimit = GetAttributeAtIndex(parameterXml, parameterXml.IndexOf(separator + "Min") + "Min".Length);
+                parameter.ParameterUnitScaling = GetAttributeAtIndex(parameterXml, parameterXml.IndexOf(separator + "UnitScaling") + "UnitScaling".Length);
+                parameter.IsEditable = GetAttributeAtIndex(parameterXml, parameterXml.IndexOf(separator + "IsEditable") + "IsEditable".Length);
 
-                return obj;
+                return parameter;
             }
             catch(Exception ){
                 return new Parameter();
@@ -168,13 +168,13 @@ namespace SelmeRio
             // For "Id='42'" with startIndex just past Id, the first quote starts the value and the
             // next quote ends it, giving 42. If no quote follows, there is no value. If only the
             // closing quote is missing, Substring throws, and the caller catches that.
-            int startParamIdIndex = str.IndexOf("'", startIndex);
-            if (startParamIdIndex < 0)
+            int openingQuoteIndex = str.IndexOf("'", startIndex);
+            if (openingQuoteIndex < 0)
             {
                 return string.Empty;
             }
-            int endParamIdIndex = str.IndexOf("'", startParamIdIndex + 1);
-            string retStr = str.Substring((startParamIdIndex + 1), (endParamIdIndex - (startParamIdIndex + 1)));
+            int closingQuoteIndex = str.IndexOf("'", openingQuoteIndex + 1);
+            string retStr = str.Substring((openingQuoteIndex + 1), (closingQuoteIndex - (openingQuoteIndex + 1)));
             // Surrounding spaces are not part of the value.
             retStr = retStr.Trim();
             return retStr;
@@ -271,22 +271,22 @@ namespace SelmeRio
             DtmUiViewModel dtmUiViewModel = viewModel.Parent.Parent.Parent as DtmUiViewModel;
             if (dtmUiViewModel != null)
             {
-                var checkState = dtmUiViewModel.StatusArea.ConnectionState;
-                if (checkState == ConnectionState.Connected)
+                var connectionState = dtmUiViewModel.StatusArea.ConnectionState;
+                if (connectionState == ConnectionState.Connected)
                 {
                     partnerScreen?.ConnectionStatusChanged(true);
                 }
                 // On disconnect the status goes to the online controller first, then to this
                 // view's own controller, and the screen is then marked as unloaded.
-                if (checkState == ConnectionState.Disconnected)
+                if (connectionState == ConnectionState.Disconnected)
                 {
                     isDisconnected = true;
                     // The hosting GenericCustomUI is expected four control levels up; nothing
                     // happens otherwise.
-                    GenericCustomUI p = this.Parent.Parent.Parent.Parent as GenericCustomUI;
-                    if (p != null)
+                    GenericCustomUI hostUi = this.Parent.Parent.Parent.Parent as GenericCustomUI;
+                    if (hostUi != null)
                     {
-                        MyDtmController controller = p.GetOnlineUIController();
+                        MyDtmController controller = hostUi.GetOnlineUIController();
                         if (controller != null)
                         {
                             controller.ViewModel.StatusArea.CommunicationInProgress = false;
@@ -317,10 +317,10 @@ namespace SelmeRio
                 DtmUiViewModel dtmUiViewModel = viewModel.Parent.Parent.Parent as DtmUiViewModel;
                 if (dtmUiViewModel != null)
                 {
-                    GenericCustomUI p = this.Parent.Parent.Parent.Parent as GenericCustomUI;
-                    if (p != null)
+                    GenericCustomUI hostUi = this.Parent.Parent.Parent.Parent as GenericCustomUI;
+                    if (hostUi != null)
                     {
-                        MyDtmController controller = p.GetOnlineUIController();
+                        MyDtmController controller = hostUi.GetOnlineUIController();
                         if (controller != null)
                         {
                             controller.CancelChanges();
@@ -518,10 +518,10 @@ namespace SelmeRio
                 if (connectionState == ConnectionState.Disconnected && !isDisconnected)
                 {
                     isDisconnected = true;
-                    GenericCustomUI p = this.Parent.Parent.Parent.Parent as GenericCustomUI;
-                    if (p != null)
+                    GenericCustomUI hostUi = this.Parent.Parent.Parent.Parent as GenericCustomUI;
+                    if (hostUi != null)
                     {
-                        MyDtmController controller = p.GetOnlineUIController();
+                        MyDtmController controller = hostUi.GetOnlineUIController();
                         if (controller != null )
                         {
                             if(!controller.GetScreenUnloadStatus())

@@ -37,10 +37,10 @@ namespace SelmeRio.Common
         /// </summary>
         private void SetCompanyImagePath()
         {
-            var xDoc1 = new System.Xml.XmlDocument();
-            xDoc1.XmlResolver = null;
-            xDoc1.LoadXml(this.IdentityValue);
-            System.Xml.XmlNode deviceNode = xDoc1.SelectSingleNode("/Identity/DeviceInfo");
+            var identityDocument = new System.Xml.XmlDocument();
+            identityDocument.XmlResolver = null;
+            identityDocument.LoadXml(this.IdentityValue);
+            System.Xml.XmlNode deviceNode = identityDocument.SelectSingleNode("/Identity/DeviceInfo");
             if (deviceNode != null && deviceNode.Attributes["CompanyLogo"] != null)
             {
                 this.CompanyImagePath = deviceNode.Attributes["CompanyLogo"].Value;
@@ -128,32 +128,32 @@ namespace SelmeRio.Common
         {
             if (((SIdentificationArea)sender).Parent != null)
             {
-                var gC = ((SIdentificationArea)sender).Parent as GenericCustomUI;
-                if (gC != null)
+                var hostUi = ((SIdentificationArea)sender).Parent as GenericCustomUI;
+                if (hostUi != null)
                 {
                     // Re-adding to the same parent keeps one subscription.
-                    gC.NotifyIdentificationArea -= new EventHandler(parent_NotifyIdentificationArea);
-                    gC.NotifyIdentificationArea += new EventHandler(parent_NotifyIdentificationArea);
+                    hostUi.NotifyIdentificationArea -= new EventHandler(parent_NotifyIdentificationArea);
+                    hostUi.NotifyIdentificationArea += new EventHandler(parent_NotifyIdentificationArea);
                 }
             }
         }
 
         void parent_NotifyIdentificationArea(object sender, EventArgs e)
         {
-            var gCUI = sender as GenericCustomUI;
-            if (gCUI != null)
+            var hostUi = sender as GenericCustomUI;
+            if (hostUi != null)
             {
                 // Kept to one subscription however often the parent notifies.
-                gCUI.NotifyIdentificationArea -= new EventHandler(parent_NotifyIdentificationArea);
-                gCUI.NotifyIdentificationArea += new EventHandler(parent_NotifyIdentificationArea);
+                hostUi.NotifyIdentificationArea -= new EventHandler(parent_NotifyIdentificationArea);
+                hostUi.NotifyIdentificationArea += new EventHandler(parent_NotifyIdentificationArea);
 
-                var path = new System.IO.FileInfo(gCUI.ProfilePath).DirectoryName;
-                _devicePictureBox.ImageLocation = path + '\\' + gCUI.SmallImage;
-                _companyLogoBox.ImageLocation = path + '\\' + gCUI.CompanyImage;
+                var path = new System.IO.FileInfo(hostUi.ProfilePath).DirectoryName;
+                _devicePictureBox.ImageLocation = path + '\\' + hostUi.SmallImage;
+                _companyLogoBox.ImageLocation = path + '\\' + hostUi.CompanyImage;
 
-                _deviceNameLabel.Text = gCUI.ProductName;
-                _deviceDescriptionLabel.Text = gCUI.ProductDescription;
-                _dtmSpecificLineLabel.Text = gCUI.ProductSpecificLine;
+                _deviceNameLabel.Text = hostUi.ProductName;
+                _deviceDescriptionLabel.Text = hostUi.ProductDescription;
+                _dtmSpecificLineLabel.Text = hostUi.ProductSpecificLine;
             }
         }
 
@@ -190,7 +190,7 @@ namespace SelmeRio.Common
         [Browsable(false)]
         public Control DtmSpecificArea
         {
-            get { return this.GetDtmSepcificAreaControl(); } set { this.SetDtmSpecificArea(value); }
+            get { return this.GetDtmSpecificAreaControl(); } set { this.SetDtmSpecificArea(value); }
         }
 
         /// <summary>
@@ -254,7 +254,7 @@ namespace SelmeRio.Common
         /// Returns the dtm specific control if any custom controls have been placed using the SetDtmSpecificArea method.
         /// </summary>
         /// <returns></returns>
-        private Control GetDtmSepcificAreaControl()
+        private Control GetDtmSpecificAreaControl()
         {
             if (!this.Controls.ContainsKey(DtmSpecificAreaHostId))
             {
@@ -307,7 +307,7 @@ namespace SelmeRio.Common
         }
 
         /// <summary>
-        /// Removes and disposes any hosting panel created by the GetOlCreateDtmSpecificAreaHost method.
+        /// Removes and disposes any hosting panel created by the GetOrCreateDtmSpecificAreaHost method.
         /// </summary>
         private void RemoveDtmSpecificAreaHost()
         {
