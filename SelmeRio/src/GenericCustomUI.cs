@@ -10,6 +10,7 @@ using Jigfdt.Fdt100;
 using SelmeRio.FdtActiveX;
 using Interop.dtmMANAGERSatellite_01;
 using SelmeRio.Common;
+using SelmeRio.DtmIntegration;
 using System.IO;
 using System.Xml;
 using System.Xml.XPath;
@@ -454,19 +455,19 @@ namespace SelmeRio
             List<ActionAreaStandardButtonViewModel> standardButtons = new List<ActionAreaStandardButtonViewModel>();
             
             ActionAreaStandardButtonViewModel okButton = new ActionAreaStandardButtonViewModel();
-            okButton.Text = _dtmController.TranslateText(38);
+            okButton.Text = _dtmController.TranslateText(DefaultStrings.BTN_TEXT_OK);
             okButton.ButtonId = StandardActionButtonId.Ok;
             // OK, Cancel and Apply are shown and enabled (no parameter control of this screen
             // changes the parameter state). Load and Download are not shown.
             standardButtons.Add(okButton);
             
             ActionAreaStandardButtonViewModel cancelButton = new ActionAreaStandardButtonViewModel();
-            cancelButton.Text = _dtmController.TranslateText(39);
+            cancelButton.Text = _dtmController.TranslateText(DefaultStrings.BTN_TEXT_CANCEL);
             cancelButton.ButtonId = StandardActionButtonId.Cancel;
             standardButtons.Add(cancelButton);
             
             ActionAreaStandardButtonViewModel applyButton = new ActionAreaStandardButtonViewModel();
-            applyButton.Text = _dtmController.TranslateText(40);
+            applyButton.Text = _dtmController.TranslateText(DefaultStrings.BTN_TEXT_APPLY);
             applyButton.ButtonId = StandardActionButtonId.Apply;
             standardButtons.Add(applyButton);
             
@@ -503,7 +504,7 @@ namespace SelmeRio
 
             ViewModel.StatusArea.DeviceDiagnosisStateVisible = true;
             ViewModel.StatusArea.DeviceDiagnosisState = SydaRio.DtmManager.DtmUi.ViewModel.DeviceDiagnosisState.None;
-            ViewModel.StatusArea.DeviceDiagnosisStateText = _dtmController.TranslateText(18);
+            ViewModel.StatusArea.DeviceDiagnosisStateText = _dtmController.TranslateText(DefaultStrings.SB_TIPTEXT_DIAGNOSIS_DEACTIVATED);
             ViewModel.StatusArea.DirectMode = false;
             ViewModel.StatusArea.DirectModeText = String.Empty;
             // With this flag set, the view model updates the status area itself. The
@@ -734,21 +735,21 @@ namespace SelmeRio
                 ConnectionState connectionState = ViewModel.StatusArea.ConnectionState;
                 // This sets a default data source text first. The Open and Closed branches then
                 // replace it, and any other connection state keeps the default.
-                ViewModel.StatusArea.DataSourceText = _dtmController.TranslateText(8);
+                ViewModel.StatusArea.DataSourceText = _dtmController.TranslateText(DefaultStrings.SB_TEXT_DATASET);
 
                 if (connectionState == ConnectionState.Open)
                 {
-                    ViewModel.StatusArea.ConnectionStateText = _dtmController.TranslateText(0);
+                    ViewModel.StatusArea.ConnectionStateText = _dtmController.TranslateText(DefaultStrings.SB_TEXT_CONNECTED);
                     ViewModel.StatusArea.DataSource = SydaRio.DtmManager.DtmUi.ViewModel.DataSource.Online;
-                    ViewModel.StatusArea.DataSourceText = _dtmController.TranslateText(47);
+                    ViewModel.StatusArea.DataSourceText = _dtmController.TranslateText(DefaultStrings.SB_TEXT_DEVICE_AND_DATASET);
                     ViewModel.StatusArea.CommunicationInProgress = true;
                     ViewModel.StatusArea.CommunicationInProgressText = "Communication in progress";
                 }
                 else if (connectionState == ConnectionState.Closed)
                 {
-                    ViewModel.StatusArea.ConnectionStateText = _dtmController.TranslateText(1);
+                    ViewModel.StatusArea.ConnectionStateText = _dtmController.TranslateText(DefaultStrings.SB_TEXT_DISCONNECTED);
                     ViewModel.StatusArea.DataSource = SydaRio.DtmManager.DtmUi.ViewModel.DataSource.Offline;
-                    ViewModel.StatusArea.DataSourceText = _dtmController.TranslateText(8);
+                    ViewModel.StatusArea.DataSourceText = _dtmController.TranslateText(DefaultStrings.SB_TEXT_DATASET);
                     ViewModel.StatusArea.CommunicationInProgress = false;
                     ViewModel.StatusArea.CommunicationInProgressText = string.Empty;
                 }
