@@ -148,7 +148,7 @@ namespace SelmeRio
         #endregion
 
         /// <summary>
-        /// Implements the IupdateUI Interface.
+        /// Implements the IUpdateUI Interface.
         /// </summary>
         /// <param name="reason"></param>
         /// <param name="details"></param>
@@ -536,7 +536,7 @@ namespace SelmeRio
             }
         }
 
-        //Step 5: Register my own templates
+        // Register my own templates
 
         private void RegisterViewControls()
         {
@@ -555,7 +555,7 @@ namespace SelmeRio
             _uiManager.RegisterControlTemplate<UserFunctionViewModel, UserFunctionView>(new WinFormsControlTemplate<UserFunctionViewModel, UserFunctionView>());
         }
 
-        //Step 4: Register the application view templates.
+        // Register the application view templates.
         private void RegisterViews()
         {
             // The application view templates map the plain and tabbed generic view models to their
