@@ -491,7 +491,7 @@ namespace SelmeRio
         {
             // A granted dataset lock shows the DTM as the data source. Otherwise the data source
             // shown is the device.
-            if (_dataSetLocked == true)
+            if (_dataSetLocked)
             {
                 ViewModel.StatusArea.DataSource = SydaRio.DtmManager.DtmUi.ViewModel.DataSource.Dtm;
                 ViewModel.StatusArea.DataSourceText = _dtmController.TranslateText(10);

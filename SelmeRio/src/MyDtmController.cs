@@ -259,8 +259,7 @@ namespace SelmeRio
                 {
                     // Write responses are read from a single fixed key, regardless of which value
                     // was written.
-                    var itemKey = ITEMKEY_CUSTOM_DATA_WRITE_RESPONSE;
-                    var result = this.GetItemFromDtm<string>(itemKey);
+                    var result = this.GetItemFromDtm<string>(ITEMKEY_CUSTOM_DATA_WRITE_RESPONSE);
 
                     if (this.CommunicationCompleted != null)
                     {

@@ -499,8 +499,7 @@ namespace SelmeRio
             DtmUiViewModel dtmUiViewModel = viewModel.Parent.Parent.Parent as DtmUiViewModel;
             if (dtmUiViewModel != null)
             {
-                var connectionState = dtmUiViewModel.StatusArea.ConnectionState;
-                return connectionState;
+                return dtmUiViewModel.StatusArea.ConnectionState;
             }
             // Offline is used when the model tree has no DtmUiViewModel ancestor.
             return ConnectionState.Offline;

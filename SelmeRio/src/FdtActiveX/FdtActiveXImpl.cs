@@ -52,7 +52,7 @@ namespace SelmeRio.FdtActiveX
         {
             // Rejects calls without a DTM or without the function call schema marker; nothing is
             // stored in that case. A null functionCall throws instead of returning false.
-            if (dtm == null || functionCall.Contains("x-schema:DTMFunctionCallSchema.xml") == false)
+            if (dtm == null || !functionCall.Contains("x-schema:DTMFunctionCallSchema.xml"))
             {
                 return false;
             }
