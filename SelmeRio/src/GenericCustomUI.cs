@@ -10,6 +10,7 @@ using Jigfdt.Fdt100;
 using SelmeRio.FdtActiveX;
 using Interop.dtmMANAGERSatellite_01;
 using SelmeRio.Common;
+using SelmeRio.DtmIntegration;
 using System.IO;
 using System.Xml;
 using System.Xml.XPath;
@@ -147,7 +148,7 @@ namespace SelmeRio
         #endregion
 
         /// <summary>
-        /// Implements the IupdateUI Interface.
+        /// Implements the IUpdateUI Interface.
         /// </summary>
         /// <param name="reason"></param>
         /// <param name="details"></param>
@@ -231,13 +232,13 @@ namespace SelmeRio
             xmlDocument.LoadXml(IdentityXml);
             if (xmlDocument.DocumentElement != null)
             {
-                XmlNode controlNodePath = xmlDocument.SelectSingleNode("ViewData/ControlData");
-                if (controlNodePath != null)
+                XmlNode controlDataNode = xmlDocument.SelectSingleNode("ViewData/ControlData");
+                if (controlDataNode != null)
                 {
                     // The control's "value" attribute itself holds a second XML document with the
                     // identity data, so it is parsed separately. Each indexed attribute below must
                     // be present, or reading .Value throws.
-                    string textControlValue = controlNodePath.Attributes["value"].Value;
+                    string textControlValue = controlDataNode.Attributes["value"].Value;
                     XmlDocument xmlDocID = new XmlDocument();
                     xmlDocID.XmlResolver = null;
                     xmlDocID.LoadXml(textControlValue);
@@ -275,17 +276,17 @@ namespace SelmeRio
             if (ViewModel.ApplicationArea.ApplicationViews.Count > 0)
             {
                 ApplicationViewBaseViewModel mainView = ViewModel.ApplicationArea.ApplicationViews[0];
-                ControlViewModel[] identityControl = mainView.FindControlsByTag("TAG_Identity");
-                if (identityControl != null)
+                ControlViewModel[] identityControls = mainView.FindControlsByTag("TAG_Identity");
+                if (identityControls != null)
                 {
-                    if (identityControl.Length > 0)
+                    if (identityControls.Length > 0)
                     {
-                        ControlViewModel variable = identityControl[0];
-                        if (variable != null)
+                        ControlViewModel identityControl = identityControls[0];
+                        if (identityControl != null)
                         {
                             XmlDocument xmlDocID = new XmlDocument();
                             xmlDocID.XmlResolver = null;
-                            xmlDocID.LoadXml(variable.ToString());
+                            xmlDocID.LoadXml(identityControl.ToString());
                             XmlNode deviceIDNode = xmlDocID.SelectSingleNode("/Identity/DeviceInfo");
                             SmallImage = deviceIDNode.Attributes["ImageLarge"].Value;
                             CompanyImage = deviceIDNode.Attributes["CompanyLogo"].Value;
@@ -454,19 +455,19 @@ namespace SelmeRio
             List<ActionAreaStandardButtonViewModel> standardButtons = new List<ActionAreaStandardButtonViewModel>();
             
             ActionAreaStandardButtonViewModel okButton = new ActionAreaStandardButtonViewModel();
-            okButton.Text = _dtmController.TranslateText(38);
+            okButton.Text = _dtmController.TranslateText(DefaultStrings.BTN_TEXT_OK);
             okButton.ButtonId = StandardActionButtonId.Ok;
             // OK, Cancel and Apply are shown and enabled (no parameter control of this screen
             // changes the parameter state). Load and Download are not shown.
             standardButtons.Add(okButton);
             
             ActionAreaStandardButtonViewModel cancelButton = new ActionAreaStandardButtonViewModel();
-            cancelButton.Text = _dtmController.TranslateText(39);
+            cancelButton.Text = _dtmController.TranslateText(DefaultStrings.BTN_TEXT_CANCEL);
             cancelButton.ButtonId = StandardActionButtonId.Cancel;
             standardButtons.Add(cancelButton);
             
             ActionAreaStandardButtonViewModel applyButton = new ActionAreaStandardButtonViewModel();
-            applyButton.Text = _dtmController.TranslateText(40);
+            applyButton.Text = _dtmController.TranslateText(DefaultStrings.BTN_TEXT_APPLY);
             applyButton.ButtonId = StandardActionButtonId.Apply;
             standardButtons.Add(applyButton);
             
@@ -490,7 +491,7 @@ namespace SelmeRio
         {
             // A granted dataset lock shows the DTM as the data source. Otherwise the data source
             // shown is the device.
-            if (_dataSetLocked == true)
+            if (_dataSetLocked)
             {
                 ViewModel.StatusArea.DataSource = SydaRio.DtmManager.DtmUi.ViewModel.DataSource.Dtm;
                 ViewModel.StatusArea.DataSourceText = _dtmController.TranslateText(10);
@@ -503,7 +504,7 @@ namespace SelmeRio
 
             ViewModel.StatusArea.DeviceDiagnosisStateVisible = true;
             ViewModel.StatusArea.DeviceDiagnosisState = SydaRio.DtmManager.DtmUi.ViewModel.DeviceDiagnosisState.None;
-            ViewModel.StatusArea.DeviceDiagnosisStateText = _dtmController.TranslateText(18);
+            ViewModel.StatusArea.DeviceDiagnosisStateText = _dtmController.TranslateText(DefaultStrings.SB_TIPTEXT_DIAGNOSIS_DEACTIVATED);
             ViewModel.StatusArea.DirectMode = false;
             ViewModel.StatusArea.DirectModeText = String.Empty;
             // With this flag set, the view model updates the status area itself. The
@@ -535,7 +536,7 @@ namespace SelmeRio
             }
         }
 
-        //Step 5: Register my own templates
+        // Register my own templates
 
         private void RegisterViewControls()
         {
@@ -554,7 +555,7 @@ namespace SelmeRio
             _uiManager.RegisterControlTemplate<UserFunctionViewModel, UserFunctionView>(new WinFormsControlTemplate<UserFunctionViewModel, UserFunctionView>());
         }
 
-        //Step 4: Register the application view templates.
+        // Register the application view templates.
         private void RegisterViews()
         {
             // The application view templates map the plain and tabbed generic view models to their
@@ -734,21 +735,21 @@ namespace SelmeRio
                 ConnectionState connectionState = ViewModel.StatusArea.ConnectionState;
                 // This sets a default data source text first. The Open and Closed branches then
                 // replace it, and any other connection state keeps the default.
-                ViewModel.StatusArea.DataSourceText = _dtmController.TranslateText(8);
+                ViewModel.StatusArea.DataSourceText = _dtmController.TranslateText(DefaultStrings.SB_TEXT_DATASET);
 
                 if (connectionState == ConnectionState.Open)
                 {
-                    ViewModel.StatusArea.ConnectionStateText = _dtmController.TranslateText(0);
+                    ViewModel.StatusArea.ConnectionStateText = _dtmController.TranslateText(DefaultStrings.SB_TEXT_CONNECTED);
                     ViewModel.StatusArea.DataSource = SydaRio.DtmManager.DtmUi.ViewModel.DataSource.Online;
-                    ViewModel.StatusArea.DataSourceText = _dtmController.TranslateText(47);
+                    ViewModel.StatusArea.DataSourceText = _dtmController.TranslateText(DefaultStrings.SB_TEXT_DEVICE_AND_DATASET);
                     ViewModel.StatusArea.CommunicationInProgress = true;
                     ViewModel.StatusArea.CommunicationInProgressText = "Communication in progress";
                 }
                 else if (connectionState == ConnectionState.Closed)
                 {
-                    ViewModel.StatusArea.ConnectionStateText = _dtmController.TranslateText(1);
+                    ViewModel.StatusArea.ConnectionStateText = _dtmController.TranslateText(DefaultStrings.SB_TEXT_DISCONNECTED);
                     ViewModel.StatusArea.DataSource = SydaRio.DtmManager.DtmUi.ViewModel.DataSource.Offline;
-                    ViewModel.StatusArea.DataSourceText = _dtmController.TranslateText(8);
+                    ViewModel.StatusArea.DataSourceText = _dtmController.TranslateText(DefaultStrings.SB_TEXT_DATASET);
                     ViewModel.StatusArea.CommunicationInProgress = false;
                     ViewModel.StatusArea.CommunicationInProgressText = string.Empty;
                 }
