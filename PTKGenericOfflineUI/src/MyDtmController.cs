@@ -202,14 +202,14 @@ namespace PTKGenericOfflineUI
                 <Par Type="tClearParameter" Value="1" />
                 or <Par  Type="tClearParameter" ParentID="CMD1" Id="1"  Value="0" />
           */
-        private string GetRequestedParameter(string convertValueToString)
+        private string GetRequestedParameter(string valueXml)
         {
             var xmlDoc = new XmlDocument();
             // No resolver is set, so external entities and DTDs are not fetched while parsing.
             xmlDoc.XmlResolver = null;
             try
             {
-                xmlDoc.LoadXml(convertValueToString);
+                xmlDoc.LoadXml(valueXml);
             }
             catch (XmlException)
             {
@@ -342,16 +342,16 @@ namespace PTKGenericOfflineUI
             
             try
             {
-                var layoutXml = this.GetItemFromDtm<string>(ITEM_KEY_IS_UNITY);
+                var isUnity = this.GetItemFromDtm<string>(ITEM_KEY_IS_UNITY);
 
                 // An empty answer is returned as null, so callers see null for both missing and
                 // empty.
-                if (string.IsNullOrEmpty(layoutXml))
+                if (string.IsNullOrEmpty(isUnity))
                 {
                     return null;
                 }
 
-                return layoutXml;
+                return isUnity;
             }
             catch (InvalidOperationException exception)
             {

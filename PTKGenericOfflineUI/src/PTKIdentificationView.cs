@@ -107,14 +107,14 @@ namespace PTKGenericOfflineUI
             // An empty Tag gives a non-null baseline until a rack value is first selected.
             rackIdenComboBox.Tag = "";
             rackNum.Tag = "";
-            this.rackIdenComboBox.SelectedIndexChanged += new System.EventHandler(this.rackIdenComboBox_TextChanged);
+            this.rackIdenComboBox.SelectedIndexChanged += new System.EventHandler(this.rackIdenComboBox_SelectedIndexChanged);
             this.rackIdenComboBox.MouseDown += new System.Windows.Forms.MouseEventHandler(rackIdenComboBox_MouseDown);
             this.rackNum.MouseDown += new System.Windows.Forms.MouseEventHandler(rackNum_MouseDown);
             this.rackNum.ValueChanged += new EventHandler(this.rackNum_ValueChanged);
             this.slotNum.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TxtBox_KeyDown);
             this.slotNum.Tag = "";
             this.slotNum.MouseDown += new System.Windows.Forms.MouseEventHandler(slotNum_MouseDown);
-            this.slotNum.ValueChanged += new EventHandler(this.slotNumLbl_TextChanged);
+            this.slotNum.ValueChanged += new EventHandler(this.slotNum_ValueChanged);
             this.webBrowserCharacteristics.DocumentCompleted += new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(this.webBrowserCharacteristics_DocumentCompleted);
             this.cPanel1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.cPanel1_MouseDown);
             // Clicks on the pictures and group boxes move focus back to the main panel.
@@ -282,16 +282,16 @@ namespace PTKGenericOfflineUI
             {
                 if (sender == slotNum)
                 {
-                    slotNumLbl_TextChanged(sender, e);
+                    slotNum_ValueChanged(sender, e);
                 }
                 else
                 {
-                    rackIdenComboBox_TextChanged(sender, e);
+                    rackIdenComboBox_SelectedIndexChanged(sender, e);
                 }
             }
         }
 
-        void slotNumLbl_TextChanged(object sender, EventArgs e)
+        void slotNum_ValueChanged(object sender, EventArgs e)
         {
             slotNum.Tag = slotNum.Value.ToString();
             if (slotNum.Value.ToString() != slotNumPersistedValue)
@@ -361,10 +361,10 @@ namespace PTKGenericOfflineUI
         /// enable or disable the edited
         /// </summary>
         /// <param name="pictureBox">picture box instance</param>
-        /// <param name="p">boolean parameter</param>
-        private void EnableEdited(PictureBox pictureBox, bool p)
+        /// <param name="edited">boolean parameter</param>
+        private void EnableEdited(PictureBox pictureBox, bool edited)
         {
-            if (p)
+            if (edited)
             {
                 pictureBox.Image = ImageLibrary.Instance.Modified;
             }
@@ -380,7 +380,7 @@ namespace PTKGenericOfflineUI
         /// </summary>
         /// <param name="sender">sender object</param>
         /// <param name="e">event arguments</param>
-        private void rackIdenComboBox_TextChanged(object sender, EventArgs e)
+        private void rackIdenComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             (sender as ComboBox).Tag = (sender as ComboBox).SelectedItem.ToString();
             // Only the item at index 3 ("CRA") uses a rack number. For other items the number is
@@ -824,7 +824,7 @@ namespace PTKGenericOfflineUI
                 // Otherwise the indexer returns null and the exception ends the whole update in
                 // UpdateProperty.
                 string dhcpDisableinfo = attribCollection["DisableDHCPParameteres"].Value;
-                if (dhcpDisableinfo.Equals(ConstValues.tRUE, StringComparison.InvariantCultureIgnoreCase))
+                if (dhcpDisableinfo.Equals(ConstValues.TRUE, StringComparison.InvariantCultureIgnoreCase))
                 {
                     HandleDHCPRelatedParametersInUI(false);
                 }
@@ -836,7 +836,7 @@ namespace PTKGenericOfflineUI
                 // range (rack 0 to 159, slot 1 to 11), or assigning Value throws.
                 rackNum.Value = int.Parse(rackNumPersistedValue, NumberStyles.Any, CultureInfo.InvariantCulture);
                 string dhcpDisableinfo = attribCollection["DisableDHCPParameteres"].Value;
-                if (dhcpDisableinfo.Equals(ConstValues.tRUE, StringComparison.InvariantCultureIgnoreCase))
+                if (dhcpDisableinfo.Equals(ConstValues.TRUE, StringComparison.InvariantCultureIgnoreCase))
                 {
                     HandleDHCPRelatedParametersInUI(false);
                 }
@@ -846,7 +846,7 @@ namespace PTKGenericOfflineUI
                 slotNum.Tag = slotNumPersistedValue = attribCollection[ConstElements.SlotNumber].Value;
                 slotNum.Value = int.Parse(slotNumPersistedValue, NumberStyles.Any, CultureInfo.InvariantCulture);
                 string dhcpDisableinfo = attribCollection["DisableDHCPParameteres"].Value;
-                if (dhcpDisableinfo.Equals(ConstValues.tRUE, StringComparison.InvariantCultureIgnoreCase))
+                if (dhcpDisableinfo.Equals(ConstValues.TRUE, StringComparison.InvariantCultureIgnoreCase))
                 {
                     HandleDHCPRelatedParametersInUI(false);
                 }
@@ -858,7 +858,7 @@ namespace PTKGenericOfflineUI
                 // right afterwards.
                 deviceNameValLbl.Tag = deviceNameValLbl.Text = rackIdenComboBox.SelectedItem.ToString() + "_" + rackNum.Value.ToString() + "_" + slotNum.Value.ToString() + "_" + attribCollection[ConstElements.DeviceName].Value;
                 string dhcpDisableinfo = attribCollection["DisableDHCPParameteres"].Value;
-                if (dhcpDisableinfo.Equals(ConstValues.tRUE, StringComparison.InvariantCultureIgnoreCase))
+                if (dhcpDisableinfo.Equals(ConstValues.TRUE, StringComparison.InvariantCultureIgnoreCase))
                 {
                     HandleDHCPRelatedParametersInUI(false);
                 }
@@ -904,8 +904,8 @@ namespace PTKGenericOfflineUI
 
 
                     // Read access on any rack, slot or name parameter locks all three inputs.
-                    string dhcpDisableinfo = attribCollection[ConstElements.Access].Value;
-                    if (dhcpDisableinfo.Equals(ConstElements.READ, StringComparison.InvariantCultureIgnoreCase))
+                    string accessInfo = attribCollection[ConstElements.Access].Value;
+                    if (accessInfo.Equals(ConstElements.READ, StringComparison.InvariantCultureIgnoreCase))
                     {
                         HandleDHCPRelatedParametersInUI(false);
                     }
@@ -915,8 +915,8 @@ namespace PTKGenericOfflineUI
                 {
                     rackNum.Tag = rackNumPersistedValue = attribCollection[ConstElements.Val].Value;
                     rackNum.Value = int.Parse(rackNumPersistedValue, NumberStyles.Any, CultureInfo.InvariantCulture);
-                    string dhcpDisableinfo = attribCollection[ConstElements.Access].Value;
-                    if (dhcpDisableinfo.Equals(ConstElements.READ, StringComparison.InvariantCultureIgnoreCase))
+                    string accessInfo = attribCollection[ConstElements.Access].Value;
+                    if (accessInfo.Equals(ConstElements.READ, StringComparison.InvariantCultureIgnoreCase))
                     {
                         HandleDHCPRelatedParametersInUI(false);
                     }
@@ -925,8 +925,8 @@ namespace PTKGenericOfflineUI
                 {
                     slotNum.Tag = slotNumPersistedValue = attribCollection[ConstElements.Val].Value;
                     slotNum.Value = int.Parse(slotNumPersistedValue, NumberStyles.Any, CultureInfo.InvariantCulture);
-                    string dhcpDisableinfo = attribCollection[ConstElements.Access].Value;
-                    if (dhcpDisableinfo.Equals(ConstElements.READ, StringComparison.InvariantCultureIgnoreCase))
+                    string accessInfo = attribCollection[ConstElements.Access].Value;
+                    if (accessInfo.Equals(ConstElements.READ, StringComparison.InvariantCultureIgnoreCase))
                     {
                         HandleDHCPRelatedParametersInUI(false);
                     }
@@ -1033,16 +1033,16 @@ namespace PTKGenericOfflineUI
         /// <summary>
         /// enable or disable dhcprelated parameters in the UI 
         /// </summary>
-        /// <param name="toDisable">trur or false</param>
-        private void HandleDHCPRelatedParametersInUI(bool toDisable)
+        /// <param name="enabled">true or false</param>
+        private void HandleDHCPRelatedParametersInUI(bool enabled)
         {
             // Only false is passed in this file. It disables the three inputs and hides both
             // modified markers.
-            rackIdenComboBox.Enabled = toDisable;
-            rackNum.Enabled = toDisable;
-            slotNum.Enabled = toDisable;
-            pictureBox1.Visible = toDisable;
-            pictureBox2.Visible = toDisable;
+            rackIdenComboBox.Enabled = enabled;
+            rackNum.Enabled = enabled;
+            slotNum.Enabled = enabled;
+            pictureBox1.Visible = enabled;
+            pictureBox2.Visible = enabled;
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace PTKGenericOfflineUI.Resources
         public const int THREE = 3;
 
         public const string BME = "BME";
-        public const string tRUE = "true";
+        public const string TRUE = "true";
 
         /// <summary>
         /// Rack prefix of the device name, and the short form of <see cref="CRA"/>.

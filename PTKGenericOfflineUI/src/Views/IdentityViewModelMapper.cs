@@ -17,9 +17,9 @@ namespace PTKGenericOfflineUI.views
     {
         public override IdentityControlViewModel CreateViewModel(IdentityControlXmlEntity layoutInfo)
         {
-            var IdentityControlViewModel = new IdentityControlViewModel();
-            MapLayoutAttributes(IdentityControlViewModel, layoutInfo);
-            return IdentityControlViewModel;
+            var viewModel = new IdentityControlViewModel();
+            MapLayoutAttributes(viewModel, layoutInfo);
+            return viewModel;
         }
 
         public override void MapControlData(ControlDataInfo controlDataInfo, IdentityControlViewModel controlViewModel)

@@ -25,12 +25,12 @@ namespace PTKGenericOfflineUI.common
         {
             if ((sender as SIdentificationArea).Parent != null)
             {
-                PTKGenericOfflineUI puk = (sender as SIdentificationArea).Parent as PTKGenericOfflineUI;
-                if(puk !=null)
+                PTKGenericOfflineUI offlineUI = (sender as SIdentificationArea).Parent as PTKGenericOfflineUI;
+                if(offlineUI !=null)
                 {
                     // Re-adding to the same parent keeps one subscription.
-                    puk.NotifyIdentificationArea -= parent_NotifyIdentificationArea;
-                    puk.NotifyIdentificationArea += parent_NotifyIdentificationArea;
+                    offlineUI.NotifyIdentificationArea -= parent_NotifyIdentificationArea;
+                    offlineUI.NotifyIdentificationArea += parent_NotifyIdentificationArea;
                 }
             }
         }
@@ -83,7 +83,7 @@ namespace PTKGenericOfflineUI.common
         {
             get
             {
-                return this.GetDtmSepcificAreaControl();
+                return this.GetDtmSpecificAreaControl();
             }
             set
             {
@@ -137,7 +137,7 @@ namespace PTKGenericOfflineUI.common
             }
         }
 
-        private Control GetDtmSepcificAreaControl()
+        private Control GetDtmSpecificAreaControl()
         {
             const string hostId = DtmSpecificAreaHostId;
 

@@ -281,10 +281,10 @@ namespace PTKGenericOfflineUI.DtmIntegration.Mapping
 
                 foreach (EntryInfo childElement in xmlElement.Entries)
                 {
-                    NavigationElementViewModel temp = new NavigationElementViewModel();
-                    MapNavigationElement(temp, childElement);
+                    NavigationElementViewModel childElementViewModel = new NavigationElementViewModel();
+                    MapNavigationElement(childElementViewModel, childElement);
 
-                    childItems.Add(temp);
+                    childItems.Add(childElementViewModel);
                 }
 
                 viewModelElement.SetChildItems(childItems);

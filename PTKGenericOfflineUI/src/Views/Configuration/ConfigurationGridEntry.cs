@@ -63,8 +63,8 @@ namespace PTKGenericOfflineUI.Views.Configuration
 
       // This subscription has no matching removal before it, unlike the others here.
       ParentTreeGrid.CurrentCellChanged += new EventHandler(ParentTreeGrid_CurrentCellChanged);
-      ParentTreeGrid.CellClick -= new DataGridViewCellEventHandler(ParentTreeGrid_CellMouseDown);
-      ParentTreeGrid.CellClick += new DataGridViewCellEventHandler(ParentTreeGrid_CellMouseDown);      
+      ParentTreeGrid.CellClick -= new DataGridViewCellEventHandler(ParentTreeGrid_CellClick);
+      ParentTreeGrid.CellClick += new DataGridViewCellEventHandler(ParentTreeGrid_CellClick);      
 
       ParentTreeGrid.CellEndEdit -= new DataGridViewCellEventHandler(ParentTreeGrid_CellEndEdit);
       ParentTreeGrid.CellEndEdit +=new DataGridViewCellEventHandler(ParentTreeGrid_CellEndEdit);
@@ -90,7 +90,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
     {
       ParentTreeGrid.EditingControlShowing -= DataGridView_EditingControlShowing;
       ParentTreeGrid.CurrentCellChanged -= ParentTreeGrid_CurrentCellChanged;
-      ParentTreeGrid.CellClick -= ParentTreeGrid_CellMouseDown;
+      ParentTreeGrid.CellClick -= ParentTreeGrid_CellClick;
       ParentTreeGrid.CellEndEdit -= ParentTreeGrid_CellEndEdit;
       ParentTreeGrid.CurrentCellDirtyStateChanged -= ParentTreeGrid_CurrentCellDirtyStateChanged;
       ParentTreeGrid.CellValidating -= ParentTreeGrid_CellValidating;
@@ -208,22 +208,22 @@ namespace PTKGenericOfflineUI.Views.Configuration
     /// Accepts the text only when its length is 1..MaximumValue and both limits parse as integers.
     /// On rejection it clears addedEntryInComboBox so CellValidated restores nothing.
     /// </summary>
-    private bool AddToCollection(DataGridViewComboBoxCell.ObjectCollection collection, string p)
+    private bool AddToCollection(DataGridViewComboBoxCell.ObjectCollection collection, string text)
     {
       int maximum, minimum;
-      if (int.TryParse(ViewModelElement.MaximumValue, out maximum) && int.TryParse(ViewModelElement.MinimumValue, out minimum) && p.Length <= maximum && p.Length > 0)
+      if (int.TryParse(ViewModelElement.MaximumValue, out maximum) && int.TryParse(ViewModelElement.MinimumValue, out minimum) && text.Length <= maximum && text.Length > 0)
       {
           DataGridViewComboBoxCell.ObjectCollection _items = collection;
           // A synthetic choice whose caption and tag are both the typed text, so display and data
           // values are equal.
-          ChoiceViewModel viewModelElement = new ChoiceViewModel();
-          viewModelElement.Caption = p;
-          viewModelElement.Tag = p;
-          ComboBoxDataItem item = new ComboBoxDataItem(viewModelElement);
-          item.DataValue = p;
-          item.DisplayValue = p;
+          ChoiceViewModel choice = new ChoiceViewModel();
+          choice.Caption = text;
+          choice.Tag = text;
+          ComboBoxDataItem item = new ComboBoxDataItem(choice);
+          item.DataValue = text;
+          item.DisplayValue = text;
           _items.Add(item);
-          addedEntryInComboBox = p;
+          addedEntryInComboBox = text;
           return true;
       }
       addedEntryInComboBox = null;
@@ -237,12 +237,12 @@ namespace PTKGenericOfflineUI.Views.Configuration
     }      
 
     /// <summary>
-    /// Subscribed to CellClick despite the name. A click on the value column of the current row
+    /// A click on the value column of the current row
     /// opens the editor by hand, after asking for confirmation if the parameter has a confirmation
     /// message. Checkbox cells are skipped because they are confirmed on content click or dispatch
     /// instead.
     /// </summary>
-    private void ParentTreeGrid_CellMouseDown(object sender, DataGridViewCellEventArgs e)
+    private void ParentTreeGrid_CellClick(object sender, DataGridViewCellEventArgs e)
     {
       if (((DataGridView)sender).CurrentCell != null 
         && ParentTreeGrid!=null)
@@ -443,8 +443,8 @@ namespace PTKGenericOfflineUI.Views.Configuration
       }
       else
       {
-          ConfigurationGridEntry galRow = ParentTreeGrid.CurrentNode as ConfigurationGridEntry;
-          if (ViewModelElement != null && galRow != null && galRow.ViewModelElement.Tag == ViewModelElement.Tag && cell == ParentTreeGrid.CurrentNode.Cells[2])
+          ConfigurationGridEntry currentRow = ParentTreeGrid.CurrentNode as ConfigurationGridEntry;
+          if (ViewModelElement != null && currentRow != null && currentRow.ViewModelElement.Tag == ViewModelElement.Tag && cell == ParentTreeGrid.CurrentNode.Cells[2])
           {
             string newValue = GetCellValue(cell) as string;
 
@@ -708,20 +708,20 @@ namespace PTKGenericOfflineUI.Views.Configuration
         }
         else if (((DataGridView)ParentTreeGrid).CurrentCell.GetType() == typeof(NumericUpDownCell))
         {
-          NumericUpDown cb = ((DataGridView)ParentTreeGrid).EditingControl as NumericUpDown;
+          NumericUpDown numericUpDown = ((DataGridView)ParentTreeGrid).EditingControl as NumericUpDown;
           try
           {
             // Seeds the control from the cell text. A value that does not parse is ignored and the
             // control keeps whatever it showed.
-            cb.Value = decimal.Parse(((DataGridView)ParentTreeGrid).CurrentCell.Value.ToString());
+            numericUpDown.Value = decimal.Parse(((DataGridView)ParentTreeGrid).CurrentCell.Value.ToString());
           }
           catch
           {
           }
-          if (cb != null)
+          if (numericUpDown != null)
           {
-            cb.KeyDown -= new KeyEventHandler(n_KeyDown);            
-            cb.KeyDown += new KeyEventHandler(n_KeyDown);
+            numericUpDown.KeyDown -= new KeyEventHandler(n_KeyDown);            
+            numericUpDown.KeyDown += new KeyEventHandler(n_KeyDown);
           }
         }
         else if (((DataGridView)ParentTreeGrid).CurrentCell.GetType() == typeof(TwoButtonControlCell))
@@ -770,7 +770,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
       }      
     }
 
-    private string CreateIPList(ConfigurationGridEntry dataGridViewRow, object p)
+    private string CreateIPList(ConfigurationGridEntry dataGridViewRow, object editedValue)
     {
       StringBuilder sb = new StringBuilder();
       if (dataGridViewRow.Parent != null)
@@ -787,7 +787,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
             }
             else
             {
-              sb.Append(p);
+              sb.Append(editedValue);
             }
             sb.Append("::");
           }
@@ -1075,12 +1075,12 @@ namespace PTKGenericOfflineUI.Views.Configuration
      /// is none. Offsets use SpecialTimeControlCell with the raw string. Parse failures are only
      /// traced.
      /// </summary>
-     DataGridViewTextBoxCell GetDateTimeEditor(bool isOffet)
+     DataGridViewTextBoxCell GetDateTimeEditor(bool isOffset)
      {
-       if (!isOffet)
+       if (!isOffset)
        {
           DateTimePickerCell cell = new DateTimePickerCell();
-          cell.IsOffset = isOffet;
+          cell.IsOffset = isOffset;
           try
           {
             if (ViewModelElement.Value != null)
@@ -1416,9 +1416,9 @@ namespace PTKGenericOfflineUI.Views.Configuration
     /// <summary>
     /// Throws for any string not in the exact invariant format, including null.
     /// </summary>
-    private DateTime GetDateTime(string p)
+    private DateTime GetDateTime(string value)
     {
-      return DateTime.ParseExact(p, "M/dd/yyyy h:mm:ss tt", CultureInfo.InvariantCulture);
+      return DateTime.ParseExact(value, "M/dd/yyyy h:mm:ss tt", CultureInfo.InvariantCulture);
     }
 
     /// <summary>

@@ -599,21 +599,21 @@ namespace PTKGenericOfflineUI.Views.Configuration
             }
             return null;
         }
-        private string GetCurrentValue(string Value)
+        private string GetCurrentValue(string value)
         {
             // Removes the unit scaling before sending. For example, the value "25" with scaling
             // "10" is sent as "2.5". When either string does not parse as a decimal, the value is
             // sent unchanged.
-            decimal recivedValue, scalingValue;
+            decimal receivedValue, scalingValue;
             //removing the scaling value if the scaling value is set
-            if (Decimal.TryParse(Value, NumberStyles.Any, CultureInfo.InvariantCulture, out recivedValue) &&
+            if (Decimal.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out receivedValue) &&
                  Decimal.TryParse(UnitScaling, NumberStyles.Any, CultureInfo.InvariantCulture, out scalingValue))
             {
-                recivedValue = recivedValue / scalingValue;
-                return recivedValue.ToString(CultureInfo.InvariantCulture);
+                receivedValue = receivedValue / scalingValue;
+                return receivedValue.ToString(CultureInfo.InvariantCulture);
             }
             else
-                return Value;
+                return value;
         }
     }
 

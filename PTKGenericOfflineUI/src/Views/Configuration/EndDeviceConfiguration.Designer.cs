@@ -486,7 +486,7 @@ namespace PTKGenericOfflineUI.views.Configuration
 			Trace.WriteLine(e.Exception.Message);
 		}
 
-		#region SeacrchingFunctions
+		#region SearchingFunctions
 
 		private void BtnExpandClick(object sender, EventArgs e)
 		{
@@ -574,9 +574,9 @@ namespace PTKGenericOfflineUI.views.Configuration
 			return -1;
 		}
 
-		#endregion SeacrchingFunctions
+		#endregion SearchingFunctions
 
-		#region Textbox_KeyPress_handelers
+		#region Textbox_KeyPress_handlers
 		private void TreeGridViewEditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
 		{
 			var dataGridView = sender as DataGridView;
@@ -639,23 +639,23 @@ namespace PTKGenericOfflineUI.views.Configuration
 			}
 			e.Handled = nonNumberEntered;
 		}
-		#endregion Textbox_KeyPress_handelers
+		#endregion Textbox_KeyPress_handlers
 
 		private void StatusAreaPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
-			DtmUiViewModel dtmUiViewMOdel = viewModel.Parent.Parent.Parent.Parent as DtmUiViewModel;
-			if (dtmUiViewMOdel != null)
+			DtmUiViewModel dtmUiViewModel = viewModel.Parent.Parent.Parent.Parent as DtmUiViewModel;
+			if (dtmUiViewModel != null)
 			{
-				var state = dtmUiViewMOdel.StatusArea.ConnectionState;
+				var state = dtmUiViewModel.StatusArea.ConnectionState;
 			}
 		}
 
 		private ConnectionState GetConnectionState()
 		{
-			DtmUiViewModel dtmUiViewMOdel = viewModel.Parent.Parent.Parent.Parent as DtmUiViewModel;
-			if (dtmUiViewMOdel != null)
+			DtmUiViewModel dtmUiViewModel = viewModel.Parent.Parent.Parent.Parent as DtmUiViewModel;
+			if (dtmUiViewModel != null)
 			{
-				var state = dtmUiViewMOdel.StatusArea.ConnectionState;
+				var state = dtmUiViewModel.StatusArea.ConnectionState;
 				return state;
 			}
 

@@ -313,19 +313,19 @@ namespace PTKGenericOfflineUI.views.ProcessData
                 
                 using (var stringWriter = new StringWriter())
                 {
-                    using (var x = XmlWriter.Create(stringWriter))
+                    using (var writer = XmlWriter.Create(stringWriter))
                     {
-                        x.WriteStartElement("IOScanning");
-                        x.WriteStartElement("Par");
-                        x.WriteAttributeString("Id", this.Tag);
-                        x.WriteAttributeString("Name", this.Connection);
-                        x.WriteAttributeString("TransportType", this.transportType);
-                        x.WriteAttributeString("IsSelected", (this.Selected) ? "true" : "false");
-                        x.WriteAttributeString("RPI", this.RPI);
-                        x.WriteAttributeString("Mode", Mode);
+                        writer.WriteStartElement("IOScanning");
+                        writer.WriteStartElement("Par");
+                        writer.WriteAttributeString("Id", this.Tag);
+                        writer.WriteAttributeString("Name", this.Connection);
+                        writer.WriteAttributeString("TransportType", this.transportType);
+                        writer.WriteAttributeString("IsSelected", (this.Selected) ? "true" : "false");
+                        writer.WriteAttributeString("RPI", this.RPI);
+                        writer.WriteAttributeString("Mode", Mode);
                         // Value changed
-                        x.WriteAttributeString("Modified", (this.Modified ? 1 : 0).ToString());
-                        x.WriteEndElement();
+                        writer.WriteAttributeString("Modified", (this.Modified ? 1 : 0).ToString());
+                        writer.WriteEndElement();
 
                      }
                     // This reads the text after the XmlWriter has been disposed, so any pending

@@ -29,14 +29,14 @@ namespace PTKGenericOfflineUI.Views.ProcessData
 
             // The value is read before Modified is applied and assigned last, so a setter reacting
             // to Value already sees the new Modified flag.
-            string getValue = controlDataInfo.Value;
+            string value = controlDataInfo.Value;
 
             if (controlDataInfo.ModifiedSpecified)
             {
                 controlViewModel.Modified = controlDataInfo.Modified;
             }
 
-            controlViewModel.Value = getValue;
+            controlViewModel.Value = value;
         }
     }
 }

@@ -203,10 +203,10 @@ namespace PTKGenericOfflineUI.Views.ProcessData
             this.ShowLines = false;
             // CellClick is used so that a single click on the label cell of the current row starts
             // editing.
-            CellClick += TreeGrid_CellMouseDown;
+            CellClick += TreeGrid_CellClick;
         }
 
-       private void TreeGrid_CellMouseDown(Object sender, DataGridViewCellEventArgs e)
+       private void TreeGrid_CellClick(Object sender, DataGridViewCellEventArgs e)
         {
             if (((DataGridView)sender).CurrentCell != null)
             {
@@ -228,7 +228,7 @@ namespace PTKGenericOfflineUI.Views.ProcessData
         /// </summary>
         public void ReleaseProcessDataGrid()
         {
-            this.CellClick -= TreeGrid_CellMouseDown;
+            this.CellClick -= TreeGrid_CellClick;
             this.columnParameterName = null;
             this.columnSelectRow = null;
             this.columnItem = null;
