@@ -85,7 +85,7 @@ namespace PTKGenericOfflineUI
             // request; a failed or refused apply leaves the view as it was.
             if (this.SetItemToDtm(ItemkeyApply, string.Empty))
             {
-                this.UpdateUi(new UpdateUiArgs(100, this.GetItemFromDtm<string>(ITEMKEY_OFFLINE_DATA)));
+                this.UpdateUi(new UpdateUiArgs(Constants.UpdateReason.UpdateReasonUpdateViewData, this.GetItemFromDtm<string>(ITEMKEY_OFFLINE_DATA)));
             }
         }
 
@@ -169,7 +169,7 @@ namespace PTKGenericOfflineUI
             // view is refreshed.
             if (string.Equals(parameterControlViewModel.Tag, "TAG_PARTNER") || string.Equals(parameterControlViewModel.Tag, "TAG_PTK") || string.Equals(parameterControlViewModel.Tag, "TAG_IOCNTRL") || string.Equals(parameterControlViewModel.Tag, "TAG_Identity"))
             {
-                var itemKey = string.Format("{0}{1}", "SetValue::", parameterControlViewModel.Tag);
+                var itemKey = string.Format("{0}{1}", Constants.UpdateReason.ItemKeySetValue, parameterControlViewModel.Tag);
                 this.SetItemToDtm(itemKey, parameterControlViewModel.ConvertValueToString());
             }
             // A value that is not XML names no single parameter, so the whole offline data set is
@@ -188,13 +188,13 @@ namespace PTKGenericOfflineUI
                 sb.Append("::");
                 sb.Append(requestedParameter);
                 
-                this.UpdateUi(new UpdateUiArgs(100, this.GetItemFromDtm<string>(sb.ToString())));
+                this.UpdateUi(new UpdateUiArgs(Constants.UpdateReason.UpdateReasonUpdateViewData, this.GetItemFromDtm<string>(sb.ToString())));
                 return;
             }
 
             // Without a single identifiable parameter the whole offline data set is fetched
             // instead.
-            this.UpdateUi(new UpdateUiArgs(100, this.GetItemFromDtm<string>(ITEMKEY_OFFLINE_DATA)));
+            this.UpdateUi(new UpdateUiArgs(Constants.UpdateReason.UpdateReasonUpdateViewData, this.GetItemFromDtm<string>(ITEMKEY_OFFLINE_DATA)));
         }
 
         /*
@@ -255,7 +255,7 @@ namespace PTKGenericOfflineUI
             // reason 100 is not processed here in that case.
             if (base.OnUpdateUi(args))
             {
-                if (args.Reason == 1)
+                if (args.Reason == Constants.UpdateReason.DtmStatusChanged)
                 {
                     var deserializer = new XmlEntityDeserializer();
                     if (args.Details != null && args.Details is string)
@@ -268,7 +268,7 @@ namespace PTKGenericOfflineUI
                 return true;
             }
 
-            if (args.Reason == 100)
+            if (args.Reason == Constants.UpdateReason.UpdateReasonUpdateViewData)
             {
                 // The literal "Upload_Data" in Details means the upload data is fetched from the
                 // DTM; any other string is used directly as view data.

@@ -73,8 +73,7 @@ namespace PTKGenericOfflineUI.DtmIntegration
         {
             // create sub-models
             ViewModel.IdentificationArea = new IdentificationAreaViewModel();
-            // Text id 1 is used as the initial offline connection text.
-            ViewModel.StatusArea = new StatusAreaViewModel { ConnectionState = ConnectionState.Offline, ConnectionStateText = _textResources.TranslateText(1) };
+            ViewModel.StatusArea = new StatusAreaViewModel { ConnectionState = ConnectionState.Offline, ConnectionStateText = _textResources.TranslateText(TextResources.OFFLINE_UI_STATUS_CONNECTION_STATE_OFFLINE) };
             ViewModel.ActionArea = new ActionAreaViewModel();
             GetLayoutFromDtm();
         }
@@ -231,7 +230,7 @@ namespace PTKGenericOfflineUI.DtmIntegration
         {
             // Reason 1 carries a DTM status update; true tells the caller the reason was handled,
             // other reasons return false.
-            if (args.Reason == 1)
+            if (args.Reason == Constants.UpdateReason.DtmStatusChanged)
             {
                 var xmlDeserializer = new XmlEntityDeserializer();
                 if (args.Details != null && args.Details is string)

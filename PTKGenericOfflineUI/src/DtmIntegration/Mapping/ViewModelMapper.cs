@@ -170,25 +170,25 @@ namespace PTKGenericOfflineUI.DtmIntegration.Mapping
                 {
                     case Constants.DtmState.Online:
                         ViewModel.StatusArea.ConnectionState = SydaRio.DtmManager.DtmUi.ViewModel.ConnectionState.Online;
-                        ViewModel.StatusArea.ConnectionStateText = TextResources.TranslateText(0);
+                        ViewModel.StatusArea.ConnectionStateText = TextResources.TranslateText(DefaultStrings.SB_TEXT_CONNECTED);
                         break;
                     case Constants.DtmState.GoingOnline:
                         ViewModel.StatusArea.ConnectionState = SydaRio.DtmManager.DtmUi.ViewModel.ConnectionState.GoingOnline;
-                        ViewModel.StatusArea.ConnectionStateText = TextResources.TranslateText(34);
+                        ViewModel.StatusArea.ConnectionStateText = TextResources.TranslateText(DefaultStrings.SB_TEXT_CONNECTING);
                         break;
                     case Constants.DtmState.Aborted:
                         ViewModel.StatusArea.ConnectionState = SydaRio.DtmManager.DtmUi.ViewModel.ConnectionState.Aborted;
-                        ViewModel.StatusArea.ConnectionStateText = TextResources.TranslateText(36);
+                        ViewModel.StatusArea.ConnectionStateText = TextResources.TranslateText(DefaultStrings.SB_TEXT_DISTURBED);
                         break;
                     case Constants.DtmState.GoingOffline:
                         ViewModel.StatusArea.ConnectionState = SydaRio.DtmManager.DtmUi.ViewModel.ConnectionState.GoingOffline;
-                        ViewModel.StatusArea.ConnectionStateText = TextResources.TranslateText(35);
+                        ViewModel.StatusArea.ConnectionStateText = TextResources.TranslateText(DefaultStrings.SB_TEXT_DISCONNECTING);
                         break;
                     // Every parsed state without its own case, offline included, is shown as
                     // Offline.
                     default:
                         ViewModel.StatusArea.ConnectionState = SydaRio.DtmManager.DtmUi.ViewModel.ConnectionState.Offline;
-                        ViewModel.StatusArea.ConnectionStateText = TextResources.TranslateText(1);
+                        ViewModel.StatusArea.ConnectionStateText = TextResources.TranslateText(DefaultStrings.SB_TEXT_DISCONNECTED);
                         break;
                 }
             }
