@@ -680,7 +680,7 @@ namespace PTKGenericOfflineUI
                         dtmController.ApplyChanges();
                     }
                     dtmController.OnOk();
-                    break ;
+                    break;
             }
         }
 

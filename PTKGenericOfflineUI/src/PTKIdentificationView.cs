@@ -250,7 +250,7 @@ namespace PTKGenericOfflineUI
             // pictureBox1 is shared by rack identification and rack number, so the marker is
             // cleared only when both match their persisted values. A hidden rack number counts as
             // unchanged.
-            if (rackNum.Value.ToString() != rackNumPersistedValue && rackNum.Visible == true)
+            if (rackNum.Value.ToString() != rackNumPersistedValue && rackNum.Visible)
             {
                 EnableEdited(pictureBox1, true);
             }
@@ -400,7 +400,7 @@ namespace PTKGenericOfflineUI
             }
             else
             {
-                if (rackNum.Visible == true)
+                if (rackNum.Visible)
                 {
                     if (rackNum.Value.ToString() != rackNumPersistedValue)
                     {
@@ -547,7 +547,7 @@ namespace PTKGenericOfflineUI
                     foreach (var o in tdoc.DocumentElement.ChildNodes)
                     {
                         XmlNode xn = o as XmlNode;
-                        if ((xn) != null)
+                        if (xn != null)
                         {
                             if (xn.Name == "Par")
                             {

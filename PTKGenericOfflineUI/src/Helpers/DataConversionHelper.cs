@@ -51,8 +51,7 @@ namespace PTKGenericOfflineUI.Helpers
                 scalingfactor = "1";
             }
 
-            TType retParam;
-            retParam = default(TType);
+            TType retParam = default(TType);
             try
             {
                 decimal decInput;

@@ -23,7 +23,7 @@ namespace PTKGenericOfflineUI.DtmIntegration.Mapping
         {
             // Casts to the concrete layout type, so the registry must only hand this mapper
             // layouts of type TLayoutInfo or the cast throws.
-            return (ApplicationViewBaseViewModel)CreateViewModel((TLayoutInfo)layoutInfo, applicationAreaInfo);
+            return CreateViewModel((TLayoutInfo)layoutInfo, applicationAreaInfo);
         }
 
         /// <summary>

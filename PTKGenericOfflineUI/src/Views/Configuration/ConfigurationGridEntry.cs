@@ -135,12 +135,12 @@ namespace PTKGenericOfflineUI.Views.Configuration
     /// </summary>
     private void AddEntryToComboBox(string value)
     {
-      if (ParentTreeGrid != null && ((DataGridView)ParentTreeGrid).CurrentCell.OwningRow as ConfigurationGridEntry == this && ViewModelElement != null && ViewModelElement.IsEditable)
+      if (ParentTreeGrid != null && ParentTreeGrid.CurrentCell.OwningRow as ConfigurationGridEntry == this && ViewModelElement != null && ViewModelElement.IsEditable)
       {
         // Matching below uses the trimmed text.
         value = AddSpaceToValue(value);
 
-        DataGridViewComboBoxCell comboBox = ((DataGridView)ParentTreeGrid).CurrentCell as DataGridViewComboBoxCell;
+        DataGridViewComboBoxCell comboBox = ParentTreeGrid.CurrentCell as DataGridViewComboBoxCell;
         if (comboBox == null)
         {
           return;
@@ -213,7 +213,6 @@ namespace PTKGenericOfflineUI.Views.Configuration
       int maximum, minimum;
       if (int.TryParse(ViewModelElement.MaximumValue, out maximum) && int.TryParse(ViewModelElement.MinimumValue, out minimum) && text.Length <= maximum && text.Length > 0)
       {
-          DataGridViewComboBoxCell.ObjectCollection _items = collection;
           // A synthetic choice whose caption and tag are both the typed text, so display and data
           // values are equal.
           ChoiceViewModel choice = new ChoiceViewModel();
@@ -222,7 +221,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
           ComboBoxDataItem item = new ComboBoxDataItem(choice);
           item.DataValue = text;
           item.DisplayValue = text;
-          _items.Add(item);
+          collection.Add(item);
           addedEntryInComboBox = text;
           return true;
       }
@@ -317,7 +316,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
               // dispatched.
               if (ViewModelElement.Value != value.ToString())
               {
-                if (((DataGridView)ParentTreeGrid).CurrentCell.GetType() == typeof(DateTimePickerCell))
+                if (ParentTreeGrid.CurrentCell.GetType() == typeof(DateTimePickerCell))
                 {
                   DateTime dateValue;
                   if(DateTime.TryParse(value.ToString(), out dateValue))
@@ -360,7 +359,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
         if (node != null && node.ViewModelElement != null 
           && node.ViewModelElement.Tag == "IP_List_ID")
         {
-          DataGridViewCell cell = ((DataGridView)ParentTreeGrid).CurrentCell;
+          DataGridViewCell cell = ParentTreeGrid.CurrentCell;
           if (cell != null)
           {
             // Rebuilds the whole "::" joined list, using the edited child's cell value in place of
@@ -410,7 +409,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
     /// </summary>
     private bool UpdateOnCellDirty()
     {
-      if (((DataGridView)ParentTreeGrid).CurrentCell is DataGridViewCheckBoxCell)
+      if (ParentTreeGrid.CurrentCell is DataGridViewCheckBoxCell)
       {
           return true;        
       }
@@ -478,15 +477,12 @@ namespace PTKGenericOfflineUI.Views.Configuration
 
     /// <summary>
     /// Applies the joined list to the IP list parent only when it differs from the stored value.
-    /// Assumes the view model is a ParameterControlViewModel; any other type gives null here and
-    /// the next call throws.
     /// </summary>
     private static void UpdateIPList(ConfigurationGridEntry owningrow, string newVal)
     {
       if (owningrow.ViewModelElement.Value != newVal)
       {
-        ParameterControlViewModel parameter = owningrow.ViewModelElement as ParameterControlViewModel;
-        parameter.ApplyValueFromString(newVal);
+        owningrow.ViewModelElement.ApplyValueFromString(newVal);
       }
     }
 
@@ -680,17 +676,17 @@ namespace PTKGenericOfflineUI.Views.Configuration
     /// </summary>
     void DataGridView_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
     {
-      if (ParentTreeGrid != null && ((DataGridView)ParentTreeGrid).CurrentCell != null
-          && ((DataGridView)ParentTreeGrid).CurrentCell.OwningRow == this)
+      if (ParentTreeGrid != null && ParentTreeGrid.CurrentCell != null
+          && ParentTreeGrid.CurrentCell.OwningRow == this)
       {
         if (hideEditingControl)
         {
           ((DataGridView)sender).EndEdit();
           return;
         }
-        if (((DataGridView)ParentTreeGrid).CurrentCell.GetType() == typeof(DataGridViewComboBoxCell))
+        if (ParentTreeGrid.CurrentCell.GetType() == typeof(DataGridViewComboBoxCell))
         {
-          ComboBox cb = ((DataGridView)ParentTreeGrid).EditingControl as ComboBox;
+          ComboBox cb = ParentTreeGrid.EditingControl as ComboBox;
           // Runs before the null check, so a failed cast only surfaces through cb.DropDownStyle
           // throwing.
           if (ViewModelElement.IsEditable)
@@ -706,14 +702,14 @@ namespace PTKGenericOfflineUI.Views.Configuration
             isComboBoxEventHandlerInitialized = true;
           }
         }
-        else if (((DataGridView)ParentTreeGrid).CurrentCell.GetType() == typeof(NumericUpDownCell))
+        else if (ParentTreeGrid.CurrentCell.GetType() == typeof(NumericUpDownCell))
         {
-          NumericUpDown numericUpDown = ((DataGridView)ParentTreeGrid).EditingControl as NumericUpDown;
+          NumericUpDown numericUpDown = ParentTreeGrid.EditingControl as NumericUpDown;
           try
           {
             // Seeds the control from the cell text. A value that does not parse is ignored and the
             // control keeps whatever it showed.
-            numericUpDown.Value = decimal.Parse(((DataGridView)ParentTreeGrid).CurrentCell.Value.ToString());
+            numericUpDown.Value = decimal.Parse(ParentTreeGrid.CurrentCell.Value.ToString());
           }
           catch
           {
@@ -724,7 +720,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
             numericUpDown.KeyDown += new KeyEventHandler(n_KeyDown);
           }
         }
-        else if (((DataGridView)ParentTreeGrid).CurrentCell.GetType() == typeof(TwoButtonControlCell))
+        else if (ParentTreeGrid.CurrentCell.GetType() == typeof(TwoButtonControlCell))
         {
           TwoButtonControlCell ipAddressCategoryEditor = DataGridView.CurrentCell as TwoButtonControlCell;
           // Resynchronises the label counter with the actual child count each time the editor
@@ -741,7 +737,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
           addButton.Tag = removeButton;
           removeButton.Tag = addButton;
 
-          if ((((DataGridView)ParentTreeGrid).CurrentCell.OwningRow as ConfigurationGridEntry).Nodes.Count <= 0)
+          if ((ParentTreeGrid.CurrentCell.OwningRow as ConfigurationGridEntry).Nodes.Count <= 0)
             removeButton.Enabled = false;
         }
       }
@@ -752,7 +748,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
     /// </summary>
     void cb_LostFocus(object sender, EventArgs e)
     {
-      ((DataGridView)ParentTreeGrid).CommitEdit(DataGridViewDataErrorContexts.Commit);
+      ParentTreeGrid.CommitEdit(DataGridViewDataErrorContexts.Commit);
     }
 
     void n_KeyUp(object sender, KeyEventArgs e)
@@ -766,7 +762,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
     {
       if (e.KeyCode == Keys.Return)
       {
-        ((DataGridView)ParentTreeGrid).CurrentCell.OwningRow.Selected = true;
+        ParentTreeGrid.CurrentCell.OwningRow.Selected = true;
       }      
     }
 
@@ -897,8 +893,8 @@ namespace PTKGenericOfflineUI.Views.Configuration
         if (this.Cells[2].GetType() != typeof(DataGridViewCheckBoxCell))
         {
           this.Cells[2] = GetCheckBox();
-          ((DataGridView)ParentTreeGrid).CellContentClick -= new DataGridViewCellEventHandler(ParentTreeGrid_CellContentClick);
-          ((DataGridView)ParentTreeGrid).CellContentClick += new DataGridViewCellEventHandler(ParentTreeGrid_CellContentClick);
+          ParentTreeGrid.CellContentClick -= new DataGridViewCellEventHandler(ParentTreeGrid_CellContentClick);
+          ParentTreeGrid.CellContentClick += new DataGridViewCellEventHandler(ParentTreeGrid_CellContentClick);
         }
       }
       else
@@ -918,37 +914,37 @@ namespace PTKGenericOfflineUI.Views.Configuration
      {
           // Only checkboxes without a confirmation message are handled here. Those with one go
           // through CellContentClick. The flag stops the commit from re-entering this handler.
-          if (((DataGridView)ParentTreeGrid).CurrentCell.GetType() == typeof(DataGridViewCheckBoxCell) && string.IsNullOrEmpty((((DataGridView)ParentTreeGrid).CurrentCell.OwningRow as ConfigurationGridEntry).ViewModelElement.ConfirmationMessage) && !isCheckboxCellIsEditing)
+          if (ParentTreeGrid.CurrentCell.GetType() == typeof(DataGridViewCheckBoxCell) && string.IsNullOrEmpty((ParentTreeGrid.CurrentCell.OwningRow as ConfigurationGridEntry).ViewModelElement.ConfirmationMessage) && !isCheckboxCellIsEditing)
               {
                 isCheckboxCellIsEditing = true;
-                ((DataGridView)ParentTreeGrid).CommitEdit(DataGridViewDataErrorContexts.Commit);
-                DispatchValue(((DataGridView)ParentTreeGrid).CurrentCell.Value.ToString().ToLower());
+                ParentTreeGrid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                DispatchValue(ParentTreeGrid.CurrentCell.Value.ToString().ToLower());
                 isCheckboxCellIsEditing = false;
               }
-              if (((DataGridView)ParentTreeGrid).CurrentCell.GetType() == typeof(NumericUpDownCell) || ((DataGridView)ParentTreeGrid).CurrentCell.GetType() == typeof(DateTimePickerCell))
+              if (ParentTreeGrid.CurrentCell.GetType() == typeof(NumericUpDownCell) || ParentTreeGrid.CurrentCell.GetType() == typeof(DateTimePickerCell))
               {
-                object oldValue=((DataGridView)ParentTreeGrid).CurrentCell.Value;
-                ((DataGridView)ParentTreeGrid).CommitEdit(DataGridViewDataErrorContexts.Commit);
+                object oldValue=ParentTreeGrid.CurrentCell.Value;
+                ParentTreeGrid.CommitEdit(DataGridViewDataErrorContexts.Commit);
 
                 // A blank result or "-0" is replaced by the previous value, or by "0" if the
                 // previous value was itself "-0".
-                if (((DataGridView)ParentTreeGrid).CurrentCell.Value == null || string.Equals(((DataGridView)ParentTreeGrid).CurrentCell.Value.ToString(), "-0", StringComparison.InvariantCultureIgnoreCase))
+                if (ParentTreeGrid.CurrentCell.Value == null || string.Equals(ParentTreeGrid.CurrentCell.Value.ToString(), "-0", StringComparison.InvariantCultureIgnoreCase))
                 {
-                  ((DataGridView)ParentTreeGrid).CurrentCell.Value = 
+                  ParentTreeGrid.CurrentCell.Value = 
                     !string.Equals(oldValue.ToString(),"-0")? oldValue : "0";
                 }
               }
               // Free-text lists are committed at end of edit instead, so only fixed lists dispatch
               // here.
-              if (((DataGridView)ParentTreeGrid).CurrentCell.GetType() == typeof(DataGridViewComboBoxCell) && ParentTreeGrid.CurrentRow == this && ViewModelElement != null && !ViewModelElement.IsEditable)
+              if (ParentTreeGrid.CurrentCell.GetType() == typeof(DataGridViewComboBoxCell) && ParentTreeGrid.CurrentRow == this && ViewModelElement != null && !ViewModelElement.IsEditable)
               {
-                object oldValue = ((DataGridView)ParentTreeGrid).CurrentCell.Value;
-                ((DataGridView)ParentTreeGrid).CommitEdit(DataGridViewDataErrorContexts.Commit);
-                if(((DataGridView)ParentTreeGrid).CurrentCell.Value == null)
+                object oldValue = ParentTreeGrid.CurrentCell.Value;
+                ParentTreeGrid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                if(ParentTreeGrid.CurrentCell.Value == null)
                 {
-                  ((DataGridView)ParentTreeGrid).CurrentCell.Value = oldValue;
+                  ParentTreeGrid.CurrentCell.Value = oldValue;
                 }
-                DispatchValue(GetCellValue(((DataGridView)ParentTreeGrid).CurrentCell).ToString());
+                DispatchValue(GetCellValue(ParentTreeGrid.CurrentCell).ToString());
               }
             }
          
@@ -964,13 +960,13 @@ namespace PTKGenericOfflineUI.Views.Configuration
     /// </summary>
     void ParentTreeGrid_CellContentClick(object sender, DataGridViewCellEventArgs e)
     {
-      if (((DataGridView)ParentTreeGrid).CurrentCell.GetType() == typeof(DataGridViewCheckBoxCell) 
-        && !string.IsNullOrEmpty((((DataGridView)ParentTreeGrid).CurrentCell.OwningRow as ConfigurationGridEntry).ViewModelElement.ConfirmationMessage)
+      if (ParentTreeGrid.CurrentCell.GetType() == typeof(DataGridViewCheckBoxCell) 
+        && !string.IsNullOrEmpty((ParentTreeGrid.CurrentCell.OwningRow as ConfigurationGridEntry).ViewModelElement.ConfirmationMessage)
         && !isCheckboxCellIsEditing)
       {
         isCheckboxCellIsEditing = true;
-        ((DataGridView)ParentTreeGrid).CommitEdit(DataGridViewDataErrorContexts.Commit);
-        DispatchValue(((DataGridView)ParentTreeGrid).CurrentCell.Value.ToString().ToLower());
+        ParentTreeGrid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+        DispatchValue(ParentTreeGrid.CurrentCell.Value.ToString().ToLower());
         isCheckboxCellIsEditing = false;
       }
     }
@@ -1192,7 +1188,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
         if (updateAll || propertyName == "Unit")
         {
           // Optional columns are written only when the grid has them.
-          if (((DataGridView)ParentTreeGrid).Columns.Count > 4)
+          if (ParentTreeGrid.Columns.Count > 4)
           {
             this.Cells[4].Value = ViewModelElement.UnitDisplayValue;
           }
@@ -1228,7 +1224,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
 
         if (updateAll || propertyName == "DefaultValue")
         {
-          if (((DataGridView)ParentTreeGrid).Columns.Count > 3)
+          if (ParentTreeGrid.Columns.Count > 3)
           {
             if (Cells[2].GetType() == typeof(DateTimePickerCell))
             {
@@ -1254,7 +1250,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
             ((ViewModelElement.DataType != typeof(Boolean)) &&
             (ViewModelElement.Choices == null || ViewModelElement.Choices.Count == 0) && ViewModelElement.DataType != typeof(string)))
           {
-            if (((DataGridView)ParentTreeGrid).Columns.Count > 5)
+            if (ParentTreeGrid.Columns.Count > 5)
             {
               this.Cells[5].Value = ViewModelElement.MinimumDisplayValue;
             }
@@ -1271,7 +1267,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
             ((ViewModelElement.DataType != typeof(Boolean))
             && (ViewModelElement.Choices == null || ViewModelElement.Choices.Count == 0) && ViewModelElement.DataType != typeof(string)))
           {
-            if (((DataGridView)ParentTreeGrid).Columns.Count > 6)
+            if (ParentTreeGrid.Columns.Count > 6)
             {
               this.Cells[6].Value = ViewModelElement.MaximumDisplayValue;
             }
@@ -1280,7 +1276,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
 
         if (updateAll || propertyName == "Address")
         {          
-            if (((DataGridView)ParentTreeGrid).Columns.Count > 7)
+            if (ParentTreeGrid.Columns.Count > 7)
             {
               this.Cells[7].Value = ViewModelElement.Address;
             }
@@ -1288,7 +1284,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
 
         if (updateAll || propertyName == "ValidatorError")
         {         
-            this.Cells[1].ToolTipText = ((ParameterControlViewModel)ViewModelElement).ValidatorError;
+            this.Cells[1].ToolTipText = ViewModelElement.ValidatorError;
         }
 
         if (propertyName == "RevertRequested")
@@ -1362,7 +1358,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
               {
                 checkBoolValue = "true";
               }
-              Cells[2].Value = checkBoolValue ;
+              Cells[2].Value = checkBoolValue;
             }
             else if (ViewModelElement.Choices != null && ViewModelElement.Choices.Count > 0)
             {
@@ -1459,11 +1455,11 @@ namespace PTKGenericOfflineUI.Views.Configuration
     {
       if ((ParentTreeGrid.CurrentNode as ConfigurationGridEntry).ViewModelElement.Value != value)
       {
-        if (((DataGridView)ParentTreeGrid).CurrentCell.GetType() == typeof(DataGridViewCheckBoxCell) && !((ParentTreeGrid.CurrentNode as ConfigurationGridEntry).ViewModelElement).ReadOnly)
+        if (ParentTreeGrid.CurrentCell.GetType() == typeof(DataGridViewCheckBoxCell) && !((ParentTreeGrid.CurrentNode as ConfigurationGridEntry).ViewModelElement).ReadOnly)
         {
           if (DisplayDialog((ParentTreeGrid.CurrentNode as ConfigurationGridEntry).ViewModelElement))
           {
-            ((ParentTreeGrid.CurrentNode as ConfigurationGridEntry).ViewModelElement as ParameterControlViewModel).ApplyValueFromString(value);
+            (ParentTreeGrid.CurrentNode as ConfigurationGridEntry).ViewModelElement.ApplyValueFromString(value);
           }
           else
           {
@@ -1501,7 +1497,7 @@ namespace PTKGenericOfflineUI.Views.Configuration
           }
           Int32 resultFromMessageBox = 0;
           rootController.ShowConfirmationDialog(messageType, Properties.Resources.Title_Confirmation,model.ConfirmationMessage, PrivateDialogMessageButtons.YesNo, PrivateDialogMessageDefault.Button2, ref resultFromMessageBox);
-          if (resultFromMessageBox == (int)Enum.Parse(typeof(PrivateDialogResultMessage),PrivateDialogResultMessage.Yes.ToString()))
+          if (resultFromMessageBox == (int)PrivateDialogResultMessage.Yes)
           {
             return true;
           }

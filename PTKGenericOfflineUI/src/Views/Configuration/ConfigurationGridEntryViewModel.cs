@@ -455,8 +455,8 @@ namespace PTKGenericOfflineUI.Views.Configuration
                 int maxLength;
                 // The length is checked only when both bounds parse as integers. For example, with
                 // "2" and "8", "abc" passes and "a" fails.
-                if (int.TryParse(this.MinimumValue, NumberStyles.Any, CultureInfo.InvariantCulture, out minLength) == true
-                    && int.TryParse(this.MaximumValue, NumberStyles.Any, CultureInfo.InvariantCulture, out maxLength) == true
+                if (int.TryParse(this.MinimumValue, NumberStyles.Any, CultureInfo.InvariantCulture, out minLength)
+                    && int.TryParse(this.MaximumValue, NumberStyles.Any, CultureInfo.InvariantCulture, out maxLength)
                     && (value.Length < minLength || value.Length > maxLength))
                 {
                     isValid = false;
@@ -582,13 +582,12 @@ namespace PTKGenericOfflineUI.Views.Configuration
                             writer.WriteAttributeString("Val", GetCurrentValue(Value));
                         }
 
-                        writer.WriteAttributeString("Modified", (this.Modified == true ? 1 : 0).ToString());
+                        writer.WriteAttributeString("Modified", (this.Modified ? 1 : 0).ToString());
                         // Only Par is closed here. Disposing the writer closes Configuration and
                         // flushes, which is why the text is read after the inner using block.
                         writer.WriteEndElement();
                     }
-                    string xmlData = stringWriter.ToString();
-                    return xmlData;
+                    return stringWriter.ToString();
                 }
             }
             catch (Exception ex)

@@ -539,7 +539,6 @@ namespace PTKGenericOfflineUI.views.Configuration
 			int rowID = GetMatchingRow(text, treeGridView.Nodes);
 			if (rowID == -1)
 			{
-				MyDtmController oRootDtmController = MyDtmController.GetRootController();
 				return;
 			}
 			treeGridView.FirstDisplayedScrollingRowIndex = rowID;

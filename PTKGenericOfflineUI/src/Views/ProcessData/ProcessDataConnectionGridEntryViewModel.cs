@@ -336,7 +336,7 @@ namespace PTKGenericOfflineUI.views.ProcessData
             catch (Exception ex)
             {
                 Trace.WriteLine(ex.Message);
-                return (null);
+                return null;
             }
         }
         #endregion // Private functions

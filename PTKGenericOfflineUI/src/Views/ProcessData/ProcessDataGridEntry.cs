@@ -281,7 +281,7 @@ namespace PTKGenericOfflineUI.Views.ProcessData
 				{
 					image = global::PTKGenericOfflineUI.Properties.Resources.ParameterStruct;
 					this.Cells["columnParameterName"].Value = "Structure";
-					this.Cells["columnParameterName"].ReadOnly = true ;
+					this.Cells["columnParameterName"].ReadOnly = true;
 				}
 				// Image is cleared before the new one is set, because assigning the same bitmap
 				// again may not repaint the cell.
@@ -294,10 +294,10 @@ namespace PTKGenericOfflineUI.Views.ProcessData
 			{
 				// The state icon is chosen from ParameterControlViewModel.State; the tooltip shows
 				// the validator error only while the Invalid icon is displayed.
-				Bitmap newIcon = GetStateIcon(((ParameterControlViewModel)ViewModelElement).State);
+				Bitmap newIcon = GetStateIcon(ViewModelElement.State);
 				this.Cells[2].Value = newIcon;
 				if (newIcon == ImageLibrary.Instance.Invalid)
-					this.Cells[2].ToolTipText = ((ParameterControlViewModel)ViewModelElement).ValidatorError;
+					this.Cells[2].ToolTipText = ViewModelElement.ValidatorError;
 				else this.Cells[2].ToolTipText = null;
 			}
 
@@ -333,7 +333,7 @@ namespace PTKGenericOfflineUI.Views.ProcessData
 			}
 			if (updateAll || (propertyName == "Visible"))
 			{
-				this.Visible = ((ParameterControlViewModel)ViewModelElement).Visible;
+				this.Visible = ViewModelElement.Visible;
 			}
 		}
 
@@ -349,7 +349,7 @@ namespace PTKGenericOfflineUI.Views.ProcessData
 			// change notification.
 			if (ViewModelElement != null && ViewModelElement.Value != value)
 			{
-				((ParameterControlViewModel)ViewModelElement).ApplyValueFromString(value);
+				ViewModelElement.ApplyValueFromString(value);
 			}
 		}
 
