@@ -1,30 +1,19 @@
+using System.Xml.Serialization;
+
 namespace PTKGenericOfflineUI.DtmIntegration.XmlEntities
 {
-    using System.CodeDom.Compiler;
-    using System.Xml.Serialization;
-
-    /// <summary>
-    /// Wrapper whose BitEnumerator children become the choices of a bit-enumerated control.
-    /// </summary>
-    public class BitEnumeratorListInfo
+    public class FdtBitEnumeratedControlInfo : FdtParameterControlInfo
     {
-        [XmlElement(ElementName = "BitEnumerator", Type = typeof(BitEnumeratorInfo))]
-        public BitEnumeratorInfo[] BitEnumerators { get; set; }
-    }
-
-    public class BitEnumeratorInfo
-    {
-        [XmlAttribute(AttributeName = "label")]
-        public string Label { get; set; }
-
-        [XmlAttribute(AttributeName = "tooltip")]
-        public string Tooltip { get; set; }
-
         /// <summary>
-        /// Parsed as an unsigned 32-bit number. A negative value or one above uint.MaxValue fails
-        /// deserialization.
+        /// Each element is optional and is null when missing from the layout.
         /// </summary>
-        [XmlAttribute(AttributeName = "value")]
-        public uint Value { get; set; }
+        [XmlElement]
+        public BitEnumeratorListInfo BitEnumeratorList { get; set; }
+
+        [XmlElement]
+        public OverwriteLabelLinesInfo OverwriteLabelLines { get; set; }
+
+        [XmlElement]
+        public ValidatorInfo Validator { get; set; }
     }
 }
