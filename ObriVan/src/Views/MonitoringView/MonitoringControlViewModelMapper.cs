@@ -1,4 +1,3 @@
-using SydaRio.DtmManager.DtmUi.ViewModel;
 using ObriVan.DtmIntegration.Mapping;
 using ObriVan.DtmIntegration.XmlEntities;
 
@@ -37,7 +36,7 @@ namespace ObriVan.Views.MonitoringView
 
             // Map parameter specific control attributes
             if (controlDataInfo.ModifiedSpecified)
-                ((ParameterControlViewModel)controlViewModel).Modified = controlDataInfo.Modified;
+                controlViewModel.Modified = controlDataInfo.Modified;
 
             // Value is copied even when null. Modified changes only when the attribute was present
             // in the data.
